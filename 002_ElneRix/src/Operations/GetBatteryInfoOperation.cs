@@ -1,0 +1,96 @@
+using System;
+using ElneRix.Operations.HH;
+using ElneRix.Packets;
+using log4net;
+
+namespace ElneRix.Operations
+{
+    public class GetBatteryInfoOperation : Operation
+    {
+        public int WaitHours;
+        public int Sessions;
+        public DateTime SetupDate;
+        public int LedDays;
+        public int KernelDays;
+        public int BeepDays;
+        public int NTrip;
+        public int NTrip10;
+        public byte BBulk;
+        public int day, month, year;
+
+        public DeviceType deviceType=DeviceType.ElneRix;
+
+        private static readonly ILog _logger = LogManager.GetLogger(typeof(GetBatteryInfoOperation));
+
+        /// <summary>
+        /// Maps the BBulk code to a capacity; an unknown code gives 0. Example: 0x37 gives 550.
+        /// </summary>
+        public int batteryCapacity
+        {
+            get
+            {
+                int tmp = 0;
+                switch (BBulk)
+                {
+                    case 0x14:
+                        tmp = 200;
+                        break;
+                    case 0x1b:
+                        tmp = 270;
+                        break;
+                    case 0x37:
+                        tmp = 550;
+                        break;
+                    case 0x64:
+                        tmp = 1000;
+                        break;
+                }
+                return tmp;
+            }
+        }
+
+
+        public GetBatteryInfoOperation() : base() { }
+
+        public GetBatteryInfoOperation(PrintStatusDelegate status) : base(status) { }
+
+        /// <summary>
+        /// Probes the device with a LastSamplePacket and uses the reply length to pick the battery
+        /// reader.
+        /// </summary>
+        public override bool DoAction(QCSerial sPort, Executor executor)
+        {
+            LastSamplePacket lsp = new LastSamplePacket();
+            sPort.WritePacket(lsp);
+            System.Threading.Thread.Sleep(200);
+            Packet rp = new Packet();
+            sPort.ReadPacket(ref rp);
+            try
+            {
+                // A two-byte reply marks a handheld; any other length is handled as a ElneRix
+                // recorder.
+                if (rp.data.Count == 2)
+                {
+                    deviceType = DeviceType.HandHeld;
+                    // The chosen sub-operation fills its own fields; this object's battery fields
+                    // stay unset.
+                    GetHandHeldBatteryInfoOperation op = new GetHandHeldBatteryInfoOperation(this.status);
+                    return op.DoAction(sPort, executor);
+                }
+                else
+                {
+                    deviceType = DeviceType.ElneRix;
+                    GetElneRixBatteryInfoOperation op = new GetElneRixBatteryInfoOperation(this.status);
+                    return op.DoAction(sPort, executor);
+                }
+            }
+            catch (Exception exe)
+            {
+                if (_logger.IsErrorEnabled)
+                    _logger.Error("Error DoAction", exe);
+                return false;
+            }
+
+        }
+    }
+}

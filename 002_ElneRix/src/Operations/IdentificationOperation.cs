@@ -1,0 +1,19 @@
+using ElneRix.Packets;
+
+namespace ElneRix.Operations
+{
+    public class IdentificationOperation : Operation
+    {
+        /// <summary>
+        /// Sends command 18 and succeeds only if a reply packet is read.
+        /// </summary>
+        public override bool DoAction(QCSerial sPort, Executor executort)
+        {
+
+            sPort.WriteCommand(18);
+            Packet packet = new CurrentTemperaturePacket();
+            var res=sPort.ReadPacket(ref packet);
+            return res;
+        }
+    }
+}

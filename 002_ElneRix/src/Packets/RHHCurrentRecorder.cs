@@ -1,0 +1,23 @@
+using System;
+
+namespace ElneRix.Packets
+{
+    public class RHHCurrentRecorder : Packet
+    {
+        public byte currentRecorder
+        {
+            get
+            {
+                // An empty reply throws instead of returning 0, so a missing byte cannot pass for
+                // recorder 0.
+                if (data.Count != 0)
+                {
+                    byte v = (byte)this.data[0];
+                    return v;
+                }
+                else
+                    throw new Exception("Cannot get recorder type, because received 0 byte");
+            }
+        }
+    }
+}

@@ -1,0 +1,27 @@
+namespace ElneRix.RecorderType
+{
+	/// <summary>
+	/// Values are byte codes and not contiguous; None is 0, and new values must not reuse an
+	/// existing code.
+	/// </summary>
+	public enum RecorderType : byte
+	{
+		None = 0x00,
+
+		ELNERIX2 = 0x01,
+		SmartCheck = 0x02,
+		DataLogger = 0x03,
+		QualityBlue = 0x05,
+        SelectDigital = 0x06,
+		ChartLogger = 0x07,
+		Terminal_Trip = 0x0a,
+
+		Sensor = 0x82,
+        RFSelect = 0x86,
+        Boomerang2 = 0x3B,
+        LCDIT = 0x35,
+        Lightning = 0x45,
+        LRT = 0x55,
+        BLE = 0x65
+	}
+}
