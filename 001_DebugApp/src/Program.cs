@@ -1,7 +1,6 @@
 using System;
 using ElneRix.Operations;
 using ElneRix;
-using ElneRix.Types;
 using System.Collections.Generic;
 
 namespace DebugApp

@@ -9,7 +9,9 @@ namespace ElneRix
             HandHeld,
             ElneRix,
             Express,
-            LcmRecorders
+            LcmRecorders,
+            Recorder,
+            Sapphire
         }
 
         /// <summary>

@@ -132,7 +132,7 @@ namespace ElneRix.Operations
 
             tripIntermidiateInfo.packet = SimpleRInfoPacket.FromIRInfoPacket(inPacket as IRInfoPacket, _skipNullStartDate);
             // Device type 59 is always treated as reusable, whatever the isReusable field says.
-            tripIntermidiateInfo.packet.IsReusable = this.isReusable || Device.RecorderType == (RecorderType)59;
+            tripIntermidiateInfo.packet.IsReusable = this.isReusable || Device.RecorderType == ElneRix.RecorderType.RecorderType.Boomerang2;
 
             SetStatus(Language.SERIAL_NUMBER + tripIntermidiateInfo.SerialNumber);
             SetStatus(Language.DAYS + tripIntermidiateInfo.TripD.ToString());

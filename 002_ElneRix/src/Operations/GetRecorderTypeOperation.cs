@@ -6,7 +6,7 @@ namespace ElneRix.Operations
     {
         public const byte OperationId = 0x03;
 
-        public ElneRix.RecorderType.RecorderType type = ElneRix.RecorderType.RecorderType.Networked;
+        public ElneRix.RecorderType.RecorderType type = ElneRix.RecorderType.RecorderType.QualityBlue;
 
         public Packets.RInfoPacket rInfoPacket;
 

@@ -210,27 +210,27 @@ namespace ElneRix.Packets
             switch ((byte)data[tmp])
             {
                 case 1:
-                    return RecorderType.RecorderType.QC20;
+                    return RecorderType.RecorderType.ELNERIX2;
                 case 2:
-                    return RecorderType.RecorderType.Q200;
+                    return RecorderType.RecorderType.SmartCheck;
                 case 3:
-                    return RecorderType.RecorderType.Q75;
+                    return RecorderType.RecorderType.DataLogger;
                 case 5:
-                    return RecorderType.RecorderType.Networked;
+                    return RecorderType.RecorderType.QualityBlue;
                 case 6:
-                    if (res) return RecorderType.RecorderType.QC10;
+                    if (res) return RecorderType.RecorderType.SelectDigital;
                     else return ElneRix.RecorderType.RecorderType.QC10V2;
                 case 7:
-                    return RecorderType.RecorderType.ElneRix;
+                    return RecorderType.RecorderType.ChartLogger;
                 case 0x45:
-                    return RecorderType.RecorderType.QC75E;
+                    return RecorderType.RecorderType.Lightning;
                 case 0x55:
-                    return RecorderType.RecorderType.QC200E;
+                    return RecorderType.RecorderType.LRT;
                 case 0x65:
-                    return RecorderType.RecorderType.QC4;
+                    return RecorderType.RecorderType.BLE;
                 // Unknown type codes fall back to QC20.
                 default:
-                    return RecorderType.RecorderType.QC20;
+                    return RecorderType.RecorderType.ELNERIX2;
             }
         }
 

@@ -6,7 +6,7 @@ using System.Text;
 using System.Xml.Serialization;
 using CustomerClasses.Domain;
 using CustomerClasses.Domain.Dictionaries;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Zip;
 using log4net;
 

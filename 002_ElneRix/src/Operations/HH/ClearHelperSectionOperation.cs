@@ -12,7 +12,7 @@ namespace ElneRix.Operations.HH
         /// The enum's underlying value is the section byte sent on the wire, with PO as 0, so
         /// reordering the members changes the protocol.
         /// </summary>
-        public enum HelperSections { PO, Door, Inspector, Commodity, Vendor, Carrier};
+        public enum HelperSections { PO, Door, Inspector, Commodity, Vendor, Carrier, Request};
 
         private HelperSections _helperSectionsToClear;
 

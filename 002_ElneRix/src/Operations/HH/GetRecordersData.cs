@@ -83,7 +83,7 @@ namespace ElneRix.Operations.HH
                             var curLcmRInfo = _recordersInfoPackets[(int) _arrIndexesOfRecordsToProcess[arrIndex]] as SimpleRInfoPacket;
 
                             var samples = GetInfoOperation.ReadSamples(sPort, curLcmRInfo.SamplesCount,
-                                                                       (int) curLcmRInfo.DataStartAddress, SetStatus);
+                                                                       curLcmRInfo.DataStartAddress, SetStatus);
                             GetInfoOperation op = new GetInfoOperation(status);
 
                             op.tripIntermidiateInfo = new TripIntermidiateInfo(curLcmRInfo)

@@ -61,7 +61,7 @@ namespace ElneRix.Operations.HH
 	        recordInfo.TripDays = 0;
 	        // Cast to byte, so intervals above 255 wrap around.
 	        recordInfo.TripMinutes = (byte) tripRecord.GetSamplesInterval();
-	        recordInfo.Type = RecorderType.RecorderType.Express;
+	        recordInfo.Type = RecorderType.RecorderType.Terminal_Trip;
 
 	        tripIntermidiateInfo.packet = recordInfo;
 	        tripIntermidiateInfo.alarm = false;

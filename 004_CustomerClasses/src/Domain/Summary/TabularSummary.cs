@@ -50,16 +50,16 @@ namespace CustomerClasses.Domain.Summary
 		public Temperature MinTemperature;
 		public Temperature MaxTemperature;
 
-		private Temperature _sumTemperatures;
+		private decimal _sumTemperatures;
 		private decimal countSamples = 0;	
 
 		/// <summary>
 		/// This divides by the sample count. A summary with no non-null samples throws, because the
-		/// sum is null and the count is zero.
+		/// count is zero.
 		/// </summary>
 		public Temperature GetAvgTemperature()
 		{
-			return new Temperature(_sumTemperatures.Fahrenheit/countSamples);
+			return new Temperature(_sumTemperatures/countSamples);
 		}
 
 		public void AddSampleData(SampleWithDate sample)
@@ -91,10 +91,7 @@ namespace CustomerClasses.Domain.Summary
 
 			if (sample.temperature != null)
 			{
-				if (_sumTemperatures == null)
-					_sumTemperatures = new Temperature();
-
-				_sumTemperatures.Fahrenheit += sample.temperature.Fahrenheit;
+				_sumTemperatures += sample.temperature.Fahrenheit;
 				countSamples++;
 			}
 		}

@@ -57,9 +57,7 @@ namespace CustomerClasses.Domain.TimeVSTemp
 			foreach (int temp in tempValue.Keys)
 			{
 				int numberOfSamples = (int)tempValue[temp];
-				// Uses only the Minutes component of interval. An interval of one hour or more
-				// adds its whole hours as 0 here.
-				int minutes = _tripInfo.interval.Minutes * numberOfSamples;
+				int minutes = (int)(_tripInfo.interval.TotalMinutes * numberOfSamples);
 
 				if (temp< low.intTemperature)
 					low.intTemperature = temp;

@@ -22,6 +22,15 @@ namespace ElneRix.RecorderType
         LCDIT = 0x35,
         Lightning = 0x45,
         LRT = 0x55,
-        BLE = 0x65
+        BLE = 0x65,
+        QC10V2 = 0x16,
+        BoomerangUsb = 0x3C,
+        BoomerangNoOptionsDispLCM = 0x3D,
+        BoomerangLowDispLCM = 0x3E,
+        FennenorBoomerangLCDUSB = 0x3F,
+        XX = 0x40,
+        RYL_HALO = 0x75,
+        PELVAVIO_QT = 0x90,
+        PELVAVIO_UNDEFINIED = 0xFF
 	}
 }
