@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Timers;
 using NewCustomerApplication.RecorderUploaderService;
 using CustomerClasses.Domain;
-using CustomerClasses.Domain.EncodedData;
 using CustomerClasses.Domain.Dictionaries;
 using NewCustomerApplication.Tools;
 using NewCustomerApplication.Tools.Common;

@@ -6,6 +6,8 @@ using System.Threading;
 using System.Runtime.Remoting.Messaging;
 
 using NewCustomerApplication.Tools;
+using Language = NewCustomerApplication.Tools.Language;
+using Settings = NewCustomerApplication.Tools.Settings;
 using log4net;
 
 namespace NewCustomerApplication.Controls
@@ -349,7 +351,7 @@ namespace NewCustomerApplication.Controls
 
 		public void SetTemperatureLabel()
 		{
-			if (CustomerClasses.Domain.Temperatures.Temperature.state == CustomerClasses.Domain.Temperatures.TemperatureState.Celsium)
+			if (CustomerClasses.Domain.Temperatures.Temperature.state == CustomerClasses.Domain.Temperatures.TemperatureState.Celsius)
 			{
 				buttonTemperature.Text = Language.Language.CELSIUS;
 			}

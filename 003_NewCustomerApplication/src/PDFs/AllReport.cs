@@ -39,7 +39,7 @@ namespace NewCustomerApplication.PDFs
 
 			// Letter applies to the summary and table pages; the chart pages switch to the rotated
 			// size below.
-			document.SetPageSize(iTextSharp.text.PageSize.LETTER);
+			document.SetPageSize(iTextSharp.text.PageSize.Letter);
 
 			document.Open();
 
@@ -49,9 +49,9 @@ namespace NewCustomerApplication.PDFs
 			// With showRI the table always uses the zoomed range; otherwise the stop flag picks
 			// spatial zoom or the whole trip.
 			if (showRI)
-				tabularReport = new TabularReport(this._tripInfo, _chartUC.CurrentZoom(), showRI, ZoomedTripInfo.TabularMode.ZoomedIN);
+				tabularReport = new TabularReport(this._tripInfo, _chartUC.CurrentZoom(), showRI, Tools.ZoomedInTripInfo.TabularMode.ZoomedIN);
 			else
-				tabularReport = new TabularReport(this._tripInfo, _chartUC.CurrentZoom(), showRI, this._showSamplesAfterStop ? ZoomedTripInfo.TabularMode.SpatialZoom : ZoomedTripInfo.TabularMode.AllTrip);
+				tabularReport = new TabularReport(this._tripInfo, _chartUC.CurrentZoom(), showRI, this._showSamplesAfterStop ? Tools.ZoomedInTripInfo.TabularMode.SpatialZoom : Tools.ZoomedInTripInfo.TabularMode.AllTrip);
 			document.NewPage();
 			tabularReport.AddData(document);
 

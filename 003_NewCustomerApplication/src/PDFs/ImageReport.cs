@@ -6,7 +6,6 @@ using System.Text;
 using CustomerClasses;
 using System.Drawing;
 using System.Drawing.Imaging;
-using Xceed.Chart.Core;
 using System.Drawing.Printing;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
@@ -18,9 +17,7 @@ using NewCustomerApplication.Controls;
 using System.Windows.Forms;
 using System.Linq;
 using CustomerClasses.Domain.Dictionaries;
-using NewCustomerApplication.Tools.FileNames;
 using CustomerClasses.Domain.Ranges;
-using NewCustomerApplication.Tools.SqlCommands;
 using Font = iTextSharp.text.Font;
 
 namespace NewCustomerApplication.PDFs
@@ -299,7 +296,7 @@ namespace NewCustomerApplication.PDFs
 			Table table = new Table(8);
 
 			table.Border = 0;
-			table.WidthPercentage = 100;
+			table.Width = 100;
 
 			table.Widths = new float[] { 0.125f, 0.125f, 0.10f, 0.125f, 0.13f, 0.11f, 0.185f, 0.105f };
 

@@ -145,7 +145,7 @@ namespace NewCustomerApplication.PDFs
             // cells that are left unfilled.
             Table summaryTable = new Table( 3, ROWS_IN_PAGE + 1);
             summaryTable.AutoFillEmptyCells = true;
-            summaryTable.WidthPercentage = 80;
+            summaryTable.Width = 80;
             summaryTable.Cellpadding = 2f;
 
             // COLUMNS3_COUNT is 1, so this adds a single header row of three cells.
@@ -197,7 +197,7 @@ namespace NewCustomerApplication.PDFs
             // This table has two columns, temperature and then hours, plus one heading row.
             Table timeVSTempTable = new Table(2, this.ROWS_IN_TVST+ 1);
             timeVSTempTable.AutoFillEmptyCells = true;
-            timeVSTempTable.WidthPercentage = 80;
+            timeVSTempTable.Width = 80;
             timeVSTempTable.Cellpadding = 2f;
 
 
@@ -293,7 +293,7 @@ namespace NewCustomerApplication.PDFs
 
             // The unit text follows the global Temperature.state: "F" for Fahrenheit and "°C"
             // otherwise.
-            string s = Temperature.state == TemperatureState.F ? "F" : "°C";
+            string s = Temperature.state == TemperatureState.Fahrenheit ? "F" : "°C";
             // The statistic is narrowed to float before it becomes a decimal, so only float
             // precision reaches the formatter.
             string lowTemperature = String.Format("{0}{1} {2}", Language.LOW_TEMPERATURE, DecimalFormatter.Format((decimal)(float)StdDeviation.LowTemperature(_tripInfo)), s);

@@ -11,17 +11,13 @@ using log4net;
 
 using CustomerClasses;
 using CustomerClasses.Domain;
-using CustomerClasses.Domain.TMax.Old;
-using CustomerClasses.Domain.MKT;
 using CustomerClasses.Domain.Ranges;
-using CustomerClasses.Domain.Filters;
 using CustomerClasses.Domain.Deviation;
 using CustomerClasses.Domain.Dictionaries;
 using CustomerClasses.Domain.Temperatures;
 
 using NewCustomerApplication.Tools;
 using NewCustomerApplication.Tools.Language;
-using NewCustomerApplication.Tools.CommonTemperature;
 
 namespace NewCustomerApplication.PDFs
 {
@@ -298,7 +294,7 @@ namespace NewCustomerApplication.PDFs
 
             Table headerTable = new Table(columnCount);
             headerTable.Border = 0;
-            headerTable.WidthPercentage = width;
+            headerTable.Width = width;
             headerTable.Alignment = Element.ALIGN_LEFT;
 
             AddGroupTitle(headerTable, "Criteria selected for report:", columnCount);
@@ -463,10 +459,10 @@ namespace NewCustomerApplication.PDFs
             }
 
             Table table = new Table(8);
-            table.WidthPercentage = 100;
+            table.Width = 100;
             table.Alignment = Element.ALIGN_LEFT;
             table.BorderWidth = 0.5f;
-            table.BorderColor = Color.BLUE;
+            table.BorderColor = BaseColor.Blue;
             table.Cellpadding = 1;
             // The eight widths give four label/value pairs per row. Each row here fills exactly
             // eight cells, with blank two-column cells where a pair is missing.
@@ -581,7 +577,7 @@ namespace NewCustomerApplication.PDFs
             // Header cells repeat at the top of each page when the table breaks across pages.
             cell.Header = true;
             cell.HorizontalAlignment = Element.ALIGN_CENTER;
-            cell.BackgroundColor = Color.LIGHT_GRAY;
+            cell.BackgroundColor = BaseColor.LightGray;
             cell.VerticalAlignment = Element.ALIGN_MIDDLE;
 
             table.AddCell(cell);
@@ -737,7 +733,7 @@ namespace NewCustomerApplication.PDFs
 
             Table table = new Table(GetColumnsCount());
             // The table is set wider than the page text area (105 percent).
-            table.WidthPercentage = 105;
+            table.Width = 105;
             table.Cellpadding = 2;
 
             float[] widths = _dataWidths.ToArray(typeof(float)) as float[];

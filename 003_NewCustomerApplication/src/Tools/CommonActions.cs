@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Data.Common;
 using System.Collections;
-using ICSharpCode.SharpZipLib.Checksums;
 using CustomerClasses;
 using NewCustomerApplication.Tools.Common;
 using ElneRix.Operations;
@@ -738,7 +737,7 @@ namespace NewCustomerApplication.Tools
                 if (tripInfo != null && tripInfo.Commodity != null)
                 {
                     chart.SetCommodityColor(Tools.Settings.Settings.RecommendedRangeColor);
-                    if (tripInfo.Commodity.state == CommodityStates.One_T)
+                    if (tripInfo.Commodity.state == CommodityStates.Single)
                     {
                         chart.SetCommodity(tripInfo.Commodity.temperature.GetAsFloat(), tripInfo.Commodity.name);
                     }

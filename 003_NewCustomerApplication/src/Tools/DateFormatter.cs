@@ -1,5 +1,4 @@
 using System;
-using NewCustomerApplication.Tools.Settings.Container;
 using NewCustomerApplication.Tools.Settings;
 using System.Globalization;
 using NewCustomerApplication.Tools.DateTimeFormats;

@@ -216,7 +216,7 @@ namespace NewCustomerApplication.Tools.Common
                 // reads it when the response arrives.
                 _caller = _service.EndDownloadDictionaryItemsForRecorder;
                 AsyncCallback callback = MergeDictionaryFinished;                
-                _service.BeginDownloadDictionaryItemsForRecorder( _settings.ALSALINLogin, _settings.ALSALINPassword, serial,startDate,_stateId,
+                _service.BeginDownloadDictionaryItemsForRecorder( _settings.IMATLogin, _settings.IMATPassword, serial,startDate,_stateId,
                     callback,localDictionary);
             }
             catch (WebException ex)
@@ -265,7 +265,7 @@ namespace NewCustomerApplication.Tools.Common
             {                
                 _caller = _service.EndDownloadDictionaries;
                 AsyncCallback callback = MergeDictionaryFinished;
-                _service.BeginDownloadDictionaries(_settings.ALSALINLogin, _settings.ALSALINPassword, 
+                _service.BeginDownloadDictionaries(_settings.IMATLogin, _settings.IMATPassword, 
                     _stateId
                     , callback, localDictionary);
             }
@@ -282,7 +282,7 @@ namespace NewCustomerApplication.Tools.Common
             {   
                 // Blocking counterpart of StartMergeDictionary; only WebException is caught, other
                 // failures reach the caller.
-                var buffer = _service.DownloadDictionaries(_settings.ALSALINLogin, _settings.ALSALINPassword,_stateId);
+                var buffer = _service.DownloadDictionaries(_settings.IMATLogin, _settings.IMATPassword,_stateId);
                 var _compressor = new ZipCompressor();
                 var dict = _compressor.DecompressDictionaries(buffer);
                 localDictionary.Merge(dict);
@@ -326,8 +326,8 @@ namespace NewCustomerApplication.Tools.Common
             {
                 AsyncCallback callback = DownloadPreRegisteredDataFinished;
                 _service.BeginGetPreRegisteredRecorderData(
-                    _settings.ALSALINLogin
-                    , _settings.ALSALINPassword, serialNumber, startDate,_stateId, callback
+                    _settings.IMATLogin
+                    , _settings.IMATPassword, serialNumber, startDate,_stateId, callback
                     , new object());
                
             }
@@ -347,8 +347,8 @@ namespace NewCustomerApplication.Tools.Common
             try
             {
                 var buffer = _service.GetPreRegisteredRecorderData(
-                    _settings.ALSALINLogin
-                    , _settings.ALSALINPassword, serialNumber, startDate,_stateId);
+                    _settings.IMATLogin
+                    , _settings.IMATPassword, serialNumber, startDate,_stateId);
                 var _compressor = new ZipCompressor();
                 recorder = _compressor.DecompressPreRegisteredRecorder(buffer);
             }
@@ -397,7 +397,7 @@ namespace NewCustomerApplication.Tools.Common
                 var buffer = _compressor.CompressDictionary(localDictionary);
 
                 AsyncCallback callback = MergeRemoteDictionaryFinished;
-                _service.BeginUploadDictionaries(_settings.ALSALINLogin, _settings.ALSALINPassword,buffer,_stateId,
+                _service.BeginUploadDictionaries(_settings.IMATLogin, _settings.IMATPassword,buffer,_stateId,
                      callback, localDictionary);                
             }
             catch (WebException ex) { _logger.Error(ex); }
@@ -410,7 +410,7 @@ namespace NewCustomerApplication.Tools.Common
                 var _compressor = new ZipCompressor();
                 var localBuffer = _compressor.CompressDictionary(localDictionary);
 
-                var remoteBuffer = _service.UploadDictionaries(_settings.ALSALINLogin, _settings.ALSALINPassword,
+                var remoteBuffer = _service.UploadDictionaries(_settings.IMATLogin, _settings.IMATPassword,
                     localBuffer,_stateId);
                 var dict = _compressor.DecompressDictionaries(remoteBuffer);
                 localDictionary.Merge(dict);
@@ -446,7 +446,7 @@ namespace NewCustomerApplication.Tools.Common
             try
             {
                 AsyncCallback callback = GetExistingTripsFinished;
-                _service.BeginGetAvailableTrips( _settings.ALSALINLogin, _settings.ALSALINPassword, serialNumber,
+                _service.BeginGetAvailableTrips( _settings.IMATLogin, _settings.IMATPassword, serialNumber,
                     startDate,_stateId, callback, new object());
             }
             catch (WebException ex) { _logger.Error(ex); }       
@@ -460,7 +460,7 @@ namespace NewCustomerApplication.Tools.Common
             var remoteTrips = new ExistingRecorderDataItem[0];
             try
             {
-                var buffer= _service.GetAvailableTrips(_settings.ALSALINLogin, _settings.ALSALINPassword, serialNumber,
+                var buffer= _service.GetAvailableTrips(_settings.IMATLogin, _settings.IMATPassword, serialNumber,
                     startDate,_stateId);
                 var _compressor = new ZipCompressor();
                 remoteTrips = _compressor.DecompressRecorderDataItems(buffer);
@@ -500,7 +500,7 @@ namespace NewCustomerApplication.Tools.Common
             {
                 var buffer = _compressor.CompressRecorder(recorder);
                 AsyncCallback callback = UploadRecorderDataFinished;
-                _service.BeginUploadRecorderData(_settings.ALSALINLogin, _settings.ALSALINPassword, 
+                _service.BeginUploadRecorderData(_settings.IMATLogin, _settings.IMATPassword, 
                     buffer,trackingCode,_stateId,callback, new object());
             }
             catch (WebException ex)
@@ -520,7 +520,7 @@ namespace NewCustomerApplication.Tools.Common
             {
                 var _compressor = new ZipCompressor();
                 var buffer = _compressor.CompressRecorder(recorder);
-                result= _service.UploadRecorderData(_settings.ALSALINLogin, _settings.ALSALINPassword, 
+                result= _service.UploadRecorderData(_settings.IMATLogin, _settings.IMATPassword, 
                     buffer, trackingCode, _stateId);
             }
             catch (WebException ex) { _logger.Error(ex); }

@@ -3,6 +3,7 @@ using Microsoft.Win32;
 
 namespace NewCustomerApplication.Tools.Settings   
 {
+	using Registry = Microsoft.Win32.Registry;
 	public class NetworkSettings
 	{
 

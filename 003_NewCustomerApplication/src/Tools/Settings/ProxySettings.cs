@@ -4,6 +4,7 @@ using System.Net;
 
 namespace NewCustomerApplication.Tools.Settings
 {
+    using Registry = Microsoft.Win32.Registry;
     public class ProxySettings
     {
         # region Properties

@@ -7,7 +7,7 @@ namespace NewCustomerApplication.Tools.UniversalProgress
 	using ElneRix;
 
 	public class UniversalProgress : System.Windows.Forms.Form, 
-		IProgressable.IProgressable, IStatusable.IStatusable
+		ElneRix.IProgressable.IProgressable, ElneRix.IStatusable.IStatusable
 	{
 		private System.Windows.Forms.Label label1;
 		private System.ComponentModel.Container components = null;

@@ -1,0 +1,9 @@
+#!/bin/bash
+# Builds everything, then runs every test under Mono (forms under Xvfb) with the stand-ins of stubs/.
+set -e
+cd "$(dirname "$0")"
+bash build.sh
+source stubs/env.sh
+export LD_PRELOAD="$ROOT/stubs/serialpty/libptyserial.so"
+xvfb-run -a mono ~/.nuget/packages/nunit.consolerunner/3.16.3/tools/nunit3-console.exe \
+	tests/bin/Debug/net48/Tests.dll --noresult "$@"
