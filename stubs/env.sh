@@ -8,3 +8,5 @@ export PROGRAMFILES="${PROGRAMFILES:-/opt/programfiles}"
 export MONO_REGISTRY_PATH="${MONO_REGISTRY_PATH:-$HOME/.recorder-registry}"
 mkdir -p "$MONO_REGISTRY_PATH"
 cp -rn "$ROOT/stubs/registry/." "$MONO_REGISTRY_PATH/"
+# Stand-ins for the desktop's opener and mail client (stubs/bin) come first on the PATH.
+export PATH="$ROOT/stubs/bin:$PATH"

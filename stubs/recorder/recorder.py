@@ -472,14 +472,13 @@ def main():
             if res is None:
                 continue
             rop, rdata, changed = res
-            if changed:
+            if changed:                            # dumped before the reply, so the state is there once it is read
                 dev.writes.append({"op": "0x%02x" % op, "data": data.hex()})
+                dump()
             if rop is not None:
                 out = frame(rop, rdata, dev.xor)
                 log("-> %02X %s" % (rop, bytes(rdata).hex(" ")))
                 os.write(1, out)
-            if changed:
-                dump()
 
 
 if __name__ == "__main__":

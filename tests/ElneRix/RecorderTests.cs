@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -21,14 +22,12 @@ namespace Tests
 	{
 		Executor Com1 { get { return Executor.GetExecutorInstance("com1", Status.Add); } }
 
-		static string Hex(byte[] bytes) { return BitConverter.ToString(bytes); }
-
 		/// <summary>A read reply as DebugApp prints it: op 8, address, 32 bytes, their sum, checksum (XOR 0).</summary>
 		static string ReadReply(byte[] block)
 		{
 			var frame = new byte[] { 0xFE, 0x08, 0x00, 0x28, 0x00, 0x80 }.Concat(block).Concat(new[] { (byte)block.Sum(b => b) }).ToList();
 			frame.Add((byte)frame.Sum(b => b));
-			return "R:" + Hex(frame.ToArray());
+			return "R:" + BitConverter.ToString(frame.ToArray());
 		}
 
 		byte[] Memory(int address, int count)
@@ -121,7 +120,7 @@ namespace Tests
 			Assert.That(new[] { recorder["serial"], recorder["type"], recorder["trip_minutes"], recorder["tign"], recorder["samples_count"] },
 				Is.EqualTo(new object[] { "5123456", 7, 20, 45, 0 }));
 			Assert.That(DateTime.Parse((string)recorder["start"]), Is.EqualTo(DateTime.UtcNow).Within(TimeSpan.FromMinutes(1)));
-			var calibration = (System.Collections.Generic.Dictionary<string, object>)state["calibration"];
+			var calibration = (Dictionary<string, object>)state["calibration"];
 			Assert.That(Numbers(calibration["coefficients"]), Is.EqualTo(coefficients.Select(c => (decimal)c)));
 			Assert.That(calibration["sum_ok"], Is.True);
 		}
@@ -139,21 +138,21 @@ namespace Tests
 			Assert.That(new object[] { type.deviceType, type.RecordersCount }, Is.EqualTo(new object[] { kind, file.Length }));
 			Executor.EndAllDownloadSessions();
 			var list = new GetRecordersInfo(kind, type.RecordersCount, (ElneRix.IProgressable.IProgressable)null);
-			Assert.That(ExpressExecutor.GetExecutorInstance("com1", Status.Add).Execute(list), Is.True, "list");
+			Assert.That(ExpressExecutor.GetExecutorInstance("com1", Status.Add).Execute(list), Is.True);
 			Executor.EndAllDownloadSessions();
-			var data = new GetRecordersData(kind, new ArrayList { 0, 1, 2 }, list.InfoPackets, null, false);
-			Assert.That(ExpressExecutor.GetExecutorInstance("com1", Status.Add).Execute(data), Is.True, string.Join("\n", Status));
+			var data = new GetRecordersData(kind, new ArrayList(Enumerable.Range(0, file.Length).ToArray()), list.InfoPackets, null, false);
+			Assert.That(ExpressExecutor.GetExecutorInstance("com1", Status.Add).Execute(data), Is.True);
 
 			var infos = list.InfoPackets.Cast<IRInfoPacket>().ToArray();
-			Assert.That(infos.Select(p => p.SerialNumber), Is.EqualTo(file.Select(r => r.ContainsKey("trip") ? ((System.Collections.Generic.Dictionary<string, object>)r["trip"])["serial"].ToString() : r["serial"])));
+			Assert.That(infos.Select(p => p.SerialNumber), Is.EqualTo(file.Select(r => r.ContainsKey("trip") ? ((Dictionary<string, object>)r["trip"])["serial"].ToString() : r["serial"])));
 			if (kind == DeviceType.Express)
-				Assert.That(((RInfoPacketExtended)infos[0]).PO, Is.EqualTo(((System.Collections.Generic.Dictionary<string, object>)file[0]["strings"])["po"]));
+				Assert.That(((RInfoPacketExtended)infos[0]).PO, Is.EqualTo(((Dictionary<string, object>)file[0]["strings"])["po"]));
 			var records = data.recordersDataOperations.Cast<ITripIntermidiateInfoContainer>().ToArray();
 			var trips = records.Select(r => new OperationToDomainConverter(r).GetObject()).ToArray();
 			Assert.That(trips.Select(t => t.serialNumber), Is.EqualTo(infos.Select(p => p.SerialNumber)));
-			for (int i = 0; i < 2; i++)
+			for (int i = 0; i < file.Length && !file[i].ContainsKey("trip"); i++)
 			{
-				var ranges = (System.Collections.Generic.Dictionary<string, object>)file[i]["ranges"];
+				var ranges = (Dictionary<string, object>)file[i]["ranges"];
 				var info = records[i].tripIntermidiateInfo;
 				Assert.That(trips[i].samples.Cast<Temperature>().Select(t => t.Fahrenheit), Is.EqualTo(Numbers(file[i]["samples"])));
 				Assert.That(new object[] { trips[i].countOfSpecialSamples, info.highTemp1, info.lowTemp1 },
@@ -176,11 +175,11 @@ namespace Tests
 			Start("printer.json");
 			Assert.That(Com1.Execute(new ArrayList { new SetPrinterTimeZone(256 - 20), new SetPrinterRangeOperation(33, 41, 28, 50),
 				new SetPrinterInfoOperation("Cold Chain Co", "Dock 4") }), Is.True);
-			var printer = (System.Collections.Generic.Dictionary<string, object>)Json(Path.Combine(Work, "state.json"))["printer"];
-			var zone = (System.Collections.Generic.Dictionary<string, object>)printer["timezone"];
+			var printer = (Dictionary<string, object>)Json(Path.Combine(Work, "state.json"))["printer"];
+			var zone = (Dictionary<string, object>)printer["timezone"];
 			Assert.That(zone["zone"], Is.EqualTo(-20));
 			Assert.That(DateTime.Parse((string)zone["date"]), Is.EqualTo(DateTime.Now).Within(TimeSpan.FromMinutes(1)));
-			Assert.That(((System.Collections.Generic.Dictionary<string, object>)printer["ranges"]).Values, Is.EqualTo(new[] { 33, 41, 28, 50 }));
+			Assert.That(((Dictionary<string, object>)printer["ranges"]).Values, Is.EqualTo(new[] { 33, 41, 28, 50 }));
 			Assert.That(new[] { printer["company"], printer["location"] }, Is.EqualTo(new[] { "Cold Chain Co", "Dock 4" }));
 		}
 

@@ -92,9 +92,6 @@ namespace ElneRix.Operations
         /// <returns>строка комментария</returns>
         private string GetString(QCSerial sPort, ushort startAddress, int count)
         {
-            // Each request is the command byte from the constructor followed by the address, high
-            // byte first then low byte.
-            PacketWithAdditionalZeroByte packet = new PacketWithAdditionalZeroByte(7);
             int counter = 0;
             ushort address = startAddress;
             ArrayList response = new ArrayList();
@@ -103,6 +100,9 @@ namespace ElneRix.Operations
             // empty string.
             while (counter < count)
             {
+                // Each request is the command byte from the constructor followed by the address, high
+                // byte first then low byte.
+                PacketWithAdditionalZeroByte packet = new PacketWithAdditionalZeroByte(7);
                 byte[] addressBytes = BitConverter.GetBytes(address);
                 packet.AddByte(addressBytes[1]);
                 packet.AddByte(addressBytes[0]);
@@ -115,10 +115,10 @@ namespace ElneRix.Operations
                 }
 
                 bool terminate = false;
-                // The first two bytes of the reply are skipped, so character data starts at index
-                // 2. The counter < count + 1 check lets one byte past count be examined, so a
+                // The first two bytes of the reply are skipped, so character data is indexes 2 to
+                // 33. The counter < count + 1 check lets one byte past count be examined, so a
                 // terminator right at the limit is still seen.
-                for (int i = 2; i < inPacket.data.Count && !terminate && counter < count + 1; i++, counter++)
+                for (int i = 2; i < Math.Min(inPacket.data.Count, 34) && !terminate && counter < count + 1; i++, counter++)
                 {
                     if ((byte)inPacket.data[i] != 0)
                     {

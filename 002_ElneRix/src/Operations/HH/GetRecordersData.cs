@@ -185,12 +185,16 @@ namespace ElneRix.Operations.HH
                 SetStatus(Tools.Language.Language.ERROR_WHILE_SETTING_CURRENT_RECORDER);
                 return false;
             }
+            // A fresh device for the selected record, so no packet cached from the previous record is reused.
+            executor.device = Device.CreateDevice(executor.status, executor);
 
             if (!GetTripInfoOperation.TripReader.IsTMUTripRecord(sPort))
             {
                 _logger.Info(string.Format("Start load recorder data, record#{0}, port:{1}", recordNumber, sPort.PortName));
 
                 GetInfoOperation infoOp = GetRecorderSamples(sPort, executor);
+                // Recorded on the device, where GetIsReusable below looks for it.
+                executor.device.AddOperation(infoOp);
 
                 recordersDataOperations.Add(infoOp);
                 _logger.Info(string.Format("Recorder data have loaded"));
