@@ -49,6 +49,7 @@ namespace Tests
 		protected void Start(string dataFile)
 		{
 			Assert.That(Script("start.sh", DataFile(dataFile), Work), Is.Zero, "stand-in did not start");
+			for (int i = 0; i < 50 && !File.Exists(Path.Combine(Work, "state.json")); i++) System.Threading.Thread.Sleep(100);
 		}
 
 		int Script(string name, params string[] args)

@@ -223,9 +223,9 @@ namespace NewCustomerApplication
 			// While the panel is hidden the fields keep the values the form was opened with.
 			if (pnlDeviceRanges.Visible)
 			{
-				if (nudFirstFrom.Value >= nudFirstTo.Value || nudSecondFrom.Value >= nudSecondTo.Value || nudThirdFrom.Value >= nudThirdTo.Value)
+				if (nudFirstFrom.Value > nudFirstTo.Value || nudSecondFrom.Value > nudSecondTo.Value || nudThirdFrom.Value > nudThirdTo.Value)
 				{
-					AppMessages.ShowError("Each low value must be below its high value.");
+					AppMessages.ShowError("A low value must not be above its high value.");
 					return;
 				}
 				firstFrom = (int)nudFirstFrom.Value;
