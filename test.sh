@@ -5,5 +5,8 @@ cd "$(dirname "$0")"
 bash build.sh
 source stubs/env.sh
 export LD_PRELOAD="$ROOT/stubs/serialpty/libptyserial.so"
+# A fresh user profile (the application's settings and data folder) and stand-in output per run.
+export XDG_CONFIG_HOME="$(mktemp -d)"
+export HANDED_DIR="$XDG_CONFIG_HOME/handed"
 xvfb-run -a mono ~/.nuget/packages/nunit.consolerunner/3.16.3/tools/nunit3-console.exe \
 	tests/bin/Debug/net48/Tests.dll --noresult "$@"

@@ -6,7 +6,7 @@ namespace NewCustomerApplication
 	static class Program
 	{
 		/// <summary>
-		/// Configures logging from the application's config file, runs the first-run import and
+		/// Configures logging from the application's config file and the stored level, runs the first-run import and
 		/// the data-folder check, restores the temperature unit, opens a trip file given as the
 		/// first argument and runs the main window.
 		/// </summary>
@@ -14,6 +14,7 @@ namespace NewCustomerApplication
 		static void Main(string[] args)
 		{
 			log4net.Config.XmlConfigurator.Configure();
+			Options.ApplyStoredLogLevel();
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
 			if (Tools.Migrator.CheckFirstTime() && Tools.Migrator.Import())
