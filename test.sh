@@ -4,7 +4,7 @@ set -e
 cd "$(dirname "$0")"
 bash build.sh
 source stubs/env.sh
-export LD_PRELOAD="$ROOT/stubs/serialpty/libptyserial.so"
+export LD_PRELOAD="$ROOT/stubs/serialpty/libptyserial.so $ROOT/stubs/shellopen/libshellopen.so"
 # A fresh user profile (the application's settings and data folder) and stand-in output per run.
 export XDG_CONFIG_HOME="$(mktemp -d)"
 export HANDED_DIR="$XDG_CONFIG_HOME/handed"

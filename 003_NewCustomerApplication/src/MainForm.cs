@@ -1,9 +1,12 @@
 using System;
 using System.Collections;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 using CustomerClasses.Domain;
+using CustomerClasses.Domain.Ranges;
+using CustomerClasses.Domain.Temperatures;
 using CustomerClasses.PELVAVIOFile;
 using log4net;
 using NewCustomerApplication.Controls;
@@ -77,6 +80,9 @@ namespace NewCustomerApplication
 				CreateMenuItem("&Chart of each trip...", menuPrintCharts_Click),
 				CreateMenuItem("&Data report...", menuDataReport_Click),
 				CreateMenuItem("&Send report...", menuSendReport_Click)));
+			this.menuStrip.Items.Add(CreateMenu("&Chart",
+				CreateMenuItem("&Align trips", menuAlign_Click),
+				CreateMenuItem("&Selected range...", menuSelectedRange_Click)));
 			this.menuStrip.Items.Add(CreateMenu("&Tools",
 				CreateMenuItem("&Find device...", delegate { commonActions.FindDevice(); }),
 				CreateMenuItem("Setup &data logger...", delegate { commonActions.SetupDataLogger(); }),
@@ -375,10 +381,53 @@ namespace NewCustomerApplication
 			string fileName = ApplicationFiles.GetCommodityFileName();
 			if (File.Exists(fileName))
 				commodities = new PELVAVIOFile(fileName, commodities).ReadObjectFromFile() as Commodity[];
-			object selected = ChooseFromList("Recommended Commodity", commodities);
-			if (selected == null)
+			int selected = ChooseFromList("Recommended Commodity", Array.ConvertAll(commodities, c => c.name + "  " + c.GetTemperatureAsString()));
+			if (selected < 0)
 				return;
-			CurrentTrip.Commodity = (Commodity)selected;
+			CurrentTrip.Commodity = commodities[selected];
+			devicesList.currentDevice.isSaved = false;
+			BindCurrentTrip();
+		}
+
+		/// <summary>
+		/// Switches align mode: every trip drawn from the start of the shown one.
+		/// </summary>
+		private void menuAlign_Click(object sender, EventArgs e)
+		{
+			ToolStripMenuItem item = (ToolStripMenuItem)sender;
+			item.Checked = !item.Checked;
+			chartUC.isAlignMode = item.Checked;
+			BindCurrentTrip();
+		}
+
+		/// <summary>
+		/// Sets the range the header, the chart and the reports measure the shown trip against:
+		/// "low high" in the shown unit; an empty text goes back to the recorder's own range.
+		/// </summary>
+		private void menuSelectedRange_Click(object sender, EventArgs e)
+		{
+			if (CurrentTrip == null)
+				return;
+			TemperaturesRange range = CurrentTrip.userSelectedRange ?? CurrentTrip.temperatureRange;
+			string text = EditText("Selected range (low high)", range.lowTemperature.GetAsDecimal("0.0") + " " + range.highTemperature.GetAsDecimal("0.0"));
+			if (text == null)
+				return;
+			string[] values = text.Split(new char[] { ' ', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+			decimal low, high;
+			if (values.Length == 0)
+				CurrentTrip.userSelectedRange = null;
+			else if (values.Length == 2 && decimal.TryParse(values[0], NumberStyles.Number, CultureInfo.InvariantCulture, out low)
+				&& decimal.TryParse(values[1], NumberStyles.Number, CultureInfo.InvariantCulture, out high))
+			{
+				CurrentTrip.userSelectedRange = new TemperaturesRange(new Temperature(), new Temperature());
+				CurrentTrip.userSelectedRange.lowTemperature.SetDecimal(low);
+				CurrentTrip.userSelectedRange.highTemperature.SetDecimal(high);
+			}
+			else
+			{
+				AppMessages.ShowError("Enter the low and the high temperature, for example 33 41.");
+				return;
+			}
 			devicesList.currentDevice.isSaved = false;
 			BindCurrentTrip();
 		}
@@ -471,7 +520,8 @@ namespace NewCustomerApplication
 		}
 
 		/// <summary>
-		/// The data report covers the saved trips the user selects, or all of them when none is.
+		/// The data report covers the saved trips the user selects, whatever their dates (a new
+		/// filter's date ranges are today's).
 		/// </summary>
 		private void menuDataReport_Click(object sender, EventArgs e)
 		{
@@ -481,6 +531,8 @@ namespace NewCustomerApplication
 				if (selectRecord.ShowDialog() != DialogResult.OK)
 					return;
 				RecordersFilter filter = new RecordersFilter();
+				filter.DownloadedDate = new DateTimeRange(new DateTime(), new DateTime());
+				filter.TripStarted = new DateTimeRange(new DateTime(), new DateTime());
 				foreach (string fileName in selectRecord.selectedFileNames)
 					filter.SelectedRecords[Path.GetFileName(fileName)] = fileName;
 				commonActions.ShowReport(new ViewDataReport(filter));
@@ -535,14 +587,14 @@ namespace NewCustomerApplication
 		}
 
 		/// <summary>
-		/// Asks for one of the items; null when cancelled or none is chosen.
+		/// Asks for one of the items; the index of the chosen one, -1 when cancelled or none is chosen.
 		/// </summary>
-		private object ChooseFromList(string caption, IList items)
+		private int ChooseFromList(string caption, IList items)
 		{
 			ListBox listBox = new ListBox();
 			foreach (object item in items)
 				listBox.Items.Add(item);
-			return ShowChoiceDialog(caption, listBox) ? listBox.SelectedItem : null;
+			return ShowChoiceDialog(caption, listBox) ? listBox.SelectedIndex : -1;
 		}
 
 		private bool ShowChoiceDialog(string caption, Control input)

@@ -46,9 +46,10 @@ namespace Tests
 			Directory.Delete(Work, true);
 		}
 
-		protected void Start(string dataFile)
+		/// <summary>Links: more names of the port in the work dir besides "com1" (the application opens "Com" + ComPort).</summary>
+		protected void Start(string dataFile, params string[] links)
 		{
-			Assert.That(Script("start.sh", DataFile(dataFile), Work), Is.Zero, "stand-in did not start");
+			Assert.That(Script("start.sh", new[] { DataFile(dataFile), Work, "com1" }.Concat(links).ToArray()), Is.Zero, "stand-in did not start");
 			for (int i = 0; i < 50 && !File.Exists(Path.Combine(Work, "state.json")); i++) System.Threading.Thread.Sleep(100);
 		}
 

@@ -101,7 +101,8 @@ namespace NewCustomerApplication.Controls
                 {
                     components.Dispose();
                 }
-                _remoteActions.Dispose();
+                if (_remoteActions != null)
+                    _remoteActions.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -297,6 +297,9 @@ namespace NewCustomerApplication.PDFs
 
 			table.Border = 0;
 			table.Width = 100;
+			// No space above the tables: otherwise they take the leading the previous page's empty
+			// paragraph left, and a second trip's chart no longer fits on its page.
+			table.Offset = 0;
 
 			table.Widths = new float[] { 0.125f, 0.125f, 0.10f, 0.125f, 0.13f, 0.11f, 0.185f, 0.105f };
 
@@ -379,6 +382,7 @@ namespace NewCustomerApplication.PDFs
 
 			table.Border = 0;
 			table.Width = 71;
+			table.Offset = 0;
 			table.Alignment = Element.ALIGN_LEFT;
 			document.Add(table);
 		}

@@ -249,7 +249,7 @@ namespace NewCustomerApplication.PDFs
             this.AddHeaderParagraph(Language.SERIAL_NUMBER + this._tripInfo.serialNumber, 
                                 "Left", ref document);
 
-            this.AddHeaderParagraph(Language.REFERENCE_NUMBER + this._tripInfo.referenceNumber, 
+            this.AddHeaderParagraph(Language.REFERENCE_NUMBER + ": " + this._tripInfo.referenceNumber, 
                                 "Left", ref document);
 
             this.AddHeaderParagraph(Language.SINGLE_WORK_NUMBER + ": " + this._tripInfo.singleWorkNumber,
@@ -356,7 +356,7 @@ namespace NewCustomerApplication.PDFs
             this.AddHeaderParagraph(Language.SERIAL_NUMBER + this._tripInfo.serialNumber,
                                 "Left", ref document);
 
-            this.AddHeaderParagraph(Language.REFERENCE_NUMBER + this._tripInfo.referenceNumber,
+            this.AddHeaderParagraph(Language.REFERENCE_NUMBER + ": " + this._tripInfo.referenceNumber,
                                 "Left", ref document);
 
             this.AddHeaderParagraph(Language.SINGLE_WORK_NUMBER + ": " + this._tripInfo.singleWorkNumber,

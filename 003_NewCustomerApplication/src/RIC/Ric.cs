@@ -265,7 +265,7 @@ namespace NewCustomerApplication.RIC
 					intHead = GetRicStep(i - 1);
 				}
 				step = new RicStep(intHead);
-				step.Temperature = temp.GetAsFloat();
+				step.Temperature = (double)temp.Celsius;
 				step.Time = swd == null ? ti.GetSampleDate(i) : swd.date;
 				temp.CalcStep = step;
 			}

@@ -215,7 +215,7 @@ namespace NewCustomerApplication.Tools
             PELVAVIOFile pelvavioFile = new PELVAVIOFile(fullFileName, new TripInfo());
             TripInfo tripInfo = pelvavioFile.ReadObjectFromFile() as TripInfo;
 
-            NewCustomerApplication.PELVAVIOFiles.DataFiles.SaveTripInfoToFileForSend(fileName, tripInfo, password);
+            NewCustomerApplication.PELVAVIOFiles.DataFiles.SaveTripInfoToFileForSend(Path.GetFileName(fileName), tripInfo, password);
             try
             {
                 // SaveTripInfoToFileForSend writes the copy to the temporary send folder, and the
@@ -805,7 +805,7 @@ namespace NewCustomerApplication.Tools
         public static string GetWebSiteVersion()
         {
            string webSiteVersion = "";
-             string dnldPage = new WebClient().DownloadString("http://www.sellavio.com/data_download.htm");
+             string dnldPage = new WebClient().DownloadString(ConfigurationManager.AppSettings["DownloadPageUrl"] ?? "http://www.sellavio.com/data_download.htm");
              // The four-part pattern is tried first and the three-part one is used only as a
              // fallback. Each pattern allows exactly one digit for the major and minor parts and
              // exactly four for the build, so versions in any other form are not found.
@@ -842,7 +842,7 @@ namespace NewCustomerApplication.Tools
             {
                 if (MessageBox.Show("New CD Software version is available. Your current version: " + CommonActions.GetShortVersion() + ", new version: " + version + ". Click OK button to go to Download page", "Check for Update", MessageBoxButtons.OKCancel) == DialogResult.OK)
                 {
-                    System.Diagnostics.Process.Start("http://www.sellavio.com/data_download.htm");
+                    System.Diagnostics.Process.Start(ConfigurationManager.AppSettings["DownloadPageUrl"] ?? "http://www.sellavio.com/data_download.htm");
                 }
             }
             else
@@ -972,7 +972,7 @@ namespace NewCustomerApplication.Tools
         }
         public static void OpenTroubleshooting()
         {
-              System.Diagnostics.Process.Start(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location) + @"\Help\Troubleshooting Guide.htm");
+              System.Diagnostics.Process.Start(Path.Combine(Path.GetDirectoryName(typeof(CommonActions).Assembly.Location), "Help", "Troubleshooting Guide.htm"));
         }
     }
 }

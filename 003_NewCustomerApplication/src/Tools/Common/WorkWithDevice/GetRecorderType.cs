@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using ElneRix;
 using ElneRix.Operations;
 using log4net;
+using NewCustomerApplication.Messages;
 using NewCustomerApplication.Tools.UniversalProgress;
 
 namespace NewCustomerApplication.Tools.Common.WorkWithDevice
@@ -82,10 +83,16 @@ namespace NewCustomerApplication.Tools.Common.WorkWithDevice
             }
             finally
             {
-                // The port is released before the next dialog opens its own session.
+                // The port is released before the next dialog opens its own session; the caller
+                // stops silently when the reads failed, so the failure is told here.
                 Executor.EndAllDownloadSessions();
                 if (progress.IsHandleCreated)
-                    progress.BeginInvoke(new MethodInvoker(progress.Hide));
+                    progress.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        if (!isDataLoaded)
+                            AppMessages.ShowError(ElneRix.Tools.Language.Language.CANT_CONNECT_TO_THE_DEVICE);
+                        progress.Hide();
+                    }));
             }
         }
     }
