@@ -23,8 +23,7 @@ imat="$HOME/.mono/registry/CurrentUser/software/zalvitia/imat"
 bin="$ROOT/003_NewCustomerApplication/bin/Debug/net48"
 rm -rf "$work/app"
 cp -r "$bin" "$work/app"
-sed -e 's#"DefaultWebServiceUrl" value="[^"]*"#"DefaultWebServiceUrl" value="127.0.0.1:8085"#' \
-	-e 's#"DownloadPageUrl" value="[^"]*"#"DownloadPageUrl" value="http://127.0.0.1:8085/data_download.htm"#' \
+sed -e 's#<add key="DefaultWebServiceUrl" value="[^"]*" />#<add key="DefaultWebServiceUrl" value="127.0.0.1:8085" /><add key="DownloadPageUrl" value="http://127.0.0.1:8085/data_download.htm" />#' \
 	"$bin/NewCustomerApplication.exe.config" > "$work/app/NewCustomerApplication.exe.config"
 cd "$work"
 export LD_PRELOAD="$ROOT/stubs/serialpty/libptyserial.so $ROOT/stubs/shellopen/libshellopen.so"

@@ -131,7 +131,7 @@ namespace NewCustomerApplication
 			// 
 			this.pieChartUC.Dock = DockStyle.Right;
 			this.pieChartUC.Name = "pieChartUC";
-			this.pieChartUC.Width = 260;
+			this.pieChartUC.Width = 330;
 			// 
 			// panelChart
 			// 
