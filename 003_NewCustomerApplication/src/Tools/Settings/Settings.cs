@@ -28,11 +28,6 @@ namespace NewCustomerApplication.Tools.Settings
             return Color.FromArgb(_settings.GetProperty<int>(key, defaultValue.ToArgb()));
         }
 
-        private static void SetColor(string key, Color value)
-        {
-            _settings.SetProperty(key, value.ToArgb().ToString());
-        }
-
         /// <summary>
         /// Stored under "Data". The default is the Data folder under the application path, which
         /// is created when it is first needed.
@@ -70,10 +65,6 @@ namespace NewCustomerApplication.Tools.Settings
             get
             {
                 return GetString(SettingsKeys.CompanyName, "");
-            }
-            set
-            {
-                _settings.SetProperty(SettingsKeys.CompanyName, value);
             }
         }
 
@@ -131,19 +122,16 @@ namespace NewCustomerApplication.Tools.Settings
         public static Color FirstChartColor
         {
             get { return GetColor(SettingsKeys.FirstChartColor, Color.Blue); }
-            set { SetColor(SettingsKeys.FirstChartColor, value); }
         }
 
         public static Color SecondChartColor
         {
             get { return GetColor(SettingsKeys.SecondChartColor, Color.Magenta); }
-            set { SetColor(SettingsKeys.SecondChartColor, value); }
         }
 
         public static Color ThirdChartColor
         {
             get { return GetColor(SettingsKeys.ThirdChartColor, Color.DarkCyan); }
-            set { SetColor(SettingsKeys.ThirdChartColor, value); }
         }
 
         /// <summary>
@@ -152,25 +140,21 @@ namespace NewCustomerApplication.Tools.Settings
         public static Color FourthChartColor
         {
             get { return GetColor(SettingsKeys.FourthChartColor, Color.Brown); }
-            set { SetColor(SettingsKeys.FourthChartColor, value); }
         }
 
         public static Color FifthChartColor
         {
             get { return GetColor(SettingsKeys.FifthChartColor, Color.DarkViolet); }
-            set { SetColor(SettingsKeys.FifthChartColor, value); }
         }
 
         public static Color SixthChartColor
         {
             get { return GetColor(SettingsKeys.SixthChartColor, Color.Olive); }
-            set { SetColor(SettingsKeys.SixthChartColor, value); }
         }
 
         public static Color RecommendedRangeColor
         {
             get { return GetColor(SettingsKeys.RecommendedRangeColor, Color.Green); }
-            set { SetColor(SettingsKeys.RecommendedRangeColor, value); }
         }
 
         /// <summary>
@@ -179,13 +163,11 @@ namespace NewCustomerApplication.Tools.Settings
         public static Color TemperatureRangeColor
         {
             get { return GetColor(SettingsKeys.TempRangeColor, Color.Red); }
-            set { SetColor(SettingsKeys.TempRangeColor, value); }
         }
 
         public static Color UserSelectedRangeColor
         {
             get { return GetColor(SettingsKeys.UserSelectedRangeColor, Color.Orange); }
-            set { SetColor(SettingsKeys.UserSelectedRangeColor, value); }
         }
 
         /// <summary>
