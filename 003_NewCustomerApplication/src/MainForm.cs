@@ -269,6 +269,7 @@ namespace NewCustomerApplication
 			else
 				BindCurrentTrip();
 			topButtons.SetEnabled(devicesList.devices.Count > 0);
+			recorderDataHeader.Enabled = devicesList.devices.Count > 0;
 			topButtons.ChangeVisibility(devicesList.GetMaxCountAfterStop() > 0);
 		}
 

@@ -86,7 +86,9 @@ namespace Tests
 		public void ViewDataOpensTheChosenTripsIntoTheHeaderAndChart()
 		{
 			string[] files = { SaveTrip("V1"), SaveTrip("V2") };
+			Assert.That(_header.Enabled, Is.False, "no trip shown: the header's buttons are greyed");
 			View("buttonView", files);
+			Assert.That(_header.Enabled, Is.True);
 			Assert.That(_main.devicesList.devices.Cast<TripInfoWithFileName>().Select(t => t.tripInfo.referenceNumber + " " + t.path),
 				Is.EquivalentTo(files.Select(f => Path.GetFileNameWithoutExtension(f).Split('_')[2] + " " + f)));
 			TripInfo shown = _main.devicesList.currentDevice.tripInfo;
