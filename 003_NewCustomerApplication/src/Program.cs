@@ -7,8 +7,8 @@ namespace NewCustomerApplication
 	{
 		/// <summary>
 		/// Configures logging from the application's config file and the stored level, runs the first-run import and
-		/// the data-folder check, restores the temperature unit, opens a trip file given as the
-		/// first argument and runs the main window.
+		/// the data-folder check, restores the temperature unit and runs the main window, which opens a
+		/// trip file given as the first argument once it is shown.
 		/// </summary>
 		[STAThread]
 		static void Main(string[] args)
@@ -24,7 +24,7 @@ namespace NewCustomerApplication
 			CustomerClasses.Domain.Temperatures.Temperature.ChangeState(Tools.Settings.Settings.TemperatureState);
 			MainForm mainForm = new MainForm();
 			if (args.Length > 0)
-				mainForm.OpenFile(string.Join(" ", args));
+				mainForm.Shown += delegate { mainForm.OpenFile(string.Join(" ", args)); };
 			Application.Run(mainForm);
 		}
 	}

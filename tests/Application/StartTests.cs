@@ -19,17 +19,26 @@ namespace Tests
 	{
 		/// <summary>
 		/// Runs the program's entry point in its own application domain (its own statics and configuration); a
-		/// timer notes what the main window shows, then closes it.
+		/// timer answers the password prompt of the file (noting whether the main window is shown behind it), notes
+		/// what the main window shows, then closes it.
 		/// </summary>
 		public class Probe : MarshalByRefObject
 		{
-			public string[] Run(string[] args)
+			public string[] Run(string[] args, string password)
 			{
 				var seen = new List<string>();
 				var timer = new System.Windows.Forms.Timer { Interval = 200 };
 				timer.Tick += delegate
 				{
 					MainForm main = Application.OpenForms.OfType<MainForm>().FirstOrDefault(f => f.Visible);
+					FileOpenPassword prompt = Application.OpenForms.OfType<FileOpenPassword>().FirstOrDefault(f => f.Visible);
+					if (prompt != null)
+					{
+						seen.Add(main == null ? "prompt" : "prompt over the main window");
+						Dialogs.Field<TextBox>(prompt, "txtPassword").Text = password;
+						Dialogs.Field<Button>(prompt, "btnOK").PerformClick();
+						return;
+					}
 					if (main == null) return;
 					timer.Stop();
 					seen.Add(Temperature.state.ToString());
@@ -44,10 +53,21 @@ namespace Tests
 			}
 		}
 
+		/// <summary>A copy of the saved trip under another reference, protected with the password as Send saves it; its full path.</summary>
+		static string SaveLocked(string plain, string reference, string password)
+		{
+			var trip = new CommonActions().OpenDataFromFile(plain);
+			trip.referenceNumber = reference;
+			string locked = Path.Combine(ApplicationFiles.GetDataFolder(), CustomerClasses.PELVAVIOFile.PELVAVIOFile.GetFileName(trip, "cdo"));
+			NewCustomerApplication.PELVAVIOFiles.DataFiles.SaveTripInfoToFile(Path.GetFileName(locked), trip, password);
+			return locked;
+		}
+
 		[Test]
 		public void StartImportsOnFirstRunRestoresTheUnitAndOpensTheTripFile()
 		{
-			string trip = SaveTrip("S1");
+			// A protected file: its password is asked once the main window is shown (whose update check needs its handle).
+			string trip = SaveLocked(SaveTrip("S0"), "S1", "pw");
 			string bin = Path.Combine(Root, "003_NewCustomerApplication", "bin", "Debug", "net48");
 			string profile = Path.Combine(Work, "profile"), app = Path.Combine(profile, "ZalviTia", "ZalviTia Software");
 			string settings = Path.Combine(app, "settings", "settings.lst");
@@ -73,7 +93,7 @@ namespace Tests
 				Assert.That(Directory.Exists(Path.Combine(app, "Data")), "data folder");
 				domain = AppDomain.CreateDomain("start", null, new AppDomainSetup { ApplicationBase = bin, ConfigurationFile = Path.Combine(bin, "NewCustomerApplication.exe.config") });
 				var probe = (Probe)domain.CreateInstanceFromAndUnwrap(typeof(Probe).Assembly.Location, typeof(Probe).FullName);
-				seen = probe.Run(new[] { trip });
+				seen = probe.Run(new[] { trip }, "pw");
 			}
 			finally
 			{
@@ -81,17 +101,14 @@ namespace Tests
 				if (domain != null) AppDomain.Unload(domain);
 				if (File.Exists(moved) && !File.Exists(shipped)) File.Move(moved, shipped);
 			}
-			Assert.That(seen, Is.EqualTo(new[] { "Celsius", "topButtons", "recorderDataHeader", "chartUC", "pieChartUC", "4021365 S1", "4021365" }));
+			Assert.That(seen, Is.EqualTo(new[] { "prompt over the main window", "Celsius", "topButtons", "recorderDataHeader", "chartUC", "pieChartUC", "4021365 S1", "4021365" }));
 		}
 
 		[Test]
 		public void OpenFileAsksThePasswordOfAProtectedFile()
 		{
 			string plain = SaveTrip("K1");
-			var trip = new CommonActions().OpenDataFromFile(plain);
-			trip.referenceNumber = "K2";
-			string locked = Path.Combine(ApplicationFiles.GetDataFolder(), CustomerClasses.PELVAVIOFile.PELVAVIOFile.GetFileName(trip, "cdo"));
-			NewCustomerApplication.PELVAVIOFiles.DataFiles.SaveTripInfoToFile(Path.GetFileName(locked), trip, "pw");
+			string locked = SaveLocked(plain, "K2", "pw");
 			using (var main = new MainForm())
 			{
 				main.Show();
