@@ -199,7 +199,11 @@ namespace Tests
 			Assert.That(sent.referenceNumber, Is.EqualTo("S2"));
 
 			_main.OpenFile(file);
-			string[] pages = PdfPages(Mailed(Path.GetFileName(ReportFileNames.GetAllReportFileName()), () => Menu(_main, "&Send report...")));
+			// The full report's file is written again for the mail (an error box, closed here, would send nothing).
+			Opened(() => Menu(_main, "&Full report..."));
+			string[] pages;
+			using (new Dialogs())
+				pages = PdfPages(Mailed(Path.GetFileName(ReportFileNames.GetAllReportFileName()), () => Menu(_main, "&Send report...")));
 			Assert.That(pages[0], Does.Contain(sent.serialNumber).And.Contains("S2"));
 		}
 

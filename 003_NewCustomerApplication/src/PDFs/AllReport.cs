@@ -33,9 +33,10 @@ namespace NewCustomerApplication.PDFs
 		public void Create(string fileName)
 		{
 			Document document = new Document();
-			// FileMode.Create overwrites an existing report of the same name; the writer owns the
-			// stream and closes it with the document.
-			PdfWriter.GetInstance(document, new System.IO.FileStream(fileName, System.IO.FileMode.Create));
+			// FileMode.Create overwrites an existing report of the same name; the writer leaves the
+			// stream open, so it is closed after the document.
+			System.IO.FileStream stream = new System.IO.FileStream(fileName, System.IO.FileMode.Create);
+			PdfWriter.GetInstance(document, stream);
 
 			// Letter applies to the summary and table pages; the chart pages switch to the rotated
 			// size below.
@@ -68,6 +69,7 @@ namespace NewCustomerApplication.PDFs
 			imageReport.AddData(document, _chartUC, this._tripInfo);
 
 			document.Close();
+			stream.Close();
 		}
 
 		/// <summary>

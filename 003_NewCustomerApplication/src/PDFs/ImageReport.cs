@@ -476,7 +476,9 @@ namespace NewCustomerApplication.PDFs
 				Directory.CreateDirectory(Path.GetDirectoryName(fileName));
 			}
 			
-			PdfWriter.GetInstance(document, new FileStream(fileName, FileMode.Create));
+			// The writer leaves the stream open, so it is closed after the document.
+			FileStream stream = new FileStream(fileName, FileMode.Create);
+			PdfWriter.GetInstance(document, stream);
 			// The page size is set before Open so that the first page is already landscape.
 			document.SetPageSize(BaseReport.GetPageSize().Rotate());
 
@@ -495,6 +497,7 @@ namespace NewCustomerApplication.PDFs
 			}
 
 			document.Close();
+			stream.Close();
 		}
 		#endregion
 	}

@@ -392,12 +392,15 @@ namespace NewCustomerApplication.PDFs
             document.SetPageSize(BaseReport.GetPageSize());
             // FileMode.Create overwrites any existing file of the same name. The document must be
             // tied to a writer and opened before content is added, and Close writes out the pages.
-            PdfWriter writer = PdfWriter.GetInstance(document, new FileStream(fileName, FileMode.Create));
+            // The writer leaves the stream open, so it is closed after the document.
+            FileStream stream = new FileStream(fileName, FileMode.Create);
+            PdfWriter writer = PdfWriter.GetInstance(document, stream);
             document.Open();
 
             document = AddData(document);
 
             document.Close();
+            stream.Close();
         }
     }
 }

@@ -802,8 +802,8 @@ namespace NewCustomerApplication.PDFs
 
         /// <summary>
         /// The missing directory is created first, because the FileStream cannot create folders.
-        /// The page size is set before Open, since it applies to the pages that follow. The stream
-        /// is left to the writer, which closes it on document.Close.
+        /// The page size is set before Open, since it applies to the pages that follow. The writer
+        /// leaves the stream open, so it is closed after document.Close.
         /// </summary>
         public void Create(String filename)
         {
@@ -814,8 +814,8 @@ namespace NewCustomerApplication.PDFs
                 Directory.CreateDirectory(Path.GetDirectoryName(filename));
             }
 
-            PdfWriter.GetInstance(document,
-                new FileStream(filename, FileMode.Create));
+            FileStream stream = new FileStream(filename, FileMode.Create);
+            PdfWriter.GetInstance(document, stream);
 
             document.SetPageSize(BaseReport.GetPageSize().Rotate());
             document.Open();
@@ -833,6 +833,7 @@ namespace NewCustomerApplication.PDFs
             }
 
             document.Close();
+            stream.Close();
         }
     }
 }
