@@ -141,7 +141,10 @@ namespace Tests
 			Assert.That(ExpressExecutor.GetExecutorInstance("com1", Status.Add).Execute(list), Is.True);
 			Executor.EndAllDownloadSessions();
 			var data = new GetRecordersData(kind, new ArrayList(Enumerable.Range(0, file.Length).ToArray()), list.InfoPackets, null, false);
-			Assert.That(ExpressExecutor.GetExecutorInstance("com1", Status.Add).Execute(data), Is.True);
+			// Downloaded with Celsius shown: a trip record's row averages are still handed on in Fahrenheit.
+			Temperature.ChangeState(TemperatureState.Celsius);
+			try { Assert.That(ExpressExecutor.GetExecutorInstance("com1", Status.Add).Execute(data), Is.True); }
+			finally { Temperature.ChangeState(TemperatureState.Fahrenheit); }
 
 			var infos = list.InfoPackets.Cast<IRInfoPacket>().ToArray();
 			Assert.That(infos.Select(p => p.SerialNumber), Is.EqualTo(file.Select(r => r.ContainsKey("trip") ? ((Dictionary<string, object>)r["trip"])["serial"].ToString() : r["serial"])));
@@ -158,6 +161,9 @@ namespace Tests
 				Assert.That(new object[] { trips[i].countOfSpecialSamples, info.highTemp1, info.lowTemp1 },
 					Is.EqualTo(new object[] { file[i]["after_stop"], ranges["high1"], ranges["low1"] }));
 			}
+			foreach (int i in Enumerable.Range(0, file.Length).Where(i => file[i].ContainsKey("trip")))
+				Assert.That(trips[i].samples.Cast<Temperature>().Select(t => t.Fahrenheit),
+					Is.EqualTo(((object[])((Dictionary<string, object>)file[i]["trip"])["samples"]).Select(row => Numbers(row).Average())));
 		}
 
 		[Test]

@@ -59,7 +59,8 @@ namespace CustomerClasses.Domain
         }
         
         /// <summary>
-        /// One value per sample row: the mean of that row's valid sensor temperatures.
+        /// One value per sample row: the mean of that row's valid sensor temperatures, in Fahrenheit
+        /// whatever unit is shown.
         /// </summary>
         private List<float> GetAvgTemperatures()
         {
@@ -79,7 +80,7 @@ namespace CustomerClasses.Domain
                              if (sample.IsValidTemperature())
                              {
                                  count++;
-                                 t += sample.Temperature.GetAsDecimal();
+                                 t += sample.Temperature.Fahrenheit;
                              }
                          }
                          // A row with no valid temperature divides by zero and gives NaN, which is
