@@ -10,13 +10,14 @@ work="$TEMP/recorder-app"
 mkdir -p "$work"
 bash stubs/recorder/start.sh "$(realpath "${RECORDER:-stubs/recorder/recorder.json}")" "$work" Com1 Com9 > /dev/null
 # The upload service and download page stand-in (stubs/uploadserver) on 127.0.0.1:8085, keeping
-# what is uploaded in $work/uploads; its account becomes the user's network settings (Mono's
-# HKCU\Software\ZalviTia\IMAT) unless there are some.
+# what is uploaded in $work/uploads; its account is the machine's network settings (Mono's
+# HKLM\Software\ZalviTia\IMAT under MONO_REGISTRY_PATH) unless there are some, which the program's
+# first run takes into the user's settings.
 mono stubs/uploadserver/bin/Debug/net48/UploadServer.exe 8085 "$work/uploads" stubs/uploadserver/server.xml \
 	> "$work/uploadserver.log" &
 service=$!
 trap 'kill $service; bash "$ROOT/stubs/recorder/stop.sh" "$work"' EXIT
-imat="$HOME/.mono/registry/CurrentUser/software/zalvitia/imat"
+imat="$MONO_REGISTRY_PATH/LocalMachine/software/zalvitia/imat"
 [ -f "$imat/values.xml" ] || { mkdir -p "$imat"; cp stubs/uploadserver/imat-values.xml "$imat/values.xml"; }
 # The program runs from a copy of its folder whose config points DefaultWebServiceUrl and
 # DownloadPageUrl at the stand-in.
