@@ -163,6 +163,8 @@ namespace NewCustomerApplication
 			this.buttonUploadDocumentation.Click += new EventHandler(this.buttonUploadDocumentation_Click);
 			this.recorderDataEditor.ButtonsPanel.Controls.Add(this.buttonSaveDocumentation);
 			this.recorderDataEditor.ButtonsPanel.Controls.Add(this.buttonUploadDocumentation);
+			this.recorderDataEditor.ButtonsPanel.Enabled = false;
+			this.recorderDataEditor.SetEnabledControls(false);
 			// 
 			// tabPageChart
 			// 
@@ -453,6 +455,7 @@ namespace NewCustomerApplication
 		{
 			tabControl.SelectedTab = tabPageDocumentation;
 			recorderDataEditor.SetEnabledControls(false);
+			recorderDataEditor.ButtonsPanel.Enabled = false;
 			recorderDataEditor.Settings = new NetworkSettings();
 			recorderDataEditor.RecorderData = CurrentTrip;
 			recorderDataEditor.GetDictionaries();
@@ -461,6 +464,7 @@ namespace NewCustomerApplication
 		private void recorderDataEditor_DictionaryLoaded(object sender, EventArgs e)
 		{
 			recorderDataEditor.SetEnabledControls(true);
+			recorderDataEditor.ButtonsPanel.Enabled = true;
 		}
 
 		private void buttonSaveDocumentation_Click(object sender, EventArgs e)

@@ -231,8 +231,16 @@ namespace Tests
 				Click(f, "btnOK");
 			}))
 			{
+				// Opened by its tab, the editor has no trip yet: its fields, Save and Upload cannot be used.
+				TabControl tabs = Dialogs.Field<TabControl>(_main, "tabControl");
+				tabs.SelectedTab = Dialogs.Field<TabPage>(_main, "tabPageDocumentation");
+				Func<bool[]> usable = () => new Control[] { Dialogs.Field<Button>(_main, "buttonSaveDocumentation"), Dialogs.Field<Button>(_main, "buttonUploadDocumentation"),
+					Editor<ComboBox>("customerCompanyValueComboBox") }.Select(control => control.Enabled).ToArray();
+				Assert.That(usable(), Is.All.False);
+				tabs.SelectedTab = Dialogs.Field<TabPage>(_main, "tabPageChart");
 				Documentation();
 				Wait(() => Editor<Panel>("leftValuesPanel").Enabled);
+				Assert.That(usable(), Is.All.True);
 				Assert.That(new[] { "customerCompanyValueComboBox", "destinationDCValueComboBox", "shipperCompanyValueComboBox", "shippingLocationValueComboBox", "carrierCompanyValueComboBox" }
 					.Select(name => Editor<ComboBox>(name).Text), Is.EqualTo(new[] { "FreshMart Stores", "DC Fresno", "Valley Growers", "Packhouse 3", "Coastal Reefer Lines" }));
 				Assert.That(Editor<ListBox>("commoditiesListListBox").Items, Is.EqualTo(new[] { "Table grapes" }));
