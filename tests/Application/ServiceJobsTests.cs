@@ -283,12 +283,14 @@ namespace Tests
 			Assert.That(Editor<Panel>("leftValuesPanel").Enabled, Is.False);
 		}
 
-		/// <summary>Without login: the trip is stored by the service; a second upload asks before overwriting.</summary>
+		/// <summary>
+		/// Without login, as on a first run with no network settings stored: the trip is stored by the service; a
+		/// second upload asks before overwriting.
+		/// </summary>
 		[Test]
 		public void AnonymousUploadStoresTheTripAndAsksBeforeOverwriting()
 		{
 			StartService();
-			Account("", "", false);
 			TripInfo trip = Open("D3");
 			using (var d = new Dialogs())
 			{
@@ -327,6 +329,7 @@ namespace Tests
 
 		[TestCase("3.2.1024", true)]
 		[TestCase("0.0.0000", false)]
+		[TestCase("0.0.0000.12345", false)]
 		[TestCase(null, false)]
 		public void CheckForUpdateReadsTheDownloadPage(string version, bool newer)
 		{
@@ -343,6 +346,7 @@ namespace Tests
 					Menu(_main, "&Check for update");
 				Assert.That(d.Messages.Single(), Does.StartWith(newer
 					? "New CD Software version is available. Your current version: " + CommonActions.GetShortVersion() + ", new version: " + version + "."
+					: version == null ? "Could not check for update: the download page could not be read."
 					: "You have installed newest version CD Software, version: " + CommonActions.GetShortVersion()));
 			}
 			Button update = Dialogs.Field<Button>(Dialogs.Field<TopButtons>(_main, "topButtons"), "btnUpdate");
@@ -411,9 +415,14 @@ namespace Tests
 			accounts.Save(file);
 			accounts = UserAccountList.Load(file);
 			Assert.That(new[] { accounts.PasswordChecking("ANN", "pw1"), accounts.PasswordChecking("ann", "pw2"), accounts.PasswordChecking("bob", "") }, Is.EqualTo(new[] { true, false, false }));
+			Assert.That(accounts.accounts.Cast<UserAccount>().Select(a => a.Password), Has.None.EqualTo("pw1"), "the file keeps no password as it is");
 			accounts.RemoveAt(accounts.IndexOfUserName("ann"));
 			accounts.Save(file);
 			Assert.That(UserAccountList.Load(file).accounts.Count, Is.EqualTo(1));
+			// A file that cannot be read is left as it is, not replaced by an Admin account without a password.
+			File.WriteAllText(file, "not an account list");
+			Assert.That(() => UserAccountList.Load(file), Throws.Exception);
+			Assert.That(File.ReadAllText(file), Is.EqualTo("not an account list"));
 			File.Delete(file);
 		}
 	}

@@ -104,6 +104,23 @@ namespace Tests
 			Assert.That(seen, Is.EqualTo(new[] { "prompt over the main window", "Celsius", "topButtons", "recorderDataHeader", "chartUC", "pieChartUC", "4021365 S1", "4021365" }));
 		}
 
+		/// <summary>The machine's settings key may hold AllUsers as a number (0: the user's own settings); read afresh.</summary>
+		[Test]
+		public void MachineKeyWithAllUsersAsANumberIsRead()
+		{
+			typeof(NewCustomerApplication.Tools.Settings.SettingsBase).GetField("_initialized", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
+			using (Microsoft.Win32.RegistryKey machine = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"Software\ZalviTia"))
+				machine.SetValue("AllUsers", 0);
+			try
+			{
+				Assert.That(NewCustomerApplication.Tools.Settings.SettingsBase.AllUsers, Is.False);
+			}
+			finally
+			{
+				Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(@"Software\ZalviTia", false);
+			}
+		}
+
 		[Test]
 		public void OpenFileAsksThePasswordOfAProtectedFile()
 		{

@@ -100,6 +100,26 @@ namespace Tests
 		}
 
 		[Test]
+		public void HeaderFillsTheAlarmAndLocationOfReusableAndHaloTrips()
+		{
+			View("buttonView", SaveTrip("H1"));
+			TripInfo trip = _main.devicesList.currentDevice.tripInfo;
+			trip.alarm = true;
+			trip.alarmParameters_conf = 8;
+			trip.alarmParameters_hval = 1;
+			trip.alarmParameters_lval = 44;
+			trip.dlCommentStr1 = "Dock 4";
+			trip.IsReusable = true;
+			_header.RecorderData = trip;
+			string[] shown = { Label("labelAlarmValue"), Label("labelAlarmSettingValue"), Label("lblLocationValue") };
+			trip.IsReusable = false;
+			trip.RecorderType = ElneRix.RecorderType.RecorderType.RYL_HALO;
+			_header.RecorderData = trip;
+			Assert.That(shown.Concat(new[] { Label("labelAlarmValue"), Label("labelAlarmSettingValue"), Label("lblLocationValue") }),
+				Is.EqualTo(new[] { "Yes", "Top Range, 300 samples out of range", "Dock 4", "Yes", "Top Range, 300 samples out of range", "Dock 4" }));
+		}
+
+		[Test]
 		public void OverlayAddsUpToSixRemovesAndSwitches()
 		{
 			string[] files = Enumerable.Range(1, 7).Select(i => SaveTrip("O" + i)).ToArray();
@@ -277,6 +297,11 @@ namespace Tests
 				Menu(_main, "&RIC settings...");
 			TripInfo shown = _main.devicesList.currentDevice.tripInfo;
 			Assert.That(new object[] { shown.RI.ProductTypeId, shown.RI.IsStartingTemperatureHot, _chart.isRIShown }, Is.EqualTo(new object[] { 2, false, true }));
+			// A table's sample list that fails the compute leaves the trip's own samples in place.
+			Ric ric = Ric.GetRic(shown);
+			string first = ric.GetRicValue(0);
+			Assert.Throws<ArgumentOutOfRangeException>(() => ric.GetRicValue(0, new System.Collections.ArrayList()));
+			Assert.That(ric.GetRicValue(0), Is.EqualTo(first));
 			// A cold trip (no interval averages above 7 °C): no growth, whatever unit is shown.
 			Menu(_main, "&Full report...");
 			string table = string.Join("", PdfPages(ReportFileNames.GetAllReportFileName()));

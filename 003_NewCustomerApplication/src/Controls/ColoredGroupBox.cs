@@ -52,8 +52,10 @@ namespace NewCustomerApplication.Controls
             // wide, 125 is not below 88, so the text wraps within 88.
             Size size = e.Graphics.MeasureString(Text, Font, strSize.Width + 5 < Width - 12 ? strSize.Width + 5 : Width - 12).ToSize();
             var rectBackground = new Rectangle(6, 0, size.Width + 5, size.Height);
-            e.Graphics.FillRectangle(new SolidBrush(BackColor), rectBackground);
-            e.Graphics.DrawString(Text, Font, new SolidBrush(_headerColor), rectBackground);
+            using (var background = new SolidBrush(BackColor))
+                e.Graphics.FillRectangle(background, rectBackground);
+            using (var header = new SolidBrush(_headerColor))
+                e.Graphics.DrawString(Text, Font, header, rectBackground);
             // Every other paint requests one more repaint, so each paint pair draws twice.
             if (_first)
             {

@@ -13,9 +13,9 @@ namespace NewCustomerApplication.Controls
 				this._headerBackColor = value;
 
 				// Skipped when running inside the "devenv" process, where the page may sit in a
-				// designer with no parent to repaint.
+				// designer, and while the page has no parent to repaint.
 				if (System.Diagnostics.Process.GetCurrentProcess().ProcessName != "devenv")
-					base.Parent.Invalidate();
+					base.Parent?.Invalidate();
 			}
 		}
 

@@ -342,8 +342,8 @@ namespace NewCustomerApplication.Controls
             this.labelSerialNumberValue.Text = this._recorderData.serialNumber;
             this.labelPORefNumberValue1.Text = this._recorderData.referenceNumber;
 
-            // Pulp, surface and location values are filled only when a front pulp temperature is
-            // present; otherwise those labels keep their earlier text.
+            // Pulp and surface values are filled only when a front pulp temperature is present;
+            // otherwise those labels keep their earlier text.
             if ( Settings.AllowWedgeDownload && !String.IsNullOrEmpty( _recorderData.PulpTemperatureFront ) )
             {
                 lblPulpFront.Text = _recorderData.PulpTemperatureFront;
@@ -353,10 +353,9 @@ namespace NewCustomerApplication.Controls
                 lblSurfaceFront.Text = _recorderData.SurfaceTemperatureFront;
                 lblSurfaceMiddle.Text = _recorderData.SurfaceTemperatureMiddle;
                 lblSurfaceRear.Text = _recorderData.SurfaceTemperatureRear;
-
-                this.lblLocationValue.Text = _recorderData.dlCommentStr1;
             }
-                
+
+            this.lblLocationValue.Text = _recorderData.dlCommentStr1;
             // Tooltip handling for long names and locations
             toolTip1.SetToolTip( this.lblLocationValue, _recorderData.dlCommentStr1 );
             
@@ -493,6 +492,7 @@ namespace NewCustomerApplication.Controls
                         groupBoxAlarm.Visible = true;
                         groupBoxDocumentation.Visible = true;
                         FillDocumentationArea();
+                        FillAlarmArea();
                     }
                     else
                     {
@@ -515,6 +515,7 @@ namespace NewCustomerApplication.Controls
 
                     this.groupBoxAlarm.Visible = true;
                     this.Height = this._controlInitialHeight + RecorderDataHeader._locationAndNameFieldsHeight + groupBoxAlarm.Height;
+                    this.FillAlarmArea();
                 }
                 else
                 {

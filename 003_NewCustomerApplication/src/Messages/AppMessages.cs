@@ -87,9 +87,9 @@ namespace NewCustomerApplication.Messages
         //Show detailed error messages only form update aplication errors
         public static void ShowErrorWithTroubleshooting(string errorText, Form formOwner)
         {
-            DownloadErrorDialog userDataDownloadError = new DownloadErrorDialog(errorText);
-            // Modal; blocks until the operator closes the troubleshooting dialog.
-            userDataDownloadError.ShowDialog(formOwner);
+            // Modal; blocks until the operator closes the troubleshooting dialog, then disposed.
+            using (DownloadErrorDialog userDataDownloadError = new DownloadErrorDialog(errorText))
+                userDataDownloadError.ShowDialog(formOwner);
         }
 
         /// <summary>

@@ -322,18 +322,24 @@ namespace NewCustomerApplication.RIC
 		}
 
 		/// <summary>
-		/// The lock covers only the swap and the compute. The previous list is restored before
-		/// returning.
+		/// The lock covers the save, the swap, the compute and the restore. The previous list is
+		/// restored before returning, also when the compute throws.
 		/// </summary>
 		public string GetRicValue(int i, ArrayList samples)
 		{
-      ArrayList oldSamples = this.samples;
       lock(samplesLock)
       {
+        ArrayList oldSamples = this.samples;
         this.samples = samples;
-        string result = GetRicValue(i);
-        this.samples = oldSamples;
-        return result;
+        try
+        {
+          string result = GetRicValue(i);
+          return result;
+        }
+        finally
+        {
+          this.samples = oldSamples;
+        }
       }
 		}
 

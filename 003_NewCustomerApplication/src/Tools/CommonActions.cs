@@ -85,7 +85,8 @@ namespace NewCustomerApplication.Tools
             compressor.Compress(dumpSaver.Save(), ApplicationFiles.GetEEpromTMPFileName());
             SendFile(ApplicationFiles.GetEEpromTMPFileName(), "EEProm dump");
         }
-        public void ShowReport(IReport report)
+        /// <summary>True once the report is created and opened.</summary>
+        public bool ShowReport(IReport report)
         {
             try
             {
@@ -96,13 +97,14 @@ namespace NewCustomerApplication.Tools
                 if (_logger.IsErrorEnabled)
                     _logger.Error("Error show report", ex);
                 MainForm.ShowIOError(ex);
-                return;
+                return false;
             }
             try
             {
                 // Opening the PDF through its file association fails when no reader is installed.
                 // That case offers to open the reader download page instead.
                 System.Diagnostics.Process.Start(report.GetReportFileName());
+                return true;
             }
             catch (Exception ex)
             {
@@ -114,6 +116,7 @@ namespace NewCustomerApplication.Tools
                     System.Diagnostics.Process.Start("http://www.adobe.com");
                 }
             }
+            return false;
         }
 
         void OnPrinterEnd(bool isSuccess, Operation operation)
@@ -780,9 +783,10 @@ namespace NewCustomerApplication.Tools
                 tripInfos.Add(tripInfoWithFileName.tripInfo);
                 charts.Add(chart);
             }
-            ShowReport(new ImageReport(charts.ToArray(typeof(ChartUC)) as ChartUC[], tripInfos.ToArray(typeof(TripInfo)) as TripInfo[]));
             // Files are marked as printed only after the report has been created and opened. If
-            // the report fails, ShowReport shows the error itself and does not throw.
+            // the report fails, ShowReport shows the error itself and returns false.
+            if (!ShowReport(new ImageReport(charts.ToArray(typeof(ChartUC)) as ChartUC[], tripInfos.ToArray(typeof(TripInfo)) as TripInfo[])))
+                return;
             foreach (TripInfoWithFileName tripInfoWithFileName in tripInfosWithFileName)
             {
                 DataFiles.SetPrinted(tripInfoWithFileName._path);
@@ -824,9 +828,10 @@ namespace NewCustomerApplication.Tools
             try
             {
                 version = GetWebSiteVersion();
-                // An empty or malformed website version makes the Version constructor throw. That
-                // exception is caught below and reported as no update available.
-                return new Version(version) > new Version(GetShortVersion());
+                // Only the first three parts are compared, as in GetShortVersion. An empty or
+                // malformed website version makes the Version constructor throw. That exception is
+                // caught below and reported as no update available.
+                return new Version(String.Join(".", version.Split('.'), 0, 3)) > new Version(GetShortVersion());
             }
              catch (Exception ex)
             {
@@ -845,6 +850,8 @@ namespace NewCustomerApplication.Tools
                     System.Diagnostics.Process.Start(ConfigurationManager.AppSettings["DownloadPageUrl"] ?? "http://www.sellavio.com/data_download.htm");
                 }
             }
+            else if (version == "")
+                MessageBox.Show("Could not check for update: the download page could not be read.", "Check for Update");
             else
                 MessageBox.Show("You have installed newest version CD Software, version: " + CommonActions.GetShortVersionWithDate(), "Check for Update");
         }

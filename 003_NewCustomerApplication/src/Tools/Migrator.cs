@@ -221,15 +221,16 @@ namespace NewCustomerApplication.Tools
 						}
 					}
 				}
-				catch (UnauthorizedAccessException) {}
-				catch {}
+				// A file that could be neither moved nor copied keeps the old folder; the next start
+				// moves the rest.
+				catch (UnauthorizedAccessException) { return; }
+				catch { return; }
 				finally 
 				{
 					FileIOPermission.RevertAssert ();
 				}
 			}
-			// Set even when creating the folder or moving files failed, since those errors are
-			// swallowed above.
+			// Set even when creating the folder failed, since that error is swallowed above.
 			Settings.Settings.DataFolder = newpath;
 		}
 	

@@ -10,6 +10,10 @@ namespace NewCustomerApplication.Tools.Accounts
         public string FirstName;
         public string LastName;
         public string Login;
+        /// <summary>
+        /// A salted hash of the password ("salt:hash", Base64), never the password itself; a value
+        /// without the salt is a password kept by an earlier version, compared as it is.
+        /// </summary>
         public string Password;
         /// <summary>
         /// Plain public fields; the getters below return the same values and add no checks.
@@ -25,8 +29,29 @@ namespace NewCustomerApplication.Tools.Accounts
             FirstName = FN;
             LastName = LN;
             Login = L;
-            Password = Pw;
+            Password = HashPassword(Pw, NewSalt());
             accountType = aT;
+        }
+
+        /// <summary>True when the password matches the stored one.</summary>
+        public bool IsPassword(string password)
+        {
+            // The Base64 of a 16-byte salt has 24 characters.
+            return Password.IndexOf(':') != 24 ? Password == password : Password == HashPassword(password, Password.Substring(0, 24));
+        }
+
+        static string NewSalt()
+        {
+            byte[] salt = new byte[16];
+            using (var random = System.Security.Cryptography.RandomNumberGenerator.Create())
+                random.GetBytes(salt);
+            return System.Convert.ToBase64String(salt);
+        }
+
+        static string HashPassword(string password, string salt)
+        {
+            using (var hash = new System.Security.Cryptography.Rfc2898DeriveBytes(password ?? "", System.Convert.FromBase64String(salt), 10000))
+                return salt + ":" + System.Convert.ToBase64String(hash.GetBytes(32));
         }
 
         public string GetFirstName(){return FirstName;}

@@ -18,7 +18,7 @@ namespace NewCustomerApplication.Tools.Accounts
 
 		public static UserAccountList Load(string fileName)
 		{
-            CustomerClasses.PELVAVIOFile.PELVAVIOFile fileInfo = new CustomerClasses.PELVAVIOFile.PELVAVIOFile(ApplicationFiles.GetAccountFileName(), new UserAccountList());
+            CustomerClasses.PELVAVIOFile.PELVAVIOFile fileInfo = new CustomerClasses.PELVAVIOFile.PELVAVIOFile(fileName, new UserAccountList());
 			UserAccountList returnValue = null;
 			try
 			{
@@ -26,11 +26,14 @@ namespace NewCustomerApplication.Tools.Accounts
 			}
 			catch
 			{
-				//create a new account file for this user inwhich means user is admin
+				// A file that exists but cannot be read keeps its accounts: the error goes to the caller.
+				if (System.IO.File.Exists(fileName))
+					throw;
+				//no account file yet: create a new account file for this user inwhich means user is admin
                 UserAccount newUser = new UserAccount("", "", "Admin", "", UserAccount.Type.Admin);
 				UserAccountList newUserAccountList = new UserAccountList();
 				newUserAccountList.accounts.Add(newUser);
-				newUserAccountList.Save(ApplicationFiles.GetAccountFileName());
+				newUserAccountList.Save(fileName);
 				return newUserAccountList;
 			}
 
@@ -81,11 +84,7 @@ namespace NewCustomerApplication.Tools.Accounts
 				return false;
 			}
 
-			if ((accounts[indexOfLogin] as UserAccount).Password == PW)
-			{
-				return true;
-			}
-			return false;
+			return (accounts[indexOfLogin] as UserAccount).IsPassword(PW);
 		}
 	}
 }

@@ -43,6 +43,7 @@ namespace NewCustomerApplication.Tools.HH
         public void DownloadDataFromHH(ArrayList indexes, IProgressable progress)
         {
             _logger.Info("Start DownloadDataFromHH operation...");
+            _stopOperation = false;
             // Info must have been downloaded first, since the data operation reuses
             // _getRecordersInfoOperation.InfoPackets.
             int xferAttemps = 0;
@@ -107,6 +108,7 @@ namespace NewCustomerApplication.Tools.HH
         public void DownloadInfoFromHH(DeviceType deviceType, int recordersCount, IProgressable progress)
         {
             _logger.Info("Start DownloadInfoFromHH operation...");
+            _stopOperation = false;
             _getRecordersInfoOperation = new GetRecordersInfo(deviceType, recordersCount, progress);
             int xferAttempts = 0;
            

@@ -92,19 +92,19 @@ namespace NewCustomerApplication.Tools.Settings
 		{
 			using (RegistryKey rk = _root.OpenSubKey(@"Software\ZalviTia\IMAT"))
 			{
-				// A missing key returns here, skipping the proxy load, the upload rules and the
-				// save below.
-				if (rk == null)
-					return;
-
-				_imatLogin = rk.GetValue("Login","").ToString();
-				_imatPassword = rk.GetValue("Password","").ToString();
 				// The stored ServiceUrl is never read back; the default site URL replaces it on
 				// each load.
 				_serviceUrl = Settings.GetDefIMATSiteUrl();
-				_workOffline = Convert.ToBoolean(rk.GetValue("WorkOffline", false));
-				AnonymousUpload = Convert.ToBoolean(rk.GetValue("AnonymousUpload", true));
-				AuthIMATUpload = Convert.ToBoolean(rk.GetValue("AuthIMATUpload", false));
+				// A missing key keeps the defaults; the proxy load, the upload rules and the save
+				// below still run.
+				if (rk != null)
+				{
+					_imatLogin = rk.GetValue("Login","").ToString();
+					_imatPassword = rk.GetValue("Password","").ToString();
+					_workOffline = Convert.ToBoolean(rk.GetValue("WorkOffline", false));
+					AnonymousUpload = Convert.ToBoolean(rk.GetValue("AnonymousUpload", true));
+					AuthIMATUpload = Convert.ToBoolean(rk.GetValue("AuthIMATUpload", false));
+				}
 			}
 
 			_proxy.GetProxySettingsFromRegistry();

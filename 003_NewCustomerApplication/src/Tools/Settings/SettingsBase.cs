@@ -39,7 +39,7 @@ namespace NewCustomerApplication.Tools.Settings
                             return false;
                         }
 
-                        _allUsers = (bool)key.GetValue("AllUsers", false);
+                        _allUsers = Convert.ToBoolean(key.GetValue("AllUsers", false));
                     }
                 }
 

@@ -83,10 +83,9 @@ namespace NewCustomerApplication.Tools.UniversalProgress
 		delegate void ProgressDelegate (int value);
         private void _AddValue(int value)
         {
-            // An increment that would reach or pass Maximum is dropped whole, so AddValue never
-            // fills the bar. With Maximum 100 and Value 95, adding 5 is ignored.
-            if (prgStatus.Value + value >= prgStatus.Maximum) return;
-            prgStatus.Value += value;
+            // An increment that would pass Maximum fills the bar. With Maximum 100 and Value 95,
+            // adding 10 gives 100.
+            prgStatus.Value = Math.Min(prgStatus.Value + value, prgStatus.Maximum);
         }
 
         delegate void StatusDelegate (string message);

@@ -82,9 +82,9 @@ namespace NewCustomerApplication.Tools.ZoomedTripInfo
                 if (_zoom._hourly && tabMode != TabularMode.AfterStop)
                 {
                     ArrayList tmpSamples = new ArrayList();
-                    // Keeps every Nth sample. A 15-minute interval gives 60 / 15 = 4, so items 0,
-                    // 4, 8 and so on are kept. Minutes is the minutes component of the TimeSpan.
-                    int interval = 60 / _tripInfo.interval.Minutes;
+                    // Keeps every Nth sample, at least every one. A 15-minute interval gives
+                    // 60 / 15 = 4, so items 0, 4, 8 and so on are kept.
+                    int interval = Math.Max(1, (int)(60 / _tripInfo.interval.TotalMinutes));
                     for (int i = 0; i < samplesCache.Count; i += interval)
                     {
                         tmpSamples.Add(samplesCache[i]);
@@ -104,7 +104,7 @@ namespace NewCustomerApplication.Tools.ZoomedTripInfo
             int interval = 1;
             if (_zoom._hourly && tabMode != TabularMode.AfterStop)
             {
-                interval = 60 / _tripInfo.interval.Minutes;
+                interval = (int)(60 / _tripInfo.interval.TotalMinutes);
             }
 
             if (interval < 1) interval = 1;
