@@ -103,6 +103,16 @@ namespace Tests
 			}
 			Assert.That(Directory.GetFiles(src).Select(Path.GetFileName), Is.EquivalentTo(new[] { "list.lst", "c.cdo" }));
 			Assert.That(Directory.GetFiles(tmp), Is.Empty);
+
+			// An archive that breaks off in its last entry is neither replaced nor added to.
+			long last;
+			using (var z = new ZipFile(zipFile))
+				last = z.Cast<ZipEntry>().Max(e => e.Offset);
+			byte[] cut = File.ReadAllBytes(zipFile).Take((int)last + 20).ToArray();
+			File.WriteAllBytes(zipFile, cut);
+			Assert.Catch(() => new Archive(tmp, src, zipFile, 5, new string[0]).Compress());
+			Assert.That(File.ReadAllBytes(zipFile), Is.EqualTo(cut));
+			Assert.That(Directory.GetFiles(src).Select(Path.GetFileName), Is.EquivalentTo(new[] { "list.lst", "c.cdo" }));
 		}
 	}
 }

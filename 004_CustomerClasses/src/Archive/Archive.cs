@@ -117,8 +117,8 @@ namespace CustomerClasses.Archive
             try
             {
                 // The old archive is deleted only after it has been unpacked. If unpacking fails,
-                // the error is logged, the old archive stays, and it is overwritten by File.Create
-                // below.
+                // the error is logged; a missing archive is then started anew, while an archive
+                // that exists but cannot be read is passed on and left as it is.
                 DecompressFileToFolder(_archiveFile, _temporyDirectory);
                 File.Delete(_archiveFile);
             }
@@ -128,6 +128,8 @@ namespace CustomerClasses.Archive
                 {
                     _logger.Error("Error compressing file", e);                
                 }
+                if (File.Exists(_archiveFile))
+                    throw;
             }
 
 			
@@ -241,6 +243,7 @@ namespace CustomerClasses.Archive
                     {
                         _logger.Error("Error decompressing file", e);
                     }
+                    throw;
                 }
                 finally
                 {
