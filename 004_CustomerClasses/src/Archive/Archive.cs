@@ -219,21 +219,20 @@ namespace CustomerClasses.Archive
 
 						if ( fileName != String.Empty )
 						{
-							FileStream streamWriter = File.Create(targetPath);
-
-							int size = 2048;
-							byte[] data = new byte[2048];
-							while (true)
+							using (FileStream streamWriter = File.Create(targetPath))
 							{
-								size = zipStm.Read(data, 0, data.Length);
-								if (size > 0)
+								int size = 2048;
+								byte[] data = new byte[2048];
+								while (true)
 								{
-									streamWriter.Write(data, 0, size);
+									size = zipStm.Read(data, 0, data.Length);
+									if (size > 0)
+									{
+										streamWriter.Write(data, 0, size);
+									}
+									else break;
 								}
-								else break;
 							}
-
-							streamWriter.Close();
 						}
 					}
                 }
