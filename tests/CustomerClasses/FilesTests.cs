@@ -69,6 +69,25 @@ namespace Tests
 		}
 
 		[Test]
+		public void DeletedLocationIsRevivedAndUnreadableDictionaryIsNotConverted()
+		{
+			var dict = new Dictionary();
+			CompanyItem acme = dict.AddCompany("Acme", EnumCompanyTypes.Shipper);
+			LocationItem dock = acme.AddLocation("Dock 1");
+			dock.LocalyDeleted = true;
+			Assert.That(acme.AddLocation("dock 1"), Is.SameAs(dock));
+			Assert.That(new[] { acme.Locations.Length, acme.FilterLocations("").Length }, Is.EqualTo(new[] { 1, 1 }));
+
+			// A dictionary file cut short is left as it is.
+			string file = Path.Combine(dir, "dictionary.dic");
+			dict.SaveToFile(file);
+			byte[] cut = File.ReadAllBytes(file).Take(File.ReadAllBytes(file).Length / 2).ToArray();
+			File.WriteAllBytes(file, cut);
+			Assert.Catch(() => Dictionary.ConvertOldDictionary(file));
+			Assert.That(File.ReadAllBytes(file), Is.EqualTo(cut));
+		}
+
+		[Test]
 		public void PayloadIsReadOnlyFromItsOwnEntry()
 		{
 			var zip = new ZipCompressor();

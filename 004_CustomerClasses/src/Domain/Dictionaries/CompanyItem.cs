@@ -134,13 +134,14 @@ namespace CustomerClasses.Domain.Dictionaries
         }
 
         /// <summary>
-        /// Compares trimmed, lowercased names and skips locally or globally deleted entries.
+        /// Compares trimmed, lowercased names and skips locally or globally deleted entries unless
+        /// findInDeleted is set.
         /// </summary>
-        public LocationItem FindLocationByName(string locationName)
+        public LocationItem FindLocationByName(string locationName, bool findInDeleted = false)
         {
             foreach (LocationItem loc in _locations)
             {
-                if (!loc.GlobalyDeleted && !loc.LocalyDeleted &&
+                if ((findInDeleted || (!loc.GlobalyDeleted && !loc.LocalyDeleted)) &&
                     (loc.LocationName.ToLower().Trim().Equals(locationName.ToLower().Trim())))
                 {
                     return loc;
@@ -196,7 +197,8 @@ namespace CustomerClasses.Domain.Dictionaries
 
         public LocationItem AddLocation(string name)
         {
-            LocationItem found = FindLocationByName(name);
+            // Deleted locations are searched too, so a name is restored rather than added twice.
+            LocationItem found = FindLocationByName(name, true);
             if (found == null)
             {
                 found = new LocationItem();

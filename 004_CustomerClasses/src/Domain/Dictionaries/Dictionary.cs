@@ -30,11 +30,11 @@ namespace CustomerClasses.Domain.Dictionaries
 
 		/// <summary>
 		/// Registered location ids without a "g" or "l" prefix get "g" added, so running this again
-		/// leaves them unchanged.
+		/// leaves them unchanged. A file that cannot be read throws and is left as it is.
 		/// </summary>
 		public static void ConvertOldDictionary(string filename)
 		{
-			Dictionary dictionary = LoadFromFile(filename);
+			Dictionary dictionary = new ZipCompressor().DecompressDictionaries(Path.GetFullPath(filename));
 			dictionary.OptimizeDictionary();
 			foreach (CompanyItem companyItem in dictionary.Companies)
 			{
