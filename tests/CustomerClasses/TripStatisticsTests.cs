@@ -88,5 +88,19 @@ namespace Tests
 			Assert.That(new[] { rec.SamplesCount, rec.AverageTemperature, rec.MinTemperature, rec.MaxTemperature, rec.GetSamplesInterval() },
 				Is.EqualTo(new[] { 3, 18, 0, 30, 60 }));
 		}
+
+		[Test]
+		public void ExpressRecordAveragesWholeRowValuesAndSkipsRowsWithoutSensors()
+		{
+			Temperature.state = TemperatureState.Fahrenheit;
+			// Rows of 2.5 and 3.5 °F average 3; a block read before any sensor list has empty rows.
+			Func<byte, ExprSample> s = lo => new ExprSample(new byte[] { lo, 0, 50 });
+			var rec = new ExprTripRecord { db = new[] {
+				new ExprSnsBlock { type = 1, BF = new[] { new ExprSnsDataBlockHdr { interval = 60, snsData = new[] { new[] { s(0x28) }, new[] { s(0x38) } } } } },
+				new ExprSnsBlock { type = 2, BS = new[] { new ExprSnsDataBlockShrt { interval = 60, snsData = new[] { new ExprSample[0] } } } } } };
+			rec.AnalizeData();
+			Assert.That(rec.AvgTemperatures, Is.EqualTo(new[] { 2.5f, 3.5f }));
+			Assert.That(new[] { rec.AverageTemperature, rec.MinTemperature, rec.MaxTemperature }, Is.EqualTo(new[] { 3, 2, 3 }));
+		}
 	}
 }

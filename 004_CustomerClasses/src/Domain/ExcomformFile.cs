@@ -34,23 +34,21 @@ namespace CustomerClasses.Domain
             AvgTemperatures = GetAvgTemperatures();
             if (AvgTemperatures.Count > 0)
             {
-                Int32 avg = 0;
+                float avg = 0;
                 int mintemp = (int)AvgTemperatures[0];
                 int maxtemp = (int)AvgTemperatures[0];
                 float d;
                 foreach(float f in AvgTemperatures)
                 {
                     d = (float)f;
-                    // Each value is cut to an int before it is added, so fractions are dropped;
-                    // for example 2.9 and 3.9 give an average of 2.
-                    avg += (int)d;
+                    avg += d;
                     if (mintemp > d) mintemp = (int)d;
                     if (maxtemp < d) maxtemp = (int)d;
                 }
 
                
-                // Integer division, which also rounds toward zero.
-                AverageTemperature = avg / AvgTemperatures.Count;
+                // Only the mean is cut to an int, toward zero; for example 2.9 and 3.9 give 3.
+                AverageTemperature = (int)(avg / AvgTemperatures.Count);
                 MinTemperature = mintemp;
                 MaxTemperature = maxtemp;
 
@@ -59,8 +57,8 @@ namespace CustomerClasses.Domain
         }
         
         /// <summary>
-        /// One value per sample row: the mean of that row's valid sensor temperatures, in Fahrenheit
-        /// whatever unit is shown.
+        /// One value per sample row that has a valid sensor temperature: the mean of that row's valid
+        /// sensor temperatures, in Fahrenheit whatever unit is shown.
         /// </summary>
         private List<float> GetAvgTemperatures()
         {
@@ -83,10 +81,11 @@ namespace CustomerClasses.Domain
                                  t += sample.Temperature.Fahrenheit;
                              }
                          }
-                         // A row with no valid temperature divides by zero and gives NaN, which is
-                         // still added to the list.
+                         // A row with no valid temperature, as in a block read before any sensor
+                         // list, has no mean and is left out.
                          float v = (float)((float)t / count);
-                         lst.Add(v);
+                         if (count > 0)
+                             lst.Add(v);
 
                      }
                  }
