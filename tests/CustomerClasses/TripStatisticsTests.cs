@@ -62,6 +62,17 @@ namespace Tests
 		}
 
 		[Test]
+		public void TabularSummaryPassesOverSamplesWithoutTemperature()
+		{
+			Temperature.state = TemperatureState.Fahrenheit;
+			// The day's third sample has none, after its high and low are set.
+			var ti = Trip(5, 0, null, 10, 20, 30);
+			ti.samples[2] = null;
+			var day = (TabularSummaryItem)new TabularSummary(ti, false).GetSummaryAsArrayList()[0];
+			Assert.That(new[] { day.high.Fahrenheit, day.low.Fahrenheit, day.average.Fahrenheit }, Is.EqualTo(new[] { 20m, 10m, 15m }));
+		}
+
+		[Test]
 		public void TimeVSTempCountsWholeIntervalAndListsExtremes()
 		{
 			Temperature.state = TemperatureState.Fahrenheit;

@@ -68,7 +68,7 @@ namespace CustomerClasses.Domain.Summary
 			{
 				MinTemperature = sample.temperature;
 			}
-			else
+			else if (sample.temperature != null)
 			{
 				// Comparisons follow the current scale, and both scales give the same order.
 				if (sample.temperature.GetAsDecimal() < MinTemperature.GetAsDecimal())
@@ -81,7 +81,7 @@ namespace CustomerClasses.Domain.Summary
 			{
 				MaxTemperature = sample.temperature;
 			}
-			else
+			else if (sample.temperature != null)
 			{
 				if (sample.temperature.GetAsDecimal() > MaxTemperature.GetAsDecimal())
 				{
