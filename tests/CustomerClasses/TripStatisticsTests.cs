@@ -113,5 +113,17 @@ namespace Tests
 			Assert.That(rec.AvgTemperatures, Is.EqualTo(new[] { 2.5f, 3.5f }));
 			Assert.That(new[] { rec.AverageTemperature, rec.MinTemperature, rec.MaxTemperature }, Is.EqualTo(new[] { 3, 2, 3 }));
 		}
+
+		[Test]
+		public void CommodityKeepsATypeForEachOfItsLanguages()
+		{
+			var range = new TemperaturesRange(new Temperature(32), new Temperature(40));
+			foreach (var c in new[] { new Commodity("Milk", new Temperature(34), "", "Dairy"), new Commodity("Milk", range, "", "Dairy") })
+			{
+				// The eleventh language (index 10) has a name slot and needs a type slot too.
+				c.SetType(10, "Nabial");
+				Assert.That(c.GetType(10), Is.EqualTo("Nabial"));
+			}
+		}
 	}
 }

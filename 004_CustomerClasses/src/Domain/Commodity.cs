@@ -52,8 +52,7 @@ namespace CustomerClasses.Domain
 			this.source = source;
 			this.type = type;
 
-			// Only 10 type slots are filled while there are 11 name slots, so SetType for index 10
-			// does nothing and GetType for index 10 returns types[0].
+			// One type slot for each of the 11 languages, as for the names.
 			types.Add(type);//ENG
 			types.Add(type);//SPA
 			types.Add(type);//ITA
@@ -64,6 +63,7 @@ namespace CustomerClasses.Domain
 			types.Add(type);//CZE
 			types.Add(type);//HUN
 			types.Add(type);//YUG
+			types.Add(type);//POL
 			
 			names.Add(name);//ENG
 			names.Add(name);//SPA
@@ -108,6 +108,7 @@ namespace CustomerClasses.Domain
 			types.Add(type);//CZE
 			types.Add(type);//HUN
 			types.Add(type);//YUG
+			types.Add(type);//POL
 		}
 		/// <summary>
 		/// An index past the end of the list, or an empty string in that slot, falls back to
