@@ -252,9 +252,9 @@ namespace CustomerClasses.ZipCompress
             var p = new FileIOPermission(FileIOPermissionAccess.AllAccess, fullPath);
             try
             {
-                // The assert lets a partially trusted caller write this one path. RevertAssert in
-                // the finally block drops the assert even if writing fails.
-                p.Assert();
+                // Every caller on the stack must itself hold full access to this path. Nothing is
+                // asserted for it, so RevertAssert in the finally block has no assert to drop.
+                p.Demand();
                 using (var stream = File.Create(fullPath))
                 {
                     CompressData(dictionary, stream, typeof (Dictionary), "Dictionary");
