@@ -180,11 +180,9 @@ namespace CustomerClasses.ZipCompress
             using (var zipInStream = new ZipInputStream(stream))
             {
                 var done = false;
-                // The loop bound depends on Available, which is compared against an entry counter.
-                // A matching entry that lies past the first few may not be reached.
-                for (int count = 0; count <= zipInStream.Available && !done; count++)
+                ZipEntry theEntry;
+                while (!done && (theEntry = zipInStream.GetNextEntry()) != null)
                 {
-                    ZipEntry theEntry = zipInStream.GetNextEntry();
                     if (theEntry.Name == name)
                     {
                         var xmlSerializer = new XmlSerializer(type);
