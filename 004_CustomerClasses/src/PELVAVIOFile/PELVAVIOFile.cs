@@ -82,9 +82,9 @@ namespace CustomerClasses.PELVAVIOFile
             ZipCompressor compressor = CreateCompressor();
             string xmlString = compressor.Decompress(_fileName);
 
-            // Matches an '&' that does not begin an entity ending in ';', so "A & B" or "R&D " is
-            // caught while "&amp;" is not.
-            Regex amper = new Regex(@"&([^;\W]*([^;\w]|$))");
+            // Matches an '&' that does not begin an entity or a character reference ending in ';',
+            // so "A & B" or "R&D " is caught while "&amp;" and "&#xD;" are not.
+            Regex amper = new Regex(@"&(?!#\w+;)([^;\W]*([^;\w]|$))");
 
             string adjustedXmlString = amper.Replace(xmlString, @"&amp;$1");
             // The replace runs twice because matches consume the following character, so "&&" only
