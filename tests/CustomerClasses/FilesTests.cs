@@ -69,6 +69,25 @@ namespace Tests
 		}
 
 		[Test]
+		public void DeletedLocationIsRevivedAndUnreadableDictionaryIsNotConverted()
+		{
+			var dict = new Dictionary();
+			CompanyItem acme = dict.AddCompany("Acme", EnumCompanyTypes.Shipper);
+			LocationItem dock = acme.AddLocation("Dock 1");
+			dock.LocalyDeleted = true;
+			Assert.That(acme.AddLocation("dock 1"), Is.SameAs(dock));
+			Assert.That(new[] { acme.Locations.Length, acme.FilterLocations("").Length }, Is.EqualTo(new[] { 1, 1 }));
+
+			// A dictionary file cut short is left as it is.
+			string file = Path.Combine(dir, "dictionary.dic");
+			dict.SaveToFile(file);
+			byte[] cut = File.ReadAllBytes(file).Take(File.ReadAllBytes(file).Length / 2).ToArray();
+			File.WriteAllBytes(file, cut);
+			Assert.Catch(() => Dictionary.ConvertOldDictionary(file));
+			Assert.That(File.ReadAllBytes(file), Is.EqualTo(cut));
+		}
+
+		[Test]
 		public void PayloadIsReadOnlyFromItsOwnEntry()
 		{
 			var zip = new ZipCompressor();
@@ -103,6 +122,16 @@ namespace Tests
 			}
 			Assert.That(Directory.GetFiles(src).Select(Path.GetFileName), Is.EquivalentTo(new[] { "list.lst", "c.cdo" }));
 			Assert.That(Directory.GetFiles(tmp), Is.Empty);
+
+			// An archive that breaks off in its last entry is neither replaced nor added to.
+			long last;
+			using (var z = new ZipFile(zipFile))
+				last = z.Cast<ZipEntry>().Max(e => e.Offset);
+			byte[] cut = File.ReadAllBytes(zipFile).Take((int)last + 20).ToArray();
+			File.WriteAllBytes(zipFile, cut);
+			Assert.Catch(() => new Archive(tmp, src, zipFile, 5, new string[0]).Compress());
+			Assert.That(File.ReadAllBytes(zipFile), Is.EqualTo(cut));
+			Assert.That(Directory.GetFiles(src).Select(Path.GetFileName), Is.EquivalentTo(new[] { "list.lst", "c.cdo" }));
 		}
 	}
 }

@@ -62,6 +62,17 @@ namespace Tests
 		}
 
 		[Test]
+		public void TabularSummaryPassesOverSamplesWithoutTemperature()
+		{
+			Temperature.state = TemperatureState.Fahrenheit;
+			// The day's third sample has none, after its high and low are set.
+			var ti = Trip(5, 0, null, 10, 20, 30);
+			ti.samples[2] = null;
+			var day = (TabularSummaryItem)new TabularSummary(ti, false).GetSummaryAsArrayList()[0];
+			Assert.That(new[] { day.high.Fahrenheit, day.low.Fahrenheit, day.average.Fahrenheit }, Is.EqualTo(new[] { 20m, 10m, 15m }));
+		}
+
+		[Test]
 		public void TimeVSTempCountsWholeIntervalAndListsExtremes()
 		{
 			Temperature.state = TemperatureState.Fahrenheit;
@@ -87,6 +98,32 @@ namespace Tests
 			Assert.That(rec.AvgTemperatures, Is.EqualTo(new[] { 26f, -0.5f, 30.5f }));
 			Assert.That(new[] { rec.SamplesCount, rec.AverageTemperature, rec.MinTemperature, rec.MaxTemperature, rec.GetSamplesInterval() },
 				Is.EqualTo(new[] { 3, 18, 0, 30, 60 }));
+		}
+
+		[Test]
+		public void ExpressRecordAveragesWholeRowValuesAndSkipsRowsWithoutSensors()
+		{
+			Temperature.state = TemperatureState.Fahrenheit;
+			// Rows of 2.5 and 3.5 °F average 3; a block read before any sensor list has empty rows.
+			Func<byte, ExprSample> s = lo => new ExprSample(new byte[] { lo, 0, 50 });
+			var rec = new ExprTripRecord { db = new[] {
+				new ExprSnsBlock { type = 1, BF = new[] { new ExprSnsDataBlockHdr { interval = 60, snsData = new[] { new[] { s(0x28) }, new[] { s(0x38) } } } } },
+				new ExprSnsBlock { type = 2, BS = new[] { new ExprSnsDataBlockShrt { interval = 60, snsData = new[] { new ExprSample[0] } } } } } };
+			rec.AnalizeData();
+			Assert.That(rec.AvgTemperatures, Is.EqualTo(new[] { 2.5f, 3.5f }));
+			Assert.That(new[] { rec.AverageTemperature, rec.MinTemperature, rec.MaxTemperature }, Is.EqualTo(new[] { 3, 2, 3 }));
+		}
+
+		[Test]
+		public void CommodityKeepsATypeForEachOfItsLanguages()
+		{
+			var range = new TemperaturesRange(new Temperature(32), new Temperature(40));
+			foreach (var c in new[] { new Commodity("Milk", new Temperature(34), "", "Dairy"), new Commodity("Milk", range, "", "Dairy") })
+			{
+				// The eleventh language (index 10) has a name slot and needs a type slot too.
+				c.SetType(10, "Nabial");
+				Assert.That(c.GetType(10), Is.EqualTo("Nabial"));
+			}
 		}
 	}
 }

@@ -117,8 +117,8 @@ namespace CustomerClasses.Archive
             try
             {
                 // The old archive is deleted only after it has been unpacked. If unpacking fails,
-                // the error is logged, the old archive stays, and it is overwritten by File.Create
-                // below.
+                // the error is logged; a missing archive is then started anew, while an archive
+                // that exists but cannot be read is passed on and left as it is.
                 DecompressFileToFolder(_archiveFile, _temporyDirectory);
                 File.Delete(_archiveFile);
             }
@@ -128,6 +128,8 @@ namespace CustomerClasses.Archive
                 {
                     _logger.Error("Error compressing file", e);                
                 }
+                if (File.Exists(_archiveFile))
+                    throw;
             }
 
 			
@@ -217,21 +219,20 @@ namespace CustomerClasses.Archive
 
 						if ( fileName != String.Empty )
 						{
-							FileStream streamWriter = File.Create(targetPath);
-
-							int size = 2048;
-							byte[] data = new byte[2048];
-							while (true)
+							using (FileStream streamWriter = File.Create(targetPath))
 							{
-								size = zipStm.Read(data, 0, data.Length);
-								if (size > 0)
+								int size = 2048;
+								byte[] data = new byte[2048];
+								while (true)
 								{
-									streamWriter.Write(data, 0, size);
+									size = zipStm.Read(data, 0, data.Length);
+									if (size > 0)
+									{
+										streamWriter.Write(data, 0, size);
+									}
+									else break;
 								}
-								else break;
 							}
-
-							streamWriter.Close();
 						}
 					}
                 }
@@ -241,6 +242,7 @@ namespace CustomerClasses.Archive
                     {
                         _logger.Error("Error decompressing file", e);
                     }
+                    throw;
                 }
                 finally
                 {

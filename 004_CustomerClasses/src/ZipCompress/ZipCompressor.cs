@@ -180,11 +180,9 @@ namespace CustomerClasses.ZipCompress
             using (var zipInStream = new ZipInputStream(stream))
             {
                 var done = false;
-                // The loop bound depends on Available, which is compared against an entry counter.
-                // A matching entry that lies past the first few may not be reached.
-                for (int count = 0; count <= zipInStream.Available && !done; count++)
+                ZipEntry theEntry;
+                while (!done && (theEntry = zipInStream.GetNextEntry()) != null)
                 {
-                    ZipEntry theEntry = zipInStream.GetNextEntry();
                     if (theEntry.Name == name)
                     {
                         var xmlSerializer = new XmlSerializer(type);
@@ -252,9 +250,9 @@ namespace CustomerClasses.ZipCompress
             var p = new FileIOPermission(FileIOPermissionAccess.AllAccess, fullPath);
             try
             {
-                // The assert lets a partially trusted caller write this one path. RevertAssert in
-                // the finally block drops the assert even if writing fails.
-                p.Assert();
+                // Every caller on the stack must itself hold full access to this path. Nothing is
+                // asserted for it, so RevertAssert in the finally block has no assert to drop.
+                p.Demand();
                 using (var stream = File.Create(fullPath))
                 {
                     CompressData(dictionary, stream, typeof (Dictionary), "Dictionary");
