@@ -249,18 +249,26 @@ namespace Tests
 		[Test]
 		public void DataReportListsTheChosenSavedTrips()
 		{
-			string[] files = { SaveTrip("D1"), SaveTrip("D2"), SaveTrip("D3") };
+			// D3 has no start date and lies between trips that have one (D4 starts a day later).
+			string[] files = { SaveTrip("D1"), SaveTrip("D2"), SaveTrip("D3"), null };
+			TripInfo unstarted = new CommonActions().OpenDataFromFile(files[2]);
+			unstarted.dateRange.startDate = default(DateTime);
+			unstarted.isStartDateAvailable = false;
+			new CommonActions().SaveAndUpdateList(unstarted);
+			files[3] = SaveTrip("D4", 1);
 			string report;
 			using (new Dialogs(form =>
 			{
 				if (!(form is SelectRecord)) return;
 				foreach (ListViewItem item in Dialogs.Field<ListView>(form, "lvRecords").Items)
-					item.Selected = (string)item.Tag == Path.GetFileName(files[0]) || (string)item.Tag == Path.GetFileName(files[2]);
+					item.Selected = new[] { 0, 2, 3 }.Any(i => (string)item.Tag == Path.GetFileName(files[i]));
 				Dialogs.Field<Button>(form, "btnOK").PerformClick();
 			}))
 				report = Opened(() => Menu(_main, "&Data report..."));
 			string text = string.Join("", PdfPages(report));
-			Assert.That(Regex.Matches(text, @"4021365\s.*\sD(\d)").Cast<Match>().Select(m => m.Groups[1].Value), Is.EquivalentTo(new[] { "1", "3" }));
+			Assert.That(Regex.Matches(text, @"4021365\s.*\sD(\d)").Cast<Match>().Select(m => m.Groups[1].Value), Is.EquivalentTo(new[] { "1", "3", "4" }));
+			Assert.That(Regex.Match(text, @"Min/Max Start Dates:\s+(\S+)").Groups[1].Value,
+				Is.EqualTo(new CommonActions().OpenDataFromFile(files[0]).dateRange.startDate.ToString(DateFormatter.DateFormatString)));
 		}
 
 		[Test]

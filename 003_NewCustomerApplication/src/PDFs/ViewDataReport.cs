@@ -416,7 +416,7 @@ namespace NewCustomerApplication.PDFs
 
         /// <summary>
         /// default(DateTime) is the "not yet set" marker. It is also what a trip start date holds
-        /// when no start is recorded.
+        /// when no start is recorded, so such trips are skipped.
         /// </summary>
         private DateTime GetMinimalStartDate()
         {
@@ -424,7 +424,7 @@ namespace NewCustomerApplication.PDFs
 
             foreach (TripInfo tripInfo in _recorders)
             {
-                if (ret == default(DateTime) || ret > tripInfo.dateRange.startDate)
+                if (tripInfo.isStartDateAvailable && (ret == default(DateTime) || ret > tripInfo.dateRange.startDate))
                 {
                     ret = tripInfo.dateRange.startDate;
                 }
