@@ -266,6 +266,10 @@ namespace Tests
 			}
 			TripInfo stored = new ZipCompressor().DecompressRecorder(File.ReadAllBytes(Path.Combine(Store, "trips", "HX20240212.zip")));
 			Assert.That(new[] { stored.serialNumber, stored.referenceNumber, stored.DestinationDC.Name }, Is.EqualTo(new[] { saved.serialNumber, "PO-90001", "DC Stockton" }));
+			// A recorder the account has not pre-registered (empty answer): the blocking download gives an empty recorder too.
+			object remote = Editor<object>("_remoteActions");
+			var none = (PreRegisteredRecorder)remote.GetType().GetMethod("DownloadPreRegisteredData").Invoke(remote, new object[] { 1L, DateTime.Now });
+			Assert.That(none.TrackingCode, Is.Null);
 		}
 
 		[Test]

@@ -350,6 +350,8 @@ namespace NewCustomerApplication.Tools.Common
                     _settings.IMATLogin
                     , _settings.IMATPassword, serialNumber, startDate,_stateId);
                 var _compressor = new ZipCompressor();
+                // As in DownloadPreRegisteredDataFinished, an empty response leaves the recorder empty.
+                if (buffer.Length > 0)
                 recorder = _compressor.DecompressPreRegisteredRecorder(buffer);
             }
             catch (WebException ex)
