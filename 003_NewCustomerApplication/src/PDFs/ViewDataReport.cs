@@ -168,7 +168,9 @@ namespace NewCustomerApplication.PDFs
             _filterElements[1, 0] = new DictionaryEntry("Device Type:", _filter.DeviceType);
             _filterDraw[2, 0] = _filter.PORefference.Length == 0;
             _filterElements[2, 0] = new DictionaryEntry(Language.REFERENCE_, _filter.PORefference);
-            // The temperature unit has no _filterDraw assignment, so it is always printed.
+            // The temperature unit is always printed; its cell is cleared again because FillPair
+            // marks it drawn, and a second Create would leave it out.
+            _filterDraw[3, 0] = false;
             _filterElements[3, 0] = new DictionaryEntry("Temps.:", Temperature.state ==
                 TemperatureState.Fahrenheit ? "F" : "C");
 
@@ -518,43 +520,43 @@ namespace NewCustomerApplication.PDFs
 
             if (_filter.ShippingLocation.Length > 0)
             {
-                _dataWidths.RemoveAt(columnsCount - 14);
+                _dataWidths.RemoveAt(columnsCount - 15);
                 --columnsCount;
             }
 
             if (_filter.Shipper.Length > 0)
             {
-                _dataWidths.RemoveAt(columnsCount - 13);
+                _dataWidths.RemoveAt(columnsCount - 14);
                 --columnsCount;
             }
 
             if (_filter.DestinationDC.Length > 0)
             {
-                _dataWidths.RemoveAt(columnsCount - 12);
+                _dataWidths.RemoveAt(columnsCount - 13);
                 --columnsCount;
             }
 
             if (_filter.Customer.Length > 0)
             {
-                _dataWidths.RemoveAt(columnsCount - 11);
+                _dataWidths.RemoveAt(columnsCount - 12);
                 --columnsCount;
             }
 
             if (_filter.Commodity.Length > 0)
             {
-                _dataWidths.RemoveAt(columnsCount - 10);
+                _dataWidths.RemoveAt(columnsCount - 11);
                 --columnsCount;
             }
 
             if (_filter.Carrier.Length > 0)
             {
-                _dataWidths.RemoveAt(columnsCount - 9);
+                _dataWidths.RemoveAt(columnsCount - 10);
                 --columnsCount;
             }
 
             if (_filter.PORefference.Length > 0)
             {
-                _dataWidths.RemoveAt(columnsCount - 8);
+                _dataWidths.RemoveAt(columnsCount - 9);
                 --columnsCount;
             }
 
