@@ -44,32 +44,36 @@ namespace NewCustomerApplication.PDFs
 
 			document.Open();
 
-			SummaryReport summaryReport = new SummaryReport(this._tripInfo, this._pieChart, this._showSamplesAfterStop);
-			summaryReport.AddData(document);
-			TabularReport tabularReport;
-			// With showRI the table always uses the zoomed range; otherwise the stop flag picks
-			// spatial zoom or the whole trip.
-			if (showRI)
-				tabularReport = new TabularReport(this._tripInfo, _chartUC.CurrentZoom(), showRI, Tools.ZoomedInTripInfo.TabularMode.ZoomedIN);
-			else
-				tabularReport = new TabularReport(this._tripInfo, _chartUC.CurrentZoom(), showRI, this._showSamplesAfterStop ? Tools.ZoomedInTripInfo.TabularMode.SpatialZoom : Tools.ZoomedInTripInfo.TabularMode.AllTrip);
-			document.NewPage();
-			tabularReport.AddData(document);
+			try
+			{
+				SummaryReport summaryReport = new SummaryReport(this._tripInfo, this._pieChart, this._showSamplesAfterStop);
+				summaryReport.AddData(document);
+				TabularReport tabularReport;
+				// With showRI the table always uses the zoomed range; otherwise the stop flag picks
+				// spatial zoom or the whole trip.
+				if (showRI)
+					tabularReport = new TabularReport(this._tripInfo, _chartUC.CurrentZoom(), showRI, Tools.ZoomedInTripInfo.TabularMode.ZoomedIN);
+				else
+					tabularReport = new TabularReport(this._tripInfo, _chartUC.CurrentZoom(), showRI, this._showSamplesAfterStop ? Tools.ZoomedInTripInfo.TabularMode.SpatialZoom : Tools.ZoomedInTripInfo.TabularMode.AllTrip);
+				document.NewPage();
+				tabularReport.AddData(document);
 
-			// from now on the document width is the former height
-			document.SetPageSize(BaseReport.GetPageSize().Rotate());
+				// from now on the document width is the former height
+				document.SetPageSize(BaseReport.GetPageSize().Rotate());
 
-			ImageReport imageReport = new ImageReport(_chartUC, this._tripInfo, this.showRI);
-			// Set before AddData, which runs next and may read this flag.
-			imageReport.allReport = true;
+				ImageReport imageReport = new ImageReport(_chartUC, this._tripInfo, this.showRI);
+				// Set before AddData, which runs next and may read this flag.
+				imageReport.allReport = true;
 
-			// NewPage comes after SetPageSize so the new landscape size takes effect on the next
-			// page; the current page keeps its size.
-			document.NewPage();
-			imageReport.AddData(document, _chartUC, this._tripInfo);
-
-			document.Close();
-			stream.Close();
+				// NewPage comes after SetPageSize so the new landscape size takes effect on the next
+				// page; the current page keeps its size.
+				document.NewPage();
+				imageReport.AddData(document, _chartUC, this._tripInfo);
+			}
+			finally
+			{
+				BaseReport.Close(document, stream);
+			}
 		}
 
 		/// <summary>
@@ -79,28 +83,34 @@ namespace NewCustomerApplication.PDFs
 		public void _Create()
 		{
 			Document document = new Document();
-			PdfWriter.GetInstance(document, new System.IO.FileStream(this.GetReportFileName(), System.IO.FileMode.Create));
+			System.IO.FileStream stream = new System.IO.FileStream(this.GetReportFileName(), System.IO.FileMode.Create);
+			PdfWriter.GetInstance(document, stream);
 
 			document.SetPageSize(BaseReport.GetPageSize());
 
 			document.Open();
 
-			SummaryReport summaryReport = new SummaryReport(this._tripInfo, this._pieChart, this._showSamplesAfterStop);
-			document = summaryReport.AddData(document);
+			try
+			{
+				SummaryReport summaryReport = new SummaryReport(this._tripInfo, this._pieChart, this._showSamplesAfterStop);
+				document = summaryReport.AddData(document);
 
-			TabularReport tabularReport = new TabularReport(this._tripInfo, _chartUC.CurrentZoom(), showRI);
-			document.NewPage();
-			document = tabularReport.AddData(document);
+				TabularReport tabularReport = new TabularReport(this._tripInfo, _chartUC.CurrentZoom(), showRI);
+				document.NewPage();
+				document = tabularReport.AddData(document);
 
-			ImageReport imageReport = new ImageReport(_chartUC, this._tripInfo, this.showRI);
+				ImageReport imageReport = new ImageReport(_chartUC, this._tripInfo, this.showRI);
 
-			// from now on the document width is the former height
-			document.SetPageSize(BaseReport.GetPageSize().Rotate());
+				// from now on the document width is the former height
+				document.SetPageSize(BaseReport.GetPageSize().Rotate());
 
-			document.NewPage();
-			document = imageReport.AddData(document, _chartUC, this._tripInfo);
-
-			document.Close();
+				document.NewPage();
+				document = imageReport.AddData(document, _chartUC, this._tripInfo);
+			}
+			finally
+			{
+				BaseReport.Close(document, stream);
+			}
 		}
 
 		public AllReport(TripInfo tripInfo, ChartUC chart, PieChartUC pieChart, bool showRI, bool showSamplesAfterStop)

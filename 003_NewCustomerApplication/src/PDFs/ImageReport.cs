@@ -484,20 +484,24 @@ namespace NewCustomerApplication.PDFs
 
 			document.Open();
 
-			for (Int32 index = 0; index < _charts.Length; index++)
+			try
 			{
-				// Every recorder after the first starts on a new page, so each page holds exactly
-				// one recorder.
-				if (index > 0)
+				for (Int32 index = 0; index < _charts.Length; index++)
 				{
-					document.NewPage();
+					// Every recorder after the first starts on a new page, so each page holds exactly
+					// one recorder.
+					if (index > 0)
+					{
+						document.NewPage();
+					}
+
+					document = AddData(document, _charts[index], _recorders[index]);
 				}
-
-				document = AddData(document, _charts[index], _recorders[index]);
 			}
-
-			document.Close();
-			stream.Close();
+			finally
+			{
+				BaseReport.Close(document, stream);
+			}
 		}
 		#endregion
 	}

@@ -397,10 +397,14 @@ namespace NewCustomerApplication.PDFs
             PdfWriter writer = PdfWriter.GetInstance(document, stream);
             document.Open();
 
-            document = AddData(document);
-
-            document.Close();
-            stream.Close();
+            try
+            {
+                document = AddData(document);
+            }
+            finally
+            {
+                BaseReport.Close(document, stream);
+            }
         }
     }
 }

@@ -822,20 +822,24 @@ namespace NewCustomerApplication.PDFs
             document.SetPageSize(BaseReport.GetPageSize().Rotate());
             document.Open();
 
-            FillHeader(document);
-
-            // With no trips only the criteria header is written. The empty paragraphs separate the
-            // tables.
-            if (_recorders.Length > 0)
+            try
             {
-                document.Add(new Paragraph());
-                FillSummary(document);
-                document.Add(new Paragraph());
-                FillData(document);
-            }
+                FillHeader(document);
 
-            document.Close();
-            stream.Close();
+                // With no trips only the criteria header is written. The empty paragraphs separate
+                // the tables.
+                if (_recorders.Length > 0)
+                {
+                    document.Add(new Paragraph());
+                    FillSummary(document);
+                    document.Add(new Paragraph());
+                    FillData(document);
+                }
+            }
+            finally
+            {
+                BaseReport.Close(document, stream);
+            }
         }
     }
 }
