@@ -177,7 +177,7 @@ namespace NewCustomerApplication.Tools.Common
         }
         catch (WebException ex)
         {
-            _service.Dispose();
+            // The proxy is kept: this instance is still returned, and its Dispose releases it.
             _logger.Error(ex);            
             if (!silentMode && MessageBox.Show("Could not connect to web service. Would you like to work offline?"
                 , "Error connecting to server"
