@@ -101,6 +101,8 @@ namespace NewCustomerApplication.Controls
                 {
                     components.Dispose();
                 }
+                // The timer is not in components, so it is stopped and released here.
+                timer.Dispose();
                 if (_remoteActions != null)
                     _remoteActions.Dispose();
             }
@@ -1384,9 +1386,9 @@ namespace NewCustomerApplication.Controls
                 MessageBox.Show(e.Exception.Message);
                 return;
             }
-            this.PrintStatus("Uploading recorder data success..");
             if (e.Success)
             {
+                this.PrintStatus("Uploading recorder data success..");
                 string serverMsg = "";
                 if (!String.IsNullOrEmpty(e.TrackingCode))
                 {
@@ -1456,17 +1458,22 @@ namespace NewCustomerApplication.Controls
             }
             if (( recorder.Shipper != null ) && (!String.IsNullOrEmpty(recorder.Shipper.Name)))
             {
-                Comp = _dictionary.FindCompanyByNameAndLocation(recorder.Shipper.Name, (int)EnumCompanyTypes.Shipper, recorder.ShippingLocation.Name);
+                // A shipper may be pre-registered without a shipping location; only the company is
+                // filled in then.
+                Comp = _dictionary.FindCompanyByNameAndLocation(recorder.Shipper.Name, (int)EnumCompanyTypes.Shipper, recorder.ShippingLocation != null ? recorder.ShippingLocation.Name : "");
                 if (Comp != null)
                 {
                     this.shipperCompanyValueComboBox.Text = Comp.CompanyName;
-                    Loc = Comp.FindLocationByName(recorder.ShippingLocation.Name);
-                    if (Loc == null)
+                    if (recorder.ShippingLocation != null)
                     {
-                        Loc = Comp.AddLocation(recorder.ShippingLocation.Name);
+                        Loc = Comp.FindLocationByName(recorder.ShippingLocation.Name);
+                        if (Loc == null)
+                        {
+                            Loc = Comp.AddLocation(recorder.ShippingLocation.Name);
+                            this.shippingLocationValueComboBox.Text = Loc.LocationName;
+                        }
                         this.shippingLocationValueComboBox.Text = Loc.LocationName;
                     }
-                    this.shippingLocationValueComboBox.Text = Loc.LocationName;
                 }
             }
             if ((recorder.Carrier != null) && (!String.IsNullOrEmpty(recorder.Carrier.Name)))
