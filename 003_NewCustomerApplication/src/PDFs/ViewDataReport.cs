@@ -168,7 +168,9 @@ namespace NewCustomerApplication.PDFs
             _filterElements[1, 0] = new DictionaryEntry("Device Type:", _filter.DeviceType);
             _filterDraw[2, 0] = _filter.PORefference.Length == 0;
             _filterElements[2, 0] = new DictionaryEntry(Language.REFERENCE_, _filter.PORefference);
-            // The temperature unit has no _filterDraw assignment, so it is always printed.
+            // The temperature unit is always printed; its cell is cleared again because FillPair
+            // marks it drawn, and a second Create would leave it out.
+            _filterDraw[3, 0] = false;
             _filterElements[3, 0] = new DictionaryEntry("Temps.:", Temperature.state ==
                 TemperatureState.Fahrenheit ? "F" : "C");
 
@@ -416,7 +418,7 @@ namespace NewCustomerApplication.PDFs
 
         /// <summary>
         /// default(DateTime) is the "not yet set" marker. It is also what a trip start date holds
-        /// when no start is recorded.
+        /// when no start is recorded, so such trips are skipped.
         /// </summary>
         private DateTime GetMinimalStartDate()
         {
@@ -424,7 +426,7 @@ namespace NewCustomerApplication.PDFs
 
             foreach (TripInfo tripInfo in _recorders)
             {
-                if (ret == default(DateTime) || ret > tripInfo.dateRange.startDate)
+                if (tripInfo.isStartDateAvailable && (ret == default(DateTime) || ret > tripInfo.dateRange.startDate))
                 {
                     ret = tripInfo.dateRange.startDate;
                 }
@@ -518,43 +520,43 @@ namespace NewCustomerApplication.PDFs
 
             if (_filter.ShippingLocation.Length > 0)
             {
-                _dataWidths.RemoveAt(columnsCount - 14);
+                _dataWidths.RemoveAt(columnsCount - 15);
                 --columnsCount;
             }
 
             if (_filter.Shipper.Length > 0)
             {
-                _dataWidths.RemoveAt(columnsCount - 13);
+                _dataWidths.RemoveAt(columnsCount - 14);
                 --columnsCount;
             }
 
             if (_filter.DestinationDC.Length > 0)
             {
-                _dataWidths.RemoveAt(columnsCount - 12);
+                _dataWidths.RemoveAt(columnsCount - 13);
                 --columnsCount;
             }
 
             if (_filter.Customer.Length > 0)
             {
-                _dataWidths.RemoveAt(columnsCount - 11);
+                _dataWidths.RemoveAt(columnsCount - 12);
                 --columnsCount;
             }
 
             if (_filter.Commodity.Length > 0)
             {
-                _dataWidths.RemoveAt(columnsCount - 10);
+                _dataWidths.RemoveAt(columnsCount - 11);
                 --columnsCount;
             }
 
             if (_filter.Carrier.Length > 0)
             {
-                _dataWidths.RemoveAt(columnsCount - 9);
+                _dataWidths.RemoveAt(columnsCount - 10);
                 --columnsCount;
             }
 
             if (_filter.PORefference.Length > 0)
             {
-                _dataWidths.RemoveAt(columnsCount - 8);
+                _dataWidths.RemoveAt(columnsCount - 9);
                 --columnsCount;
             }
 
@@ -820,20 +822,24 @@ namespace NewCustomerApplication.PDFs
             document.SetPageSize(BaseReport.GetPageSize().Rotate());
             document.Open();
 
-            FillHeader(document);
-
-            // With no trips only the criteria header is written. The empty paragraphs separate the
-            // tables.
-            if (_recorders.Length > 0)
+            try
             {
-                document.Add(new Paragraph());
-                FillSummary(document);
-                document.Add(new Paragraph());
-                FillData(document);
-            }
+                FillHeader(document);
 
-            document.Close();
-            stream.Close();
+                // With no trips only the criteria header is written. The empty paragraphs separate
+                // the tables.
+                if (_recorders.Length > 0)
+                {
+                    document.Add(new Paragraph());
+                    FillSummary(document);
+                    document.Add(new Paragraph());
+                    FillData(document);
+                }
+            }
+            finally
+            {
+                BaseReport.Close(document, stream);
+            }
         }
     }
 }

@@ -177,7 +177,7 @@ namespace NewCustomerApplication.Tools.Common
         }
         catch (WebException ex)
         {
-            _service.Dispose();
+            // The proxy is kept: this instance is still returned, and its Dispose releases it.
             _logger.Error(ex);            
             if (!silentMode && MessageBox.Show("Could not connect to web service. Would you like to work offline?"
                 , "Error connecting to server"
@@ -350,6 +350,8 @@ namespace NewCustomerApplication.Tools.Common
                     _settings.IMATLogin
                     , _settings.IMATPassword, serialNumber, startDate,_stateId);
                 var _compressor = new ZipCompressor();
+                // As in DownloadPreRegisteredDataFinished, an empty response leaves the recorder empty.
+                if (buffer.Length > 0)
                 recorder = _compressor.DecompressPreRegisteredRecorder(buffer);
             }
             catch (WebException ex)
