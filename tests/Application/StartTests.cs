@@ -85,7 +85,9 @@ namespace Tests
 				// it has written the first-run marker.
 				using (var first = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono", "\"" + Path.Combine(bin, "NewCustomerApplication.exe") + "\"") { UseShellExecute = false }))
 				{
-					for (int i = 0; i < 300 && !(File.Exists(settings) && new ZipCompressor().Decompress(settings).Contains("isFirstTime=Y")); i++)
+					// The settings file is read while the program may be writing it.
+					Func<bool> marked = () => { try { return new ZipCompressor().Decompress(settings).Contains("isFirstTime=Y"); } catch (Exception) { return false; } };
+					for (int i = 0; i < 300 && !marked(); i++)
 						Thread.Sleep(100);
 					first.Kill();
 				}
