@@ -679,8 +679,7 @@ namespace ElneRix
 		/// <summary>
 		/// Runs the operations in order inside one session and stops at the first failure whose
 		/// type is not in allowSkipOperationTypes. Allowed failures are recorded in
-		/// LastSkippedOperationTypes and count as success. Exceptions are logged and leave the
-		/// result at its last value.
+		/// LastSkippedOperationTypes and count as success. Exceptions are logged and fail the batch.
 		/// </summary>
 		public bool Execute(ArrayList operations, List<Type> allowSkipOperationTypes)
 		{
@@ -727,6 +726,7 @@ namespace ElneRix
 					_logger.Error("Error execute", ex);
 				}
 				_ = ex.Message;
+				flag = false;
 			}
 			finally
 			{
@@ -781,6 +781,7 @@ namespace ElneRix
 				if (!_downloadSessionStarted && sPort != null)
 				{
 					sPort.Close();
+					_isSessionWithDeviceStarted = false;
 					PrintStatus(Language.DISCONNECTED);
 				}
 				if (EndExecutor != null)

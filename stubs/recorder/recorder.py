@@ -9,6 +9,8 @@
 # Usage: recorder.py DATAFILE [--state FILE]
 #   --state FILE   after start and after every state-changing write, dump the state as JSON to FILE
 #   RECORDER_DEBUG=1 in the environment logs every frame to stderr.
+# A data file may list "silent" requests, each as hex of its op and the start of its data (e.g.
+# "0700a0", the read of 0x00A0): the first request matching an entry is left unanswered, once per entry.
 import datetime
 import json
 import os
@@ -287,6 +289,7 @@ class Device:
         self.helper = {}
         self.printer = {"company": None, "location": None, "timezone": None, "ranges": None}
         self.writes = []
+        self.silent = [str(s).lower() for s in cfg.get("silent", [])]
         self.lcm_records = []
         if self.kind == "lcm":                        # records >= 1: samples placed after record 0's
             rec, addr = self.recorders[0], (self.recorders[0].samples_end + 31) // 32 * 32
@@ -468,6 +471,10 @@ def main():
             del buf[:n]
             op, data = req[1], req[4:-1]
             log("<- %02X %s" % (op, data.hex(" ")))
+            muted = next((s for s in dev.silent if (bytes([op]) + data).hex().startswith(s)), None)
+            if muted is not None:
+                dev.silent.remove(muted)
+                continue
             res = dev.handle(op, data)
             if res is None:
                 continue

@@ -68,6 +68,16 @@ namespace Tests
 
 		protected static string DataFile(string name) { return Path.Combine(Root, "stubs", "recorder", name); }
 
+		/// <summary>A data file of stubs/recorder as changed by the test, written to the work dir; returns its path.</summary>
+		protected string Changed(string dataFile, Action<Dictionary<string, object>> change)
+		{
+			var json = Json(DataFile(dataFile));
+			change(json);
+			string path = Path.Combine(Work, "changed-" + dataFile);
+			File.WriteAllText(path, new JavaScriptSerializer().Serialize(json));
+			return path;
+		}
+
 		protected static Dictionary<string, object> Json(string file)
 		{
 			return (Dictionary<string, object>)new JavaScriptSerializer { MaxJsonLength = int.MaxValue }.DeserializeObject(File.ReadAllText(file));

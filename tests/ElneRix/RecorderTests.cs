@@ -209,5 +209,24 @@ namespace Tests
 			Assert.That(Com1.Execute(new GetCurrentTemperatureOperation()), Is.False);
 			Assert.That(Status, Has.Member(Language.CANT_CONNECT_TO_THE_DEVICE));
 		}
+
+		/// <summary>
+		/// A read the recorder leaves unanswered (of 0xA0) makes the hard-state operation throw: the batch it ends
+		/// fails, and an executor outside a download session, which then closes its port, connects again on its next call.
+		/// </summary>
+		[Test]
+		public void AnOperationThatThrowsFailsItsCallAndTheNextCallConnectsAgain()
+		{
+			Start(Changed("recorder.json", json => json["silent"] = new[] { "0700a0", "0700a0" }));
+			var temperature = new GetCurrentTemperatureOperation();
+			Assert.That(Com1.Execute(new ArrayList { temperature, new GetHardStateOperation() }), Is.False);
+			// Another executor ending its session ends the shared download session.
+			var held = Com1;
+			FastExecutor.GetExecutorInstance("com1", null);
+			FastExecutor.EndDownloadSession();
+			Assert.That(held.Execute(new GetHardStateOperation()), Is.False);
+			temperature = new GetCurrentTemperatureOperation();
+			Assert.That(held.Execute(temperature) && temperature.currentTemp == 3.5f, Is.True);
+		}
 	}
 }
