@@ -811,7 +811,7 @@ namespace ElneRix
 		public bool SetData(byte type, byte tripD, byte tripM, string serialnumber, int rngL1, int rngH1, int rngL2, int rngH2, int rngL3, int rngH3, byte hard, byte cooldown)
 		{
 			// Sends the current UTC time with the year offset from 2000. For example, 2024 is sent
-			// as 24. Returns true even if the operation fails.
+			// as 24. Returns the result of the operation.
 			DateTime utcNow = TimeZone.CurrentTimeZone.ToUniversalTime(DateTime.Now);
 			DefaultSetDataOperation defaultSetDataOperation = new DefaultSetDataOperation();
 			defaultSetDataOperation.SetData(type, tripD, tripM, serialnumber,
@@ -821,9 +821,12 @@ namespace ElneRix
 				NumbersConverter.ConvertByte(rngL2), NumbersConverter.ConvertByte(rngH2),
 				NumbersConverter.ConvertByte(rngL3), NumbersConverter.ConvertByte(rngH3),
 				hard, cooldown);
-			Execute(defaultSetDataOperation);
-			PrintStatus(Language.THE_DEVICE_WAS_SUCCESSFULLY_INITIATED);
-			return true;
+			bool result = Execute(defaultSetDataOperation);
+			if (result)
+			{
+				PrintStatus(Language.THE_DEVICE_WAS_SUCCESSFULLY_INITIATED);
+			}
+			return result;
 		}
 
 		public void ClearAll()

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Linq;
 using NUnit.Framework;
+using ElneRix.Operations;
 using ElneRix.Packets;
 
 namespace Tests
@@ -42,6 +43,14 @@ namespace Tests
 			Assert.That(reusable(new byte[] { 1, 7, 0, 0 }), Is.True);
 			Assert.That(reusable(new byte[] { 1, 6, 1, 7 }), Is.True, "falls back to flag B");
 			Assert.That(reusable(new byte[] { 1, 6, 1, 6 }), Is.False);
+		}
+
+		[Test]
+		public void BlankSerialLeavesNoConfigurationToSend()
+		{
+			var setData = new DefaultSetDataOperation();
+			setData.SetData(7, 0, 20, " ", 30, 40, 31, 41, 32, 42, 0x47, 45);
+			Assert.That(setData.DoAction(null, null), Is.False);
 		}
 
 		[Test]

@@ -208,6 +208,8 @@ namespace Tests
 		{
 			Assert.That(Com1.Execute(new GetCurrentTemperatureOperation()), Is.False);
 			Assert.That(Status, Has.Member(Language.CANT_CONNECT_TO_THE_DEVICE));
+			Assert.That(Com1.SetData(7, 0, 20, "5123456", 30, 40, 31, 41, 32, 42, 0x47, 45), Is.False);
+			Assert.That(Status, Has.No.Member(Language.THE_DEVICE_WAS_SUCCESSFULLY_INITIATED));
 		}
 
 		/// <summary>

@@ -87,11 +87,13 @@ namespace ElneRix.Operations
         }
 
         /// <summary>
-        /// SetData must have succeeded first, otherwise packet is null. A failed read is only
-        /// logged; the result reflects the write alone.
+        /// Fails when SetData did not succeed first, leaving no packet to send. A failed read is
+        /// only logged; the result reflects the write alone.
         /// </summary>
         public override bool DoAction(QCSerial sPort, Executor executor)
         {           
+            if (packet == null)
+                return false;
             var chSumPacket = packet.GetBytes();
 
 
@@ -117,7 +119,7 @@ namespace ElneRix.Operations
     /// </summary>
     public class DefaultSetDataOperation : SetDataOperation
     {
-        public void SetData(byte type, byte tripD, byte tripM, string serialnumber, 
+        public bool SetData(byte type, byte tripD, byte tripM, string serialnumber, 
                                        int rngL1, int rngH1, 
                                        int rngL2, int rngH2, 
                                        int rngL3, int rngH3, 
@@ -126,8 +128,9 @@ namespace ElneRix.Operations
 
             DateTime date = TimeZone.CurrentTimeZone.ToUniversalTime(DateTime.Now);           
 
-            // Negative ranges go out as two's complement bytes, so -5 is sent as 251.
-            base.SetData (type, tripD, tripM, serialnumber, 
+            // Negative ranges go out as two's complement bytes, so -5 is sent as 251. False for a
+            // blank serial, as the full SetData.
+            return base.SetData (type, tripD, tripM, serialnumber, 
                                     (byte)(date.Year - 2000), (byte)date.Month, (byte)date.Day,
                                     (byte)date.Hour, (byte)date.Minute, (byte)date.Second,
                                     NumbersConverter.ConvertByte(rngL1), NumbersConverter.ConvertByte(rngH1),
