@@ -21,6 +21,7 @@ namespace Tests
 	public class RecorderTests : RecorderFixture
 	{
 		Executor Com1 { get { return Executor.GetExecutorInstance("com1", Status.Add); } }
+		Executor Express { get { return ExpressExecutor.GetExecutorInstance("com1", Status.Add); } }
 
 		/// <summary>A read reply as DebugApp prints it: op 8, address, 32 bytes, their sum, checksum (XOR 0).</summary>
 		static string ReadReply(byte[] block)
@@ -229,6 +230,24 @@ namespace Tests
 			Assert.That(held.Execute(new GetHardStateOperation()), Is.False);
 			temperature = new GetCurrentTemperatureOperation();
 			Assert.That(held.Execute(temperature) && temperature.currentTemp == 3.5f, Is.True);
+		}
+
+		/// <summary>
+		/// The last handheld record fails its first read (its selection is left unanswered): the listing and, on the
+		/// device started again, the download report failure, and the next call reads that record.
+		/// </summary>
+		[Test]
+		public void AHandheldRecordThatFailsOnceIsReadOnTheNextCall()
+		{
+			string dataFile = Changed("handheld.json", json => json["silent"] = new[] { "0c03" });
+			Start(dataFile);
+			var list = new GetRecordersInfo(DeviceType.HandHeld, 3, (ElneRix.IProgressable.IProgressable)null);
+			Assert.That(new[] { Express.Execute(list), Express.Execute(list) }, Is.EqualTo(new[] { false, true }));
+			Executor.EndAllDownloadSessions();
+			Start(dataFile);
+			var data = new GetRecordersData(DeviceType.HandHeld, new ArrayList { 0, 1, 2 }, list.InfoPackets, null, false);
+			Assert.That(new[] { Express.Execute(data), Express.Execute(data) }, Is.EqualTo(new[] { false, true }));
+			Assert.That(new[] { list.InfoPackets.Count, data.recordersDataOperations.Count }, Is.EqualTo(new[] { 3, 3 }));
 		}
 	}
 }

@@ -180,6 +180,7 @@ namespace ElneRix.Operations
             // Starts from the requested count and goes down for each record that turns out to be
             // absent or unreadable. It is only used in the final summary.
             int recordersCountWasFound = _recordersCount;
+            bool retryRecord = false;
 
             for (int i = _indexLastItemToProcess; i < _recordersCount; i++)
             {
@@ -300,6 +301,7 @@ namespace ElneRix.Operations
                     // failure skips the record and moves on.
                     if (AllowReadRecordAgain()) //try second times
                     {
+                        retryRecord = true;
                         break;
                     }
                     else
@@ -319,7 +321,7 @@ namespace ElneRix.Operations
 
             // Returns true only when the loop reached the last index. A break for a retry or a
             // stop request returns false.
-            if (_indexLastItemToProcess == _recordersCount - 1)
+            if (!retryRecord && _indexLastItemToProcess == _recordersCount - 1)
             {
                 ((IProgressable.IProgressable)this).Clear();
                 string str = string.Format("Downloaded {0} records, total {1} records", _countDownloadedRecords, recordersCountWasFound);

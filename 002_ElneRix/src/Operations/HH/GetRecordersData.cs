@@ -50,6 +50,7 @@ namespace ElneRix.Operations.HH
 
             // On a resumed call, the count logged covers only the records still remaining.
             _logger.Debug("Start getting records, count=" + (_arrIndexesOfRecordsToProcess.Count - _indexLastItemToProcess));            
+            bool retryRecord = false;
 
             for (int arrIndex = _indexLastItemToProcess; arrIndex < _arrIndexesOfRecordsToProcess.Count; arrIndex++)
             {
@@ -116,6 +117,7 @@ namespace ElneRix.Operations.HH
                     // counter is reset below.
                     if (AllowReadRecordAgain())
                     {
+                        retryRecord = true;
                         break;
                     }
                     else
@@ -133,8 +135,9 @@ namespace ElneRix.Operations.HH
             _logger.Debug("Complete getting records");
 
             // Finishing, clearing the progress and optionally wiping the counters happen only when
-            // the last index was reached. A loop that stopped early returns false with no clear.
-            if (_indexLastItemToProcess == (_arrIndexesOfRecordsToProcess.Count - 1))
+            // the last index was read. A loop that stopped early or broke off for a retry returns
+            // false with no clear.
+            if (!retryRecord && _indexLastItemToProcess == (_arrIndexesOfRecordsToProcess.Count - 1))
             {
                 ((IProgressable.IProgressable)this).Clear();
 
