@@ -249,5 +249,23 @@ namespace Tests
 			Assert.That(new[] { Express.Execute(data), Express.Execute(data) }, Is.EqualTo(new[] { false, true }));
 			Assert.That(new[] { list.InfoPackets.Count, data.recordersDataOperations.Count }, Is.EqualTo(new[] { 3, 3 }));
 		}
+
+		/// <summary>
+		/// LCM records take the first record's serial with their own last four digits, whatever those digits are; a
+		/// record whose metadata read failed is read on the next call, which asks for no record the device lacks.
+		/// </summary>
+		[Test]
+		public void LcmRecordsTakeTheFirstSerialWithTheirOwnEnding()
+		{
+			Start(Changed("lcm.json", json => {
+				((Dictionary<string, object>)((object[])json["recorders"])[0])["serial"] = "5678105678";
+				((Dictionary<string, object>)((object[])json["lcm_records"])[0])["serial_last4"] = "0501";
+				json["silent"] = new[] { "390100" };
+			}));
+			var list = new GetRecordersInfo(DeviceType.LcmRecorders, 2, (ElneRix.IProgressable.IProgressable)null);
+			Assert.That(new[] { Express.Execute(list), Express.Execute(list) }, Is.EqualTo(new[] { false, true }));
+			Assert.That(list.InfoPackets.Cast<IRInfoPacket>().Select(p => p.SerialNumber), Is.EqualTo(new[] { "5678105678", "5678100501", "5678105702" }));
+			Assert.That(Status, Has.No.Member("Logging/not ended record is not found for Lcm recorder"));
+		}
 	}
 }

@@ -51,7 +51,9 @@ namespace ElneRix.Operations
         public GetRecordersInfo(DeviceType deviceType, int startFromRecorderNumber, int recordersCount, IProgressable.IProgressable progress)
         {
             _deviceType = deviceType;
-            _recordersCount = recordersCount;
+            // For Lcm devices the count is raised by one, so index 0 is the record read through
+            // ProcessRecord. Indexes 1 and up are fetched with GetMetadataOperation.
+            _recordersCount = deviceType == DeviceType.LcmRecorders ? recordersCount + 1 : recordersCount;
             _startFromRecorderNumer = startFromRecorderNumber;
             _progress = progress;
         }
@@ -159,13 +161,7 @@ namespace ElneRix.Operations
         public override bool DoAction(QCSerial sPort, Executor executor)
         {
             SetStatus(Language.GETTING_COUNT_OF_RECORDERS);
-            // For Lcm devices the count is raised by one here, so index 0 is the record read
-            // through ProcessRecord. Indexes 1 and up are fetched with GetMetadataOperation.
-            if (_deviceType == DeviceType.LcmRecorders)
-            {
-                _recordersCount++;
-            }
-            else
+            if (_deviceType != DeviceType.LcmRecorders)
             {
                 SetStatus(_recordersCount + Language._WAS_FOUND);
             }

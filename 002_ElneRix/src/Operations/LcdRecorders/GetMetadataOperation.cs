@@ -77,16 +77,15 @@ namespace ElneRix.Operations.LcdRecorders
                             .Skip(2)
                             .Take(2)
                             .ToArray(), 0);
-                // Each byte's hex digits are used as decimal digits, so bytes 0x12 and 0x34 give
-                // "1234"; a byte with a hex letter in its second form fails int.Parse.
-                recordInfo.Serial4EndNumber = data[4].ToString("X") + int.Parse(data[5].ToString("X")).ToString("00");
+                // Each byte's hex digits are used as decimal digits, so bytes 0x05 and 0x34 give
+                // "0534"; a byte with a hex letter in its second form fails int.Parse.
+                recordInfo.Serial4EndNumber = data[4].ToString("X2") + int.Parse(data[5].ToString("X")).ToString("00");
                 // The last four characters of the first record's serial are swapped for the new
-                // ending. Replace hits every occurrence of that substring, not just the tail.
+                // ending.
                 if (firstRecord.SerialNumber.Length >= 4)
                 {
-                    recordInfo.SerialNumber = firstRecord.SerialNumber.Replace(
-                        firstRecord.SerialNumber.Substring(firstRecord.SerialNumber.Length - 4, 4), 
-                        recordInfo.Serial4EndNumber);
+                    recordInfo.SerialNumber = firstRecord.SerialNumber.Substring(0, firstRecord.SerialNumber.Length - 4) + 
+                        recordInfo.Serial4EndNumber;
                 }
                 else
                 {
