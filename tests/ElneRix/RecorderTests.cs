@@ -267,5 +267,19 @@ namespace Tests
 			Assert.That(list.InfoPackets.Cast<IRInfoPacket>().Select(p => p.SerialNumber), Is.EqualTo(new[] { "5678105678", "5678100501", "5678105702" }));
 			Assert.That(Status, Has.No.Member("Logging/not ended record is not found for Lcm recorder"));
 		}
+
+		[Test]
+		public void BatteryInfoReachesTheOperationThatRan()
+		{
+			Start("recorder.json");
+			var battery = new GetBatteryInfoOperation();
+			var baseBattery = new BaseGetBatteryInfoOperation();
+			Assert.That(Com1.Execute(new ArrayList { battery, baseBattery }), Is.True);
+			// The data file's battery: set up 2023-11-20, type 55 (550 mAh), 104 kernel days, 12 trips, 40 transfers.
+			Assert.That(new object[] { battery.SetupDate, battery.batteryCapacity, battery.KernelDays, battery.NTrip },
+				Is.EqualTo(new object[] { new DateTime(2023, 11, 20), 550, 104, 12 }));
+			Assert.That(new object[] { baseBattery.SetupDate, Battery.CreateBattery(baseBattery).battCapacity, baseBattery.KernelDays, baseBattery.Trans },
+				Is.EqualTo(new object[] { new DateTime(2023, 11, 20), 550.0, 104, 40 }));
+		}
 	}
 }

@@ -6,8 +6,8 @@ using log4net;
 namespace ElneRix.Operations
 {
     /// <summary>
-    /// Asks the device type first, then delegates to the handheld or ElneRix reader. The fields of
-    /// this object are not filled by that call; results stay on the inner operation.
+    /// Asks the device type first, then delegates to the handheld or ElneRix reader and takes its
+    /// values into the fields of this object.
     /// </summary>
     public class BaseGetBatteryInfoOperation : Operation
     {
@@ -79,12 +79,12 @@ namespace ElneRix.Operations
                 if (deviceType == DeviceType.HandHeld)
                 {
                     var hhInfo = new GetHandHeldBatteryInfoOperation(this.status);
-                    return hhInfo.DoAction(sPort, executor);
+                    return TakeValues(hhInfo, hhInfo.DoAction(sPort, executor));
                 }
                 else
                 {
                     var elneRixInfo = new GetElneRixBatteryInfoOperation(status);
-                    return elneRixInfo.DoAction(sPort, executor);
+                    return TakeValues(elneRixInfo, elneRixInfo.DoAction(sPort, executor));
                 }
             }
             catch (Exception ex)
@@ -93,6 +93,31 @@ namespace ElneRix.Operations
                     _logger.Error("Error DoAction", ex);
                 return false;
             }            
+        }
+
+        /// <summary>
+        /// Copies the values the reader filled into this object and passes its result on.
+        /// </summary>
+        private bool TakeValues(BaseGetBatteryInfoOperation info, bool result)
+        {
+            WaitHours = info.WaitHours;
+            Sessions = info.Sessions;
+            SetupDate = info.SetupDate;
+            LedDays = info.LedDays;
+            KernelDays = info.KernelDays;
+            BeepDays = info.BeepDays;
+            NTrip = info.NTrip;
+            NTrip10 = info.NTrip10;
+            BBulk = info.BBulk;
+            Trans = info.Trans;
+            LSession = info.LSession;
+            HSession = info.HSession;
+            MAMS = info.MAMS;
+            day = info.day;
+            month = info.month;
+            year = info.year;
+            gat = info.gat;
+            return result;
         }
     }
 

@@ -72,16 +72,16 @@ namespace ElneRix.Operations
                 if (rp.data.Count == 2)
                 {
                     deviceType = DeviceType.HandHeld;
-                    // The chosen sub-operation fills its own fields; this object's battery fields
-                    // stay unset.
+                    // The chosen sub-operation fills its own fields; they are copied into this
+                    // object's battery fields.
                     GetHandHeldBatteryInfoOperation op = new GetHandHeldBatteryInfoOperation(this.status);
-                    return op.DoAction(sPort, executor);
+                    return TakeValues(op, op.DoAction(sPort, executor));
                 }
                 else
                 {
                     deviceType = DeviceType.ElneRix;
                     GetElneRixBatteryInfoOperation op = new GetElneRixBatteryInfoOperation(this.status);
-                    return op.DoAction(sPort, executor);
+                    return TakeValues(op, op.DoAction(sPort, executor));
                 }
             }
             catch (Exception exe)
@@ -91,6 +91,23 @@ namespace ElneRix.Operations
                 return false;
             }
 
+        }
+
+        private bool TakeValues(BaseGetBatteryInfoOperation info, bool result)
+        {
+            WaitHours = info.WaitHours;
+            Sessions = info.Sessions;
+            SetupDate = info.SetupDate;
+            LedDays = info.LedDays;
+            KernelDays = info.KernelDays;
+            BeepDays = info.BeepDays;
+            NTrip = info.NTrip;
+            NTrip10 = info.NTrip10;
+            BBulk = info.BBulk;
+            day = info.day;
+            month = info.month;
+            year = info.year;
+            return result;
         }
     }
 }
