@@ -281,5 +281,15 @@ namespace Tests
 			Assert.That(new object[] { baseBattery.SetupDate, Battery.CreateBattery(baseBattery).battCapacity, baseBattery.KernelDays, baseBattery.Trans },
 				Is.EqualTo(new object[] { new DateTime(2023, 11, 20), 550.0, 104, 40 }));
 		}
+
+		[Test]
+		public void FirmwareDayPastTheEndOfItsMonthIsNoDate()
+		{
+			Start(Changed("recorder.json", json => ((Dictionary<string, object>)((object[])json["recorders"])[0])["firmware_date"] = "2012-04-15"));
+			// Day and year become 31: 31 April.
+			Assert.That(Com1.Execute(new Fill32BytesFromAddressOperation(0xE3, 0x31)), Is.True);
+			var types = new GetAllTypes();
+			Assert.That(Com1.Execute(types) && !types.dateexists, Is.True);
+		}
 	}
 }

@@ -43,9 +43,9 @@ namespace ElneRix.Operations
                 byte zPom4 = (byte)((byte)rp.data[6] & (byte)0x0F);
                 year = (byte)(zPom3 + zPom4);
 
-                // An out-of-range month or day means no date is stored; that still counts as
-                // success, with dateexists false.
-                if (month == 0 || month > 12 || day == 0 || day > 31)
+                // An out-of-range month or day (31 April included) means no date is stored; that
+                // still counts as success, with dateexists false.
+                if (month == 0 || month > 12 || day == 0 || day > DateTime.DaysInMonth(2000 + year, month))
                 {
                     dateexists = false;
                     return true;
