@@ -90,6 +90,9 @@ namespace Tests
 			Assert.That(new[] { trip.countOfSamples, trip.countOfSpecialSamples }, Is.EqualTo(new[] { 32, (int)file["after_stop"] }));
 			Assert.That(new[] { trip.dlCommentStr1, trip.dlCommentStr2 }, Is.EqualTo(file["dl_strings"]));
 			Assert.That(trip.alarm && trip.alarmDateTime == Utc(file["alarm_time"]), Is.True);
+			// The operation's own trip is built once the samples and comments are read too.
+			Assert.That(info.tripInfo.samples.Cast<Temperature>().Select(t => t.Fahrenheit), Is.EqualTo(Numbers(file["samples"])));
+			Assert.That(new[] { info.tripInfo.dlCommentStr1, info.tripInfo.dlCommentStr2 }, Is.EqualTo(file["dl_strings"]));
 		}
 
 		[Test]

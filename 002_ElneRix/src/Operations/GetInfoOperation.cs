@@ -281,6 +281,8 @@ namespace ElneRix.Operations
                     if (_logger.IsErrorEnabled) { _logger.Error("Error DoAction", e); } 
                 }
             }
+            // Built again now that the samples, comments and alarm data are read.
+            this.tripInfo = converter.GetObject();
             return true;
         }
 
