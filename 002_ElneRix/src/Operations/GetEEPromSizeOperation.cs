@@ -18,7 +18,7 @@ namespace ElneRix.Operations
 
         /// <summary>
         /// Uses a cached result for command 160 when the device has one, and only asks the port
-        /// otherwise.
+        /// otherwise; a failed read gives false.
         /// </summary>
         public bool DoAction(QCSerial sPort, Executor executor, bool withoutSleepTimouts)
         {            
@@ -34,7 +34,8 @@ namespace ElneRix.Operations
                     sPort.WritePacket(packetOut);
                     if (!withoutSleepTimouts)
                         System.Threading.Thread.Sleep(50);
-                    sPort.ReadPacket(ref packetIn);
+                    if (!sPort.ReadPacket(ref packetIn))
+                        return false;
                 }
                 catch (Exception ex)
                 {

@@ -11,8 +11,8 @@ namespace ElneRix.Operations
         public Packets.RInfoPacket rInfoPacket;
 
         /// <summary>
-        /// Sends the command byte, waits 100 ms for the reply, then reads it as an RInfoPacket; the
-        /// ReadPacket result is not checked.
+        /// Sends the command byte, waits 100 ms for the reply, then reads it as an RInfoPacket; a
+        /// failed read gives false.
         /// </summary>
         public override bool DoAction(QCSerial sPort, Executor executor)
         {
@@ -20,7 +20,8 @@ namespace ElneRix.Operations
             SetStatus(Tools.Language.Language.READING_DATA);
             System.Threading.Thread.Sleep(100);
             Packets.Packet packet = new Packets.RInfoPacket();
-            sPort.ReadPacket(ref packet);
+            if (!sPort.ReadPacket(ref packet))
+                return false;
             Packets.RInfoPacket rip = packet as Packets.RInfoPacket;
             // The type is decoded from the packet bytes each time Type is read, so rip must hold a
             // full reply.
