@@ -76,8 +76,8 @@ namespace ElneRix.Packets
 				value = -8.0F;
 			} 
 			value = value * 16.0F;
-			// Negative values rely on the unchecked cast wrapping to two's complement.
-			Byte result = (Byte)value;
+			// Negative values go through SByte, so they become two's complement bytes.
+			Byte result = (Byte)(SByte)value;
 			return result;
 		}
 	}
