@@ -35,14 +35,13 @@ namespace ElneRix.Operations
             }
 
             /// <summary>
-            /// The flag must equal exactly SETCONF_REUSED, so any other bits set alongside it make
-            /// this false.
+            /// The SETCONF_REUSED bit must be set; other bits set alongside it do not matter.
             /// </summary>
             public bool IsReusable()
             {
                 return IsValid() && 
                     chk == CalcCrc8.GetCrc(setConf) && 
-                    setConf == SETCONF_REUSED; 
+                    (setConf & SETCONF_REUSED) != 0; 
             }
         }
         

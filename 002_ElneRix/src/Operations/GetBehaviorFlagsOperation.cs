@@ -26,8 +26,8 @@ namespace ElneRix.Operations
             var p = new Packet();
             if (sPort.ReadPacket(ref p, 1) && p.operation == 0x26)
             {
-                // Byte 4 of the reply holds the behavior flags. Only an exact value of 1 means
-                // reusable, so any other set bit reads as not reusable.
+                // Byte 4 of the reply holds the behavior flags; bit 0 set means reusable, whatever
+                // other bits are set.
                 IsReusable = ContainsReusableFlag(p.GetBytesArr()[4]); 
 
                 if (!IsReusable)
@@ -64,7 +64,7 @@ namespace ElneRix.Operations
 
         public static bool ContainsReusableFlag(byte flags)
         {
-            return flags == GetBehaviorFlagsByte(true);
+            return (flags & GetBehaviorFlagsByte(true)) != 0;
         }
         public static byte GetBehaviorFlagsByte(bool isReusable)
         {

@@ -33,8 +33,9 @@ namespace ElneRix.Operations
                 {
                     _logger.Error("Error DoAction", err);
                 }
+                // A failed or short read leaves currentTemp unchanged.
+                return false;
             }
-            // Always returns true, even when the read failed and currentTemp was left unchanged.
             return true;
         }
 

@@ -19,8 +19,9 @@ namespace ElneRix.Operations
 		}
 
 		public GetDataLoggerStringOperation(int strnum, PrintStatusDelegate printStatus)
+			: base(printStatus)
 		{
-			// Index 0 maps to slot 2 and any other value to slot 1. printStatus is not stored.
+			// Index 0 maps to slot 2 and any other value to slot 1.
 			if (strnum == 0)
 			{
 				this.strnum = 2;

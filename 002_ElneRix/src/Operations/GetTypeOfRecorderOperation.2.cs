@@ -69,9 +69,9 @@ namespace ElneRix.Operations
                 recorderType = (byte)answer.data[7];
                 processorType = (byte)answer.data[2];
                 // The date bytes are BCD. Each one is printed as hex and then parsed as decimal,
-                // so 0x11 becomes 11, and year 0x11 becomes 2011. Bytes that do not form valid BCD
+                // so 0x11 becomes 11, and year 0x09 becomes 2009. Bytes that do not form valid BCD
                 // make this throw.
-                FirmwareDate = new DateTime(Int32.Parse("20" + ((byte)answer.data[6]).ToString("X")), Int32.Parse(((byte)answer.data[4]).ToString("X")), Int32.Parse(((byte)answer.data[5]).ToString("X")));
+                FirmwareDate = new DateTime(Int32.Parse("20" + ((byte)answer.data[6]).ToString("X2")), Int32.Parse(((byte)answer.data[4]).ToString("X")), Int32.Parse(((byte)answer.data[5]).ToString("X")));
                 // Only firmware from this date onward carries the reusable flags in bytes 28 to
                 // 31.
                 if (FirmwareDate >= Device.BoomerangFirstFirmwareDate)

@@ -59,8 +59,8 @@ namespace ElneRix.Operations
             using (StreamReader sr = new StreamReader(filename))
             {
                 // Dots become the current culture's separator so that float.Parse accepts "1.5" in
-                // cultures that use a comma. It is the currency separator that is used here.
-                string separator = CultureInfo.CurrentCulture.NumberFormat.CurrencyDecimalSeparator;
+                // cultures that use a comma.
+                string separator = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
                 string rad = sr.ReadLine();
                 rad = rad.Replace(".", separator);
                 // Splitting on single spaces means doubled or trailing spaces create extra empty

@@ -8,9 +8,10 @@ namespace ElneRix.Operations
     {
         public SetPrinterTimeZone(byte zone)
         {
-            // The year is sent as an offset from 2000 in one byte. DateTime.Now is read separately
-            // for each field, so a value can roll over between reads.
-            packet = new SetTimeZone((byte)(DateTime.Now.Year - 2000), (byte)DateTime.Now.Month, (byte)DateTime.Now.Day, (byte)DateTime.Now.Hour, (byte)DateTime.Now.Minute, (byte)DateTime.Now.Second,zone);
+            // The year is sent as an offset from 2000 in one byte. DateTime.Now is read once, so
+            // all fields come from the same instant.
+            DateTime now = DateTime.Now;
+            packet = new SetTimeZone((byte)(now.Year - 2000), (byte)now.Month, (byte)now.Day, (byte)now.Hour, (byte)now.Minute, (byte)now.Second,zone);
         }
         
     }
