@@ -21,8 +21,8 @@ namespace DebugApp
                 try
                 {
                     // IndexOf matches anywhere in the line, so any input containing "exit" ends
-                    // the loop and closes all download sessions first.
-                    if (command.IndexOf(exit) > -1)
+                    // the loop and closes all download sessions first; so does the end of input.
+                    if (command == null || command.IndexOf(exit) > -1)
                     {
                         Executor.EndAllDownloadSessions();
                         break;
@@ -96,9 +96,7 @@ namespace DebugApp
                         } 
                         else
                         {
-                            // Any line that is not exit, open, r or c is sent as raw bytes. A null
-                            // line from end of input throws here or earlier and is reported as
-                            // invalid.
+                            // Any line that is not exit, open, r or c is sent as raw bytes.
                             var strCommand = command.Replace("-", "");
                             var operation = new WriteRawDataOperation(StrToByteArray(strCommand));
                             if (Executor.GetExecutorInstance().Execute(operation))
