@@ -286,6 +286,14 @@ namespace Tests
 		}
 
 		[Test]
+		public void DataLoggerStringWhoseReadGoesUnansweredFails()
+		{
+			// Slot 2 of the first string: 8191 - 511 - 64 = 0x1DC0.
+			Start(Changed("recorder.json", json => json["silent"] = new[] { "071dc0" }));
+			Assert.That(Com1.Execute(new GetDataLoggerStringOperation(0)), Is.False);
+		}
+
+		[Test]
 		public void FirmwareDayPastTheEndOfItsMonthIsNoDate()
 		{
 			Start(Changed("recorder.json", json => ((Dictionary<string, object>)((object[])json["recorders"])[0])["firmware_date"] = "2012-04-15"));

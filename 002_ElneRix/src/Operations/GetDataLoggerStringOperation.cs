@@ -62,7 +62,8 @@ namespace ElneRix.Operations
 				Packet responsePacket = new Packet();
 				try
 				{
-					sPort.ReadPacket(ref responsePacket);
+					if (!sPort.ReadPacket(ref responsePacket))
+						return false;
 				}
 				catch (Exception ex)
 				{
