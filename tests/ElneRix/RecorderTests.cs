@@ -21,6 +21,7 @@ namespace Tests
 	public class RecorderTests : RecorderFixture
 	{
 		Executor Com1 { get { return Executor.GetExecutorInstance("com1", Status.Add); } }
+		Executor Express { get { return ExpressExecutor.GetExecutorInstance("com1", Status.Add); } }
 
 		/// <summary>A read reply as DebugApp prints it: op 8, address, 32 bytes, their sum, checksum (XOR 0).</summary>
 		static string ReadReply(byte[] block)
@@ -89,6 +90,9 @@ namespace Tests
 			Assert.That(new[] { trip.countOfSamples, trip.countOfSpecialSamples }, Is.EqualTo(new[] { 32, (int)file["after_stop"] }));
 			Assert.That(new[] { trip.dlCommentStr1, trip.dlCommentStr2 }, Is.EqualTo(file["dl_strings"]));
 			Assert.That(trip.alarm && trip.alarmDateTime == Utc(file["alarm_time"]), Is.True);
+			// The operation's own trip is built once the samples and comments are read too.
+			Assert.That(info.tripInfo.samples.Cast<Temperature>().Select(t => t.Fahrenheit), Is.EqualTo(Numbers(file["samples"])));
+			Assert.That(new[] { info.tripInfo.dlCommentStr1, info.tripInfo.dlCommentStr2 }, Is.EqualTo(file["dl_strings"]));
 		}
 
 		[Test]
@@ -208,6 +212,95 @@ namespace Tests
 		{
 			Assert.That(Com1.Execute(new GetCurrentTemperatureOperation()), Is.False);
 			Assert.That(Status, Has.Member(Language.CANT_CONNECT_TO_THE_DEVICE));
+			Assert.That(Com1.SetData(7, 0, 20, "5123456", 30, 40, 31, 41, 32, 42, 0x47, 45), Is.False);
+			Assert.That(Status, Has.No.Member(Language.THE_DEVICE_WAS_SUCCESSFULLY_INITIATED));
+		}
+
+		/// <summary>
+		/// A read the recorder leaves unanswered (of 0xA0) makes the hard-state operation throw: the batch it ends
+		/// fails, and an executor outside a download session, which then closes its port, connects again on its next call.
+		/// </summary>
+		[Test]
+		public void AnOperationThatThrowsFailsItsCallAndTheNextCallConnectsAgain()
+		{
+			Start(Changed("recorder.json", json => json["silent"] = new[] { "0700a0", "0700a0" }));
+			var temperature = new GetCurrentTemperatureOperation();
+			Assert.That(Com1.Execute(new ArrayList { temperature, new GetHardStateOperation() }), Is.False);
+			// Another executor ending its session ends the shared download session.
+			var held = Com1;
+			FastExecutor.GetExecutorInstance("com1", null);
+			FastExecutor.EndDownloadSession();
+			Assert.That(held.Execute(new GetHardStateOperation()), Is.False);
+			temperature = new GetCurrentTemperatureOperation();
+			Assert.That(held.Execute(temperature) && temperature.currentTemp == 3.5f, Is.True);
+		}
+
+		/// <summary>
+		/// The last handheld record fails its first read (its selection is left unanswered): the listing and, on the
+		/// device started again, the download report failure, and the next call reads that record.
+		/// </summary>
+		[Test]
+		public void AHandheldRecordThatFailsOnceIsReadOnTheNextCall()
+		{
+			string dataFile = Changed("handheld.json", json => json["silent"] = new[] { "0c03" });
+			Start(dataFile);
+			var list = new GetRecordersInfo(DeviceType.HandHeld, 3, (ElneRix.IProgressable.IProgressable)null);
+			Assert.That(new[] { Express.Execute(list), Express.Execute(list) }, Is.EqualTo(new[] { false, true }));
+			Executor.EndAllDownloadSessions();
+			Start(dataFile);
+			var data = new GetRecordersData(DeviceType.HandHeld, new ArrayList { 0, 1, 2 }, list.InfoPackets, null, false);
+			Assert.That(new[] { Express.Execute(data), Express.Execute(data) }, Is.EqualTo(new[] { false, true }));
+			Assert.That(new[] { list.InfoPackets.Count, data.recordersDataOperations.Count }, Is.EqualTo(new[] { 3, 3 }));
+		}
+
+		/// <summary>
+		/// LCM records take the first record's serial with their own last four digits, whatever those digits are; a
+		/// record whose metadata read failed is read on the next call, which asks for no record the device lacks.
+		/// </summary>
+		[Test]
+		public void LcmRecordsTakeTheFirstSerialWithTheirOwnEnding()
+		{
+			Start(Changed("lcm.json", json => {
+				((Dictionary<string, object>)((object[])json["recorders"])[0])["serial"] = "5678105678";
+				((Dictionary<string, object>)((object[])json["lcm_records"])[0])["serial_last4"] = "0501";
+				json["silent"] = new[] { "390100" };
+			}));
+			var list = new GetRecordersInfo(DeviceType.LcmRecorders, 2, (ElneRix.IProgressable.IProgressable)null);
+			Assert.That(new[] { Express.Execute(list), Express.Execute(list) }, Is.EqualTo(new[] { false, true }));
+			Assert.That(list.InfoPackets.Cast<IRInfoPacket>().Select(p => p.SerialNumber), Is.EqualTo(new[] { "5678105678", "5678100501", "5678105702" }));
+			Assert.That(Status, Has.No.Member("Logging/not ended record is not found for Lcm recorder"));
+		}
+
+		[Test]
+		public void BatteryInfoReachesTheOperationThatRan()
+		{
+			Start("recorder.json");
+			var battery = new GetBatteryInfoOperation();
+			var baseBattery = new BaseGetBatteryInfoOperation();
+			Assert.That(Com1.Execute(new ArrayList { battery, baseBattery }), Is.True);
+			// The data file's battery: set up 2023-11-20, type 55 (550 mAh), 104 kernel days, 12 trips, 40 transfers.
+			Assert.That(new object[] { battery.SetupDate, battery.batteryCapacity, battery.KernelDays, battery.NTrip },
+				Is.EqualTo(new object[] { new DateTime(2023, 11, 20), 550, 104, 12 }));
+			Assert.That(new object[] { baseBattery.SetupDate, Battery.CreateBattery(baseBattery).battCapacity, baseBattery.KernelDays, baseBattery.Trans },
+				Is.EqualTo(new object[] { new DateTime(2023, 11, 20), 550.0, 104, 40 }));
+		}
+
+		[Test]
+		public void DataLoggerStringWhoseReadGoesUnansweredFails()
+		{
+			// Slot 2 of the first string: 8191 - 511 - 64 = 0x1DC0.
+			Start(Changed("recorder.json", json => json["silent"] = new[] { "071dc0" }));
+			Assert.That(Com1.Execute(new GetDataLoggerStringOperation(0)), Is.False);
+		}
+
+		[Test]
+		public void FirmwareDayPastTheEndOfItsMonthIsNoDate()
+		{
+			Start(Changed("recorder.json", json => ((Dictionary<string, object>)((object[])json["recorders"])[0])["firmware_date"] = "2012-04-15"));
+			// Day and year become 31: 31 April.
+			Assert.That(Com1.Execute(new Fill32BytesFromAddressOperation(0xE3, 0x31)), Is.True);
+			var types = new GetAllTypes();
+			Assert.That(Com1.Execute(types) && !types.dateexists, Is.True);
 		}
 	}
 }

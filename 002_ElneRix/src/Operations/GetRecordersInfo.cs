@@ -51,7 +51,9 @@ namespace ElneRix.Operations
         public GetRecordersInfo(DeviceType deviceType, int startFromRecorderNumber, int recordersCount, IProgressable.IProgressable progress)
         {
             _deviceType = deviceType;
-            _recordersCount = recordersCount;
+            // For Lcm devices the count is raised by one, so index 0 is the record read through
+            // ProcessRecord. Indexes 1 and up are fetched with GetMetadataOperation.
+            _recordersCount = deviceType == DeviceType.LcmRecorders ? recordersCount + 1 : recordersCount;
             _startFromRecorderNumer = startFromRecorderNumber;
             _progress = progress;
         }
@@ -159,13 +161,7 @@ namespace ElneRix.Operations
         public override bool DoAction(QCSerial sPort, Executor executor)
         {
             SetStatus(Language.GETTING_COUNT_OF_RECORDERS);
-            // For Lcm devices the count is raised by one here, so index 0 is the record read
-            // through ProcessRecord. Indexes 1 and up are fetched with GetMetadataOperation.
-            if (_deviceType == DeviceType.LcmRecorders)
-            {
-                _recordersCount++;
-            }
-            else
+            if (_deviceType != DeviceType.LcmRecorders)
             {
                 SetStatus(_recordersCount + Language._WAS_FOUND);
             }
@@ -180,6 +176,7 @@ namespace ElneRix.Operations
             // Starts from the requested count and goes down for each record that turns out to be
             // absent or unreadable. It is only used in the final summary.
             int recordersCountWasFound = _recordersCount;
+            bool retryRecord = false;
 
             for (int i = _indexLastItemToProcess; i < _recordersCount; i++)
             {
@@ -300,6 +297,7 @@ namespace ElneRix.Operations
                     // failure skips the record and moves on.
                     if (AllowReadRecordAgain()) //try second times
                     {
+                        retryRecord = true;
                         break;
                     }
                     else
@@ -319,7 +317,7 @@ namespace ElneRix.Operations
 
             // Returns true only when the loop reached the last index. A break for a retry or a
             // stop request returns false.
-            if (_indexLastItemToProcess == _recordersCount - 1)
+            if (!retryRecord && _indexLastItemToProcess == _recordersCount - 1)
             {
                 ((IProgressable.IProgressable)this).Clear();
                 string str = string.Format("Downloaded {0} records, total {1} records", _countDownloadedRecords, recordersCountWasFound);
