@@ -57,8 +57,13 @@ namespace ElneRix
 
         public void AddOperations(IEnumerable<object> operations)
         {
-            // Unlike AddOperation, this does not update RecorderType.
-            _lastOperations.AddRange(operations);
+            // Unlike AddOperation, this does not update RecorderType. An operation already recorded
+            // is not added again.
+            foreach (var operation in operations)
+            {
+                if (!_lastOperations.Contains(operation))
+                    _lastOperations.Add(operation);
+            }
         }
 
         /// <summary>

@@ -277,7 +277,10 @@ namespace ElneRix
 		public int GetVersion()
 		{
 			GetVersionOperation getVersionOperation = new GetVersionOperation();
-			Execute(getVersionOperation);
+			if (!Execute(getVersionOperation))
+			{
+				return 0;
+			}
 			int num = getVersionOperation.Contr;
 			num <<= 8;
 			int quartz = getVersionOperation.Quartz;

@@ -46,7 +46,7 @@ namespace ElneRix.Packets
 
         /// <summary>
         /// Changes data in place: every call strips two more leading bytes and one more trailing
-        /// byte. Read it once only. RemoveAt(32) expects 32 payload bytes after the address.
+        /// byte. Read it once only. The trailing byte is dropped whatever the payload length.
         /// </summary>
         public ArrayList BytesData
         {
@@ -57,7 +57,7 @@ namespace ElneRix.Packets
                     data.RemoveRange(0, 2); //remove addr data
 
                     //remove CRC16
-                    data.RemoveAt(32);
+                    data.RemoveAt(data.Count - 1);
 
                     return data;
                 }

@@ -50,7 +50,7 @@ namespace CustomerClasses.Domain.Dictionaries
 					}
 				}
 			}
-			// Saving swallows errors, so a failed write goes unreported.
+			// A failed save raises its error.
 			dictionary.SaveToFile(filename);
 		}
 
@@ -439,6 +439,7 @@ namespace CustomerClasses.Domain.Dictionaries
 			}
 			catch (Exception)
 			{
+				throw;
 			}
 		}
 
