@@ -721,7 +721,7 @@ namespace NewCustomerApplication.Tools
         {
             return DownloadBaseForm.DownloadData(out clearDL, out isOverlayExistingData, out deviceType, out showReport);
         }
-        public void BindChart(ChartUC chart, TripInfo tripInfo, DevicesList devicesList)
+        public bool BindChart(ChartUC chart, TripInfo tripInfo, DevicesList devicesList)
         {
            
             try
@@ -762,11 +762,13 @@ namespace NewCustomerApplication.Tools
 
                 if (chart.isRIShown)
                     chart.ShowRI();
+                return true;
             }
             catch (Exception ex)
             {
                 if (_logger.IsErrorEnabled)
                     _logger.Error(ex);
+                return false;
             }
         }
         public void PrintChart(TripInfoWithFileName[] tripInfosWithFileName)
@@ -779,7 +781,11 @@ namespace NewCustomerApplication.Tools
                 DevicesList list = new DevicesList();
                 list.Add(tripInfoWithFileName);
                 list.currentDevice = tripInfoWithFileName;
-                BindChart(chart, tripInfoWithFileName.tripInfo, list);
+                if (!BindChart(chart, tripInfoWithFileName.tripInfo, list))
+                {
+                    AppMessages.ShowMessage("Failed");
+                    return;
+                }
                 tripInfos.Add(tripInfoWithFileName.tripInfo);
                 charts.Add(chart);
             }
