@@ -29,10 +29,9 @@ namespace DebugApp
                     }
                     else if (command.IndexOf(open) > -1)
                     {
-                        string port = "";
                         // The status delegate ignores all messages. Only a non-empty port result
                         // is printed.
-                        port = Executor.GetExecutorInstance("com1", new PrintStatusDelegate((str) =>  {
+                        string port = Executor.GetExecutorInstance("com1", new PrintStatusDelegate((str) =>  {
                         })).FindDeviceConnectedPort();
                         if (port != "")
                         {
