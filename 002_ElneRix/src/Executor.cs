@@ -411,7 +411,7 @@ namespace ElneRix
 				}
 				if (i == 3)
 				{
-					sPort.WriteCommand(5);
+					sPort.WriteCommand((byte)Op.EndSessionOp);
 					System.Threading.Thread.Sleep(500);
 				}
 			}
@@ -650,7 +650,7 @@ namespace ElneRix
 		{
 			if (_isSessionWithDeviceStarted)
 			{
-				sPort.WriteCommand(5);
+				sPort.WriteCommand((byte)Op.EndSessionOp);
 				System.Threading.Thread.Sleep(500);
 			}
 			_isSessionWithDeviceStarted = false;

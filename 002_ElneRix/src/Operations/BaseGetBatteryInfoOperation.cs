@@ -23,16 +23,16 @@ namespace ElneRix.Operations
                 // 0.
                 switch (BBulk)
                 {
-                    case 20://20
+                    case BBULK_TYPES.C200://20
                         batteryCapacity = 200;
                         break;
-                    case 27:
+                    case BBULK_TYPES.C270:
                         batteryCapacity = 270;
                         break;
-                    case 55://55
+                    case BBULK_TYPES.C550://55
                         batteryCapacity = 550;
                         break;
-                    case 100://100
+                    case BBULK_TYPES.C1000://100
                         batteryCapacity = 1000;
                         break;
                 }

@@ -32,16 +32,16 @@ namespace ElneRix.Operations
                 int tmp = 0;
                 switch (BBulk)
                 {
-                    case 0x14:
+                    case BBULK_TYPES.C200:
                         tmp = 200;
                         break;
-                    case 0x1b:
+                    case BBULK_TYPES.C270:
                         tmp = 270;
                         break;
-                    case 0x37:
+                    case BBULK_TYPES.C550:
                         tmp = 550;
                         break;
-                    case 0x64:
+                    case BBULK_TYPES.C1000:
                         tmp = 1000;
                         break;
                 }

@@ -42,7 +42,7 @@ namespace ElneRix.Operations
             // This value is replaced by the converted list further down.
             tripInfo.samples = _infoOperation.tripIntermidiateInfo.temperatures;
             // Bit 0 of hardByte is the beeper-enabled flag.
-            tripInfo.isBeeperEnabled = !((_infoOperation.tripIntermidiateInfo.hardByte & 1) == 0);
+            tripInfo.isBeeperEnabled = !((_infoOperation.tripIntermidiateInfo.hardByte & HARD_STATES.BEEPER) == 0);
 
             DateTime dsDateTime = new DateTime();
             // If the start date cannot be read, the current time is used and the date is marked
