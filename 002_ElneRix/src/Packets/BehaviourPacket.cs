@@ -30,7 +30,7 @@ namespace ElneRix.Packets
                 }
 
             }
-            return (Boolean)GetBit(behaviorByte1, 1);
+            return GetBit(behaviorByte1, 1);
         }
 
         private static bool GetBit(byte b, int bitNumber)

@@ -22,7 +22,7 @@ namespace ElneRix.Packets
                 byte reserved = (byte)data[2];
                 int tmpI = (int)BitConverter.ToInt16(reverseArray, 0);
                 float tmpF = (float)tmpI;
-                return (float)tmpF / 16;
+                return tmpF / 16;
 
 			}
 		}

@@ -61,7 +61,7 @@ namespace ElneRix.Packets
             ArrayList result = new ArrayList();
             byte checkSum = 0;
 
-            result.Add((byte)start);
+            result.Add(start);
             result.Add((byte)operation);
             result.Add((byte)0);
             result.Add((byte)(data.Count + 5));
@@ -76,7 +76,7 @@ namespace ElneRix.Packets
             }
             checkSum ^= chsumXORnumber;
 
-            result.Add((byte)checkSum);
+            result.Add(checkSum);
 
             return result;
         }
