@@ -41,10 +41,9 @@ namespace ElneRix
                         MAMS = 0;
                     }
                 }
-                uint hs = HSession;
                 // Joins the two session bytes as a big-endian 16-bit count, so H=1 and L=4 gives
                 // 260.
-                uint fluidS = (uint)(hs * 256 + LSession);
+                uint fluidS = (uint)(HSession * 256 + LSession);
                 // MAMS / 3600000 is long division, so it adds whole units only. For example,
                 // 7199999 contributes 1.
                 double partial_mAh = (KDays * 0.11 +

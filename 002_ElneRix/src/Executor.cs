@@ -166,8 +166,7 @@ namespace ElneRix
 							  orderby i
 							  select i).ToArray();
 			bool flag = false;
-			string[] array2 = array;
-			foreach (string b in array2)
+			foreach (string b in array)
 			{
 				if (b.ToLower() == _port.ToLower())
 				{
@@ -212,8 +211,7 @@ namespace ElneRix
 					}
 				}
 			}
-			array2 = array;
-			foreach (string text in array2)
+			foreach (string text in array)
 			{
 				if (text.ToLower() == _port.ToLower())
 				{
@@ -283,15 +281,12 @@ namespace ElneRix
 			}
 			int num = getVersionOperation.Contr;
 			num <<= 8;
-			int quartz = getVersionOperation.Quartz;
-			return num + quartz;
+			return num + getVersionOperation.Quartz;
 		}
 
 		public bool GetRFModeExisting()
 		{
-			bool result = false;
-			result = Execute(new GetModeOfRFOperation());
-			return result;
+			return Execute(new GetModeOfRFOperation());
 		}
 
 		public void SetCalibrateData()
@@ -346,12 +341,9 @@ namespace ElneRix
 			{
 				// When the port is held by another program, the program name is recorded in
 				// PortUsingInfo so the caller can report it.
-				Action action = null;
 				if (ex is UnauthorizedAccessException)
 				{
-					if (action == null)
-					{
-                        action = delegate
+                        Action action = delegate
                         {
                             string infoAboutAppsUsedSerialPosts = QCSerial.GetInfoAboutAppsUsedSerialPosts(sPort.PortName);
                             if (infoAboutAppsUsedSerialPosts != "")
@@ -361,7 +353,6 @@ namespace ElneRix
                                 _logger.Info(text);
                             }
                         };
-					}
 					action();
 				}
 				// Both checksum fields are always reset together on failure, so QCSerial and
@@ -728,7 +719,6 @@ namespace ElneRix
 				{
 					_logger.Error("Error execute", ex);
 				}
-				_ = ex.Message;
 				flag = false;
 			}
 			finally
@@ -776,7 +766,6 @@ namespace ElneRix
 			}
 			catch (Exception ex)
 			{
-				_ = ex.Message;
 				_logger.Error("Error execute", ex);
 			}
 			finally

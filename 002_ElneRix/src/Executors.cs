@@ -137,8 +137,7 @@ namespace ElneRix
         /// </summary>
         private void TryToSpeedUp()
         {
-            int[] array = speedValues;
-            foreach (int num in array)
+            foreach (int num in speedValues)
             {
                 try
                 {

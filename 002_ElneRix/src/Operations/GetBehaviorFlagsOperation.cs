@@ -57,9 +57,8 @@ namespace ElneRix.Operations
 
         public PacketWithAdditionalZeroByte GetIsReusablePacket()
         {
-            PacketWithAdditionalZeroByte p = new PacketWithAdditionalZeroByte
+            return new PacketWithAdditionalZeroByte
                 {operation = 0x25};
-            return p;
         }
 
         public static bool ContainsReusableFlag(byte flags)

@@ -380,8 +380,7 @@ namespace ElneRix.Operations
             // The converter is given the exact sample count, so the extra bytes read at the end
             // are not turned into samples.
             BytesToSamplesConverter converter = new BytesToSamplesConverter(bytes, samplesCount);
-            var result = converter.Convert();
-            return result;
+            return converter.Convert();
         }
 
     }

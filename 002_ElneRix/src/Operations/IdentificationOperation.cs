@@ -12,8 +12,7 @@ namespace ElneRix.Operations
 
             sPort.WriteCommand(18);
             Packet packet = new CurrentTemperaturePacket();
-            var res=sPort.ReadPacket(ref packet);
-            return res;
+            return sPort.ReadPacket(ref packet);
         }
     }
 }

@@ -15,8 +15,7 @@ namespace ElneRix.Operations
             sPort.WritePacket(packet);
 
             Packet responsePacket = new Packet();
-            bool readPacketResult = sPort.ReadPacket(ref responsePacket);
-            return readPacketResult;
+            return sPort.ReadPacket(ref responsePacket);
         }
     }
 }

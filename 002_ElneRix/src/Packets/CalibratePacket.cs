@@ -77,8 +77,7 @@ namespace ElneRix.Packets
 			} 
 			value = value * 16.0F;
 			// Negative values go through SByte, so they become two's complement bytes.
-			Byte result = (Byte)(SByte)value;
-			return result;
+			return (Byte)(SByte)value;
 		}
 	}
 }

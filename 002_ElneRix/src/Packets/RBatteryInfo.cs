@@ -61,8 +61,7 @@ namespace ElneRix.Packets
         {
             get
             {
-                uint result = (byte)data[6];
-                return (int)result * 256 + (byte)data[7];
+                return (byte)data[6] * 256 + (byte)data[7];
             }
         }
 
@@ -70,8 +69,7 @@ namespace ElneRix.Packets
         {
             get
             {
-                uint result = (byte)data[8];
-                return (int)result * 256 + (byte)data[9];
+                return (byte)data[8] * 256 + (byte)data[9];
             }
         }
 
@@ -79,17 +77,14 @@ namespace ElneRix.Packets
         {
             get
             {
-                uint result = (byte)data[10];
-                return (int)result * 256 + (byte)data[11];
+                return (byte)data[10] * 256 + (byte)data[11];
             }
         }
         public int Trans
         {
             get
             {
-                uint result = (byte)data[14];
-                    
-                return (int)result * 256 + (byte)data[15];
+                return (byte)data[14] * 256 + (byte)data[15];
             }
         }
 

@@ -12,8 +12,7 @@ namespace ElneRix.Packets
                 // recorder 0.
                 if (data.Count != 0)
                 {
-                    byte v = (byte)this.data[0];
-                    return v;
+                    return (byte)this.data[0];
                 }
                 else
                     throw new Exception("Cannot get recorder type, because received 0 byte");

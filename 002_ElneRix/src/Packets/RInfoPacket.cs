@@ -44,7 +44,7 @@ namespace ElneRix.Packets
         /// <returns></returns>
         private string getSerialNumberWithZeroes()
         {
-            int tmp = 0;
+            int tmp;
             if (operation == 4) tmp = 0;
             else tmp = 2;
             return getSerByte((byte)data[3 + tmp]) + getSerByte((byte)data[4 + tmp]) + getSerByte((byte)data[5 + tmp]) + getSerByte((byte)data[6 + tmp]) + getSerByte((byte)data[7 + tmp]);
@@ -132,7 +132,7 @@ namespace ElneRix.Packets
         {
             get
             {
-                int tmp = 0;
+                int tmp;
                 if (operation == 4) tmp = 0;
                 else tmp = 2;
                 int YEAR = ((byte)data[8 + tmp]) + 2000;
@@ -164,7 +164,7 @@ namespace ElneRix.Packets
         {
             get
             {
-                int tmp = 0;
+                int tmp;
                 if (operation == 4) tmp = 0;
                 else tmp = 2;
                 int YEAR = ((byte)data[14 + tmp]) + 2000;

@@ -176,10 +176,9 @@ namespace ElneRix.Operations.HH
 						byte[] rawdata = new byte[packet.data.Count];
 						packet.data.CopyTo(rawdata);
                         var currentMemoryPosition = _memoryStream.Position;
-                        var writePosition = readPosition;
                         // The block is written at its device address and the parse position is
                         // then restored, so reads ahead never move the cursor.
-                        _memoryStream.Position = writePosition;
+                        _memoryStream.Position = readPosition;
 						// Skips the two header bytes of the reply. A reply with fewer than 34 data
 						// bytes throws here.
 						_memoryStream.Write(rawdata, 2, countBytesToRead);
@@ -221,8 +220,7 @@ namespace ElneRix.Operations.HH
 				// Stored as unsigned seconds since 1970-01-01. The resulting DateTime has
 				// Unspecified kind and is not converted to local time.
 				uint seconds = _binaryReader.ReadUInt32();
-                var result = new DateTime(1970, 1, 1).AddSeconds(seconds);
-                return result;
+                return new DateTime(1970, 1, 1).AddSeconds(seconds);
 			}
 
 			public static bool IsTMUTripRecord(QCSerial sPort)
