@@ -162,29 +162,29 @@ namespace ElneRix
 		{
 			QCSerial.chsumXORnumber = 0;
 			Packet.chsumXORnumber = 0;
-			string[] array = (from i in SerialPort.GetPortNames()
+			string[] portNames = (from i in SerialPort.GetPortNames()
 							  orderby i
 							  select i).ToArray();
-			bool flag = false;
-			foreach (string b in array)
+			bool portListed = false;
+			foreach (string portName in portNames)
 			{
-				if (b.ToLower() == _port.ToLower())
+				if (portName.ToLower() == _port.ToLower())
 				{
-					flag = true;
+					portListed = true;
 					break;
 				}
 			}
-			if (flag)
+			if (portListed)
 			{
-				bool flag2 = false;
-				bool flag3 = false;
+				bool sessionStarted = false;
+				bool xorNumberFound = false;
 				try
 				{
-					flag3 = TrySetCheckSumXORNumber();
-					if (flag3)
+					xorNumberFound = TrySetCheckSumXORNumber();
+					if (xorNumberFound)
 					{
-						flag2 = StartSession();
-						if (flag2)
+						sessionStarted = StartSession();
+						if (sessionStarted)
 						{
 							return _port;
 						}
@@ -193,7 +193,7 @@ namespace ElneRix
 				catch (Exception exception)
 				{
 					_logger.Error("FindDeviceConnectedPortError", exception);
-					if (flag2)
+					if (sessionStarted)
 					{
 						EndSession();
 					}
@@ -201,9 +201,9 @@ namespace ElneRix
 				}
 				finally
 				{
-					if (!flag3 || !_downloadSessionStarted)
+					if (!xorNumberFound || !_downloadSessionStarted)
 					{
-						if (flag2)
+						if (sessionStarted)
 						{
 							EndSession();
 						}
@@ -211,39 +211,39 @@ namespace ElneRix
 					}
 				}
 			}
-			foreach (string text in array)
+			foreach (string portName in portNames)
 			{
-				if (text.ToLower() == _port.ToLower())
+				if (portName.ToLower() == _port.ToLower())
 				{
 					continue;
 				}
 				// sPort may be null here because a failed probe or ReleasePort sets it to null, so
 				// a new port object is built for each candidate.
-				if (sPort == null || sPort.PortName.ToLower() != text.ToLower())
+				if (sPort == null || sPort.PortName.ToLower() != portName.ToLower())
 				{
-					sPort = new QCSerial(text, 4800, Parity.None, 8, StopBits.One);
+					sPort = new QCSerial(portName, 4800, Parity.None, 8, StopBits.One);
 					sPort.DownloadSessionStarted = _downloadSessionStarted;
 				}
 				sPort.withoutSleepTimouts = withoutSleepTimouts;
 				sPort.ReadTimeout = 200;
 				sPort.WriteTimeout = 200;
-				bool flag4 = false;
-				bool flag5 = false;
+				bool sessionStarted = false;
+				bool xorNumberFound = false;
 				try
 				{
-					flag5 = TrySetCheckSumXORNumber();
-					if (flag5)
+					xorNumberFound = TrySetCheckSumXORNumber();
+					if (xorNumberFound)
 					{
-						flag4 = StartSession();
-						if (flag4)
+						sessionStarted = StartSession();
+						if (sessionStarted)
 						{
-							return text;
+							return portName;
 						}
 					}
 				}
 				catch (Exception)
 				{
-					if (flag4)
+					if (sessionStarted)
 					{
 						EndSession();
 					}
@@ -251,9 +251,9 @@ namespace ElneRix
 				}
 				finally
 				{
-					if (!flag5 || !_downloadSessionStarted)
+					if (!xorNumberFound || !_downloadSessionStarted)
 					{
-						if (flag4)
+						if (sessionStarted)
 						{
 							EndSession();
 						}
@@ -279,9 +279,9 @@ namespace ElneRix
 			{
 				return 0;
 			}
-			int num = getVersionOperation.Contr;
-			num <<= 8;
-			return num + getVersionOperation.Quartz;
+			int version = getVersionOperation.Contr;
+			version <<= 8;
+			return version + getVersionOperation.Quartz;
 		}
 
 		public bool GetRFModeExisting()
@@ -472,11 +472,11 @@ namespace ElneRix
 		/// </summary>
 		private bool TryConnect()
 		{
-			bool flag = false;
+			bool connected = false;
 			if (!WedgeRecorderDetected)
 			{
-				bool flag2 = device.GetLastOperationByType<StartOperation>() != null;
-				if (!flag2)
+				bool startRecorded = device.GetLastOperationByType<StartOperation>() != null;
+				if (!startRecorded)
 				{
 					PacketWithAdditionalZeroByte packetWithAdditionalZeroByte = new PacketWithAdditionalZeroByte();
 					packetWithAdditionalZeroByte.operation = 1;
@@ -491,19 +491,19 @@ namespace ElneRix
 				if (getDeviceTypeOperation.DoAction(sPort, this))
 				{
 					device.AddOperation(getDeviceTypeOperation);
-					flag = true;
+					connected = true;
 				}
 				else
 				{
-					flag = false;
+					connected = false;
 				}
 			}
 			else
 			{
 				OpenWedgeOperation openWedgeOperation = new OpenWedgeOperation();
-				flag = openWedgeOperation.DoAction(sPort, this);
+				connected = openWedgeOperation.DoAction(sPort, this);
 			}
-			return flag;
+			return connected;
 		}
 
 		/// <summary>
@@ -513,23 +513,23 @@ namespace ElneRix
 		/// </summary>
 		public void TryToSpeedUp()
 		{
-			DeviceSpeed[] array = new DeviceSpeed[2]
+			DeviceSpeed[] speeds = new DeviceSpeed[2]
 			{
 				DeviceSpeed.S19200,
 				DeviceSpeed.S9600
 			};
-			int[] array2 = new int[2]
+			int[] baudRates = new int[2]
 			{
 				19200,
 				9600
 			};
-			for (int i = 0; i < array2.Length; i++)
+			for (int i = 0; i < baudRates.Length; i++)
 			{
-				_logger.Debug("Try to use speed: " + array2[i]);
-				SpeedPacket speedPacket = new SpeedPacket(array[i]);
+				_logger.Debug("Try to use speed: " + baudRates[i]);
+				SpeedPacket speedPacket = new SpeedPacket(speeds[i]);
 				sPort.WritePacket(speedPacket);
 				System.Threading.Thread.Sleep(100);
-				sPort.BaudRate = array2[i];
+				sPort.BaudRate = baudRates[i];
 				PacketWithAdditionalZeroByte packetWithAdditionalZeroByte = new PacketWithAdditionalZeroByte();
 				packetWithAdditionalZeroByte.operation = 1;
 				sPort.WritePacket(packetWithAdditionalZeroByte);
@@ -537,7 +537,7 @@ namespace ElneRix
 				Packet destPacket = new Packet();
 				if (sPort.ReadPacket(ref destPacket) && destPacket.operation == 2)
 				{
-					_logger.Debug("Current speed: " + array2[i]);
+					_logger.Debug("Current speed: " + baudRates[i]);
 					return;
 				}
 			}
@@ -558,7 +558,7 @@ namespace ElneRix
 			{
 				return true;
 			}
-			bool flag = false;
+			bool connected = false;
 			PrintStatus(Language.CONNECTING_TO_DEVICE);
 			if (!sPort.IsOpen)
 			{
@@ -612,7 +612,7 @@ namespace ElneRix
 				if (TryConnect())
 				{
 					PrintStatus(Language.SUCCESSFULLY_CONNECTED);
-					flag = true;
+					connected = true;
 					_isSessionWithDeviceStarted = true;
 					break;
 				}
@@ -620,7 +620,7 @@ namespace ElneRix
 				_logger.Debug($"Attempt #{j + 1} of starting session with device failed");
 				System.Threading.Thread.Sleep(connectTimeOut);
 			}
-			if (flag)
+			if (connected)
 			{
 				_logger.Info("Session with device started");
 			}
@@ -630,7 +630,7 @@ namespace ElneRix
 				sPort.Close();
 				_logger.Info("Session with device isn't started");
 			}
-			return flag;
+			return connected;
 		}
 
 		/// <summary>
@@ -677,7 +677,7 @@ namespace ElneRix
 		/// </summary>
 		public bool Execute(ArrayList operations, List<Type> allowSkipOperationTypes)
 		{
-			bool flag = false;
+			bool isSuccess = false;
 			Operation operation = null;
 			try
 			{
@@ -689,17 +689,17 @@ namespace ElneRix
 				// This list is replaced only after a successful session start, so a connection
 				// failure keeps the previous list.
 				LastSkippedOperationTypes = new List<Type>();
-				foreach (Operation operation2 in operations)
+				foreach (Operation currentOperation in operations)
 				{
-					if (operation2.status == null && status != null)
+					if (currentOperation.status == null && status != null)
 					{
-						operation2.status = status;
+						currentOperation.status = status;
 					}
-					operation = operation2;
-					flag = operation2.DoAction(sPort, this);
-					if (flag)
+					operation = currentOperation;
+					isSuccess = currentOperation.DoAction(sPort, this);
+					if (isSuccess)
 					{
-						device.AddOperation(operation2);
+						device.AddOperation(currentOperation);
 					}
 					else
 					{
@@ -708,9 +708,9 @@ namespace ElneRix
 							return false;
 						}
 						LastSkippedOperationTypes.Add(operation.GetType());
-						flag = true;
+						isSuccess = true;
 					}
-					lastOperation = operation2;
+					lastOperation = currentOperation;
 				}
 			}
 			catch (Exception ex)
@@ -719,17 +719,17 @@ namespace ElneRix
 				{
 					_logger.Error("Error execute", ex);
 				}
-				flag = false;
+				isSuccess = false;
 			}
 			finally
 			{
-				EndAction(flag, operation);
+				EndAction(isSuccess, operation);
 			}
-			if (flag)
+			if (isSuccess)
 			{
 				device.AddOperations(operations.ToArray());
 			}
-			return flag;
+			return isSuccess;
 		}
 
 		/// <summary>
@@ -738,7 +738,7 @@ namespace ElneRix
 		/// </summary>
 		public bool Execute(Operation operation)
 		{
-			bool flag = false;
+			bool isSuccess = false;
 			if (operation.status == null && status != null)
 			{
 				operation.status = status;
@@ -747,7 +747,7 @@ namespace ElneRix
 			{
 				if (StartSession())
 				{
-					flag = operation.DoAction(sPort, this);
+					isSuccess = operation.DoAction(sPort, this);
 					if (!_downloadSessionStarted)
 					{
 						EndSession();
@@ -778,14 +778,14 @@ namespace ElneRix
 				}
 				if (EndExecutor != null)
 				{
-					EndExecutor(flag, operation);
+					EndExecutor(isSuccess, operation);
 				}
 			}
-			if (flag)
+			if (isSuccess)
 			{
 				device.AddOperation(operation);
 			}
-			return flag;
+			return isSuccess;
 		}
 
 		public void StartTest()
@@ -852,14 +852,14 @@ namespace ElneRix
 				while (sPort != null && sPort.IsOpen);
 			};
 			IAsyncResult asyncResult = action.BeginInvoke(null, null, null);
-			bool num = asyncResult.AsyncWaitHandle.WaitOne(timeout);
-			if (!num)
+			bool portClosed = asyncResult.AsyncWaitHandle.WaitOne(timeout);
+			if (!portClosed)
 			{
 				cancel = true;
 			}
 			asyncResult.AsyncWaitHandle.WaitOne();
-			_logger.Debug("Port closing = " + num);
-			return num;
+			_logger.Debug("Port closing = " + portClosed);
+			return portClosed;
 		}
 	}
 }

@@ -137,15 +137,15 @@ namespace ElneRix
         /// </summary>
         private void TryToSpeedUp()
         {
-            foreach (int num in speedValues)
+            foreach (int speed in speedValues)
             {
                 try
                 {
-                    _logger.Debug("Try to connect with speed: " + num);
-                    ExpressSpeedPacket expressSpeedPacket = new ExpressSpeedPacket((ushort)(num / 4));
+                    _logger.Debug("Try to connect with speed: " + speed);
+                    ExpressSpeedPacket expressSpeedPacket = new ExpressSpeedPacket((ushort)(speed / 4));
                     sPort.WritePacket(expressSpeedPacket);
                     Thread.Sleep(100);
-                    sPort.BaudRate = num;
+                    sPort.BaudRate = speed;
                     Packet destPacket = new Packet();
                     if (sPort.ReadPacket(ref destPacket, 1) && destPacket.operation == 245)
                     {
