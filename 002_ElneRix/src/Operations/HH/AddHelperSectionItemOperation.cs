@@ -6,12 +6,12 @@ namespace ElneRix.Operations.HH
     public class AddHelperSectionItemOperation : Operation
     {
         private string _itemText;
-        private readonly ClearHelperSectionOperation.HelperSections _helperSectionsToClear;
+        private readonly ClearHelperSectionOperation.HelperSections _helperSection;
 
-        public AddHelperSectionItemOperation(string itemText, ClearHelperSectionOperation.HelperSections helperSectionsToClear)
+        public AddHelperSectionItemOperation(string itemText, ClearHelperSectionOperation.HelperSections helperSection)
         {
             _itemText = itemText;
-            _helperSectionsToClear = helperSectionsToClear;
+            _helperSection = helperSection;
         }
 
         /// <summary>
@@ -21,30 +21,30 @@ namespace ElneRix.Operations.HH
         public override bool DoAction(CustomComponents.QCSerial sPort, Executor executor)
         {
             PacketWithAdditionalZeroByte packet = new PacketWithAdditionalZeroByte((byte)PacketType.AddTextToHelperSection);
-            packet.AddByte((byte) _helperSectionsToClear);
+            packet.AddByte((byte) _helperSection);
 
-            var r1 = _itemText;
-            if (_helperSectionsToClear == ClearHelperSectionOperation.HelperSections.Door ||
-                            _helperSectionsToClear == ClearHelperSectionOperation.HelperSections.Inspector)
+            var text = _itemText;
+            if (_helperSection == ClearHelperSectionOperation.HelperSections.Door ||
+                            _helperSection == ClearHelperSectionOperation.HelperSections.Inspector)
             {
                 if (_itemText.Length > 20)
-                    r1 = _itemText.Substring(0, 20);
+                    text = _itemText.Substring(0, 20);
             }
             else
             {
-                if (_helperSectionsToClear == ClearHelperSectionOperation.HelperSections.Request && _itemText.Length > 40)
-                    r1 = _itemText.Substring(0, 40);
+                if (_helperSection == ClearHelperSectionOperation.HelperSections.Request && _itemText.Length > 40)
+                    text = _itemText.Substring(0, 40);
                 else if (_itemText.Length > 31)
-                    r1 = _itemText.Substring(0, 31);
+                    text = _itemText.Substring(0, 31);
             }
 
-            byte[] unicodeArray = System.Text.Encoding.UTF8.GetBytes(r1);
+            byte[] unicodeArray = System.Text.Encoding.UTF8.GetBytes(text);
             // Characters outside ASCII are replaced during conversion, so the byte count equals
             // the truncated character count.
-            var r = System.Text.Encoding.Convert(System.Text.Encoding.UTF8, System.Text.Encoding.ASCII, unicodeArray);
+            var asciiBytes = System.Text.Encoding.Convert(System.Text.Encoding.UTF8, System.Text.Encoding.ASCII, unicodeArray);
 
-            for (int i = 0; i < r.Length; i++)
-                packet.AddByte(r[i]);
+            for (int i = 0; i < asciiBytes.Length; i++)
+                packet.AddByte(asciiBytes[i]);
 
             sPort.WritePacket(packet);
 
