@@ -388,12 +388,12 @@ namespace ElneRix.Operations
                         infoReadRes.Inspector = GetString(sPort, 42, 20);
                         infoReadRes.DoorNumber = GetString(sPort, 106, 20);
 
-                        var sPortTyepe = new GetHandHeldTypeOperation();
-                        sPortTyepe.DoAction(sPort, executor);
+                        var handHeldType = new GetHandHeldTypeOperation();
+                        handHeldType.DoAction(sPort, executor);
 
                         // Commodity, vendor and carrier are read only when the firmware date is 5
                         // Oct 2010 or later.
-                        if (sPortTyepe.FirmwareDate >= new DateTime(2010, 10, 5))
+                        if (handHeldType.FirmwareDate >= new DateTime(2010, 10, 5))
                         {
 
                             var state = new GetHardStateOperation();

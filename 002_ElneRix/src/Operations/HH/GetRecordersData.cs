@@ -61,14 +61,14 @@ namespace ElneRix.Operations.HH
                 // than the next one.
                 _indexLastItemToProcess = arrIndex;
 
-                int num = ((int)_arrIndexesOfRecordsToProcess[arrIndex]) + 1;
-                _logger.Info(string.Format("Downloading record#{0} data...", num));
+                int recordNumber = ((int)_arrIndexesOfRecordsToProcess[arrIndex]) + 1;
+                _logger.Info(string.Format("Downloading record#{0} data...", recordNumber));
 
                 try
                 {
                     if (_deviceType == DeviceType.LcmRecorders)
                     {
-                        _logger.Info(string.Format("Start load Lcm recorder data, record#{0}, port:{1}", num, sPort.PortName));
+                        _logger.Info(string.Format("Start load Lcm recorder data, record#{0}, port:{1}", recordNumber, sPort.PortName));
 
                         // Index 0 is the recorder currently attached, read directly. Other indexes
                         // are read from the start address and sample count stored in their info
@@ -96,19 +96,19 @@ namespace ElneRix.Operations.HH
                     {
                         // A failure to select the recorder ends the whole operation at once. It is
                         // not retried and the clear step is skipped.
-                        bool getRecordResult = GetRecorderData(sPort, executor, num);
+                        bool getRecordResult = GetRecorderData(sPort, executor, recordNumber);
                         if (!getRecordResult)
                         {
                             return false;
                         }
                     }
 
-                    _logger.Info(string.Format("Record#{0} data is loaded", num));
+                    _logger.Info(string.Format("Record#{0} data is loaded", recordNumber));
                     _countDownloadedRecords++;
                 }
                 catch (Exception ex)
                 {
-                    var errorText = string.Format("Cannot load data for record#{0}, attemp #{1}", num, _countReadAttemps);
+                    var errorText = string.Format("Cannot load data for record#{0}, attemp #{1}", recordNumber, _countReadAttemps);
                     if (status != null) status(errorText);
                     _logger.Error(errorText, ex);
 
@@ -122,7 +122,7 @@ namespace ElneRix.Operations.HH
                     }
                     else
                     {
-                        var skipRecordText = string.Format("Record#{0} is skipped", num);
+                        var skipRecordText = string.Format("Record#{0} is skipped", recordNumber);
                         if (status != null) status(skipRecordText);
                         _logger.Error(skipRecordText);
                     }
