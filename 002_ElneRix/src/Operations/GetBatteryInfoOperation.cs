@@ -29,23 +29,23 @@ namespace ElneRix.Operations
         {
             get
             {
-                int tmp = 0;
+                int batteryCapacity = 0;
                 switch (BBulk)
                 {
                     case BBULK_TYPES.C200:
-                        tmp = 200;
+                        batteryCapacity = 200;
                         break;
                     case BBULK_TYPES.C270:
-                        tmp = 270;
+                        batteryCapacity = 270;
                         break;
                     case BBULK_TYPES.C550:
-                        tmp = 550;
+                        batteryCapacity = 550;
                         break;
                     case BBULK_TYPES.C1000:
-                        tmp = 1000;
+                        batteryCapacity = 1000;
                         break;
                 }
-                return tmp;
+                return batteryCapacity;
             }
         }
 

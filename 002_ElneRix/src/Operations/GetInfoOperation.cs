@@ -162,25 +162,25 @@ namespace ElneRix.Operations
             int countSamples = tripIntermidiateInfo.SamplesCount;
 
             //first bit--active, second--after stop
-            Packet tmp = executor.device.GetDataOperationResult(0x80);
-            if (tmp == null)
+            Packet afterStopPacket = executor.device.GetDataOperationResult(0x80);
+            if (afterStopPacket == null)
             {//i dont know how to be, IF  AFTER STOP==0, but ACTIVE != 0 
                 //i say that packet was not read
-                tmp = new RSamplesAfterStopPacket();
+                afterStopPacket = new RSamplesAfterStopPacket();
                 SSamplesPacket sPacket = new SSamplesPacket(0x80);
                 sPort.WritePacket(sPacket);
                 if (withoutSleepTimouts == false)
                 {
                     System.Threading.Thread.Sleep(100);
                 }
-                if (sPort.ReadPacket(ref tmp))
+                if (sPort.ReadPacket(ref afterStopPacket))
                 {
-                    executor.device.AddOperation(new GetDataOperation(sPacket.Address) { ReadPacket = tmp });
+                    executor.device.AddOperation(new GetDataOperation(sPacket.Address) { ReadPacket = afterStopPacket });
                 }
             }
-            // If the fallback read fails, tmp is still a default RSamplesAfterStopPacket, so the
+            // If the fallback read fails, afterStopPacket is still a default RSamplesAfterStopPacket, so the
             // count is whatever that empty packet reports.
-            tripIntermidiateInfo.SamplesAfterStopCount = tmp.ToRSamplesAfterStopPacket().AfterStopCount;
+            tripIntermidiateInfo.SamplesAfterStopCount = afterStopPacket.ToRSamplesAfterStopPacket().AfterStopCount;
 
             OperationToDomainConverter converter = new OperationToDomainConverter(this);
             this.tripInfo = converter.GetObject();

@@ -44,10 +44,10 @@ namespace ElneRix.Packets
         /// <returns></returns>
         private string getSerialNumberWithZeroes()
         {
-            int tmp;
-            if (operation == 4) tmp = 0;
-            else tmp = 2;
-            return getSerByte((byte)data[3 + tmp]) + getSerByte((byte)data[4 + tmp]) + getSerByte((byte)data[5 + tmp]) + getSerByte((byte)data[6 + tmp]) + getSerByte((byte)data[7 + tmp]);
+            int offset;
+            if (operation == 4) offset = 0;
+            else offset = 2;
+            return getSerByte((byte)data[3 + offset]) + getSerByte((byte)data[4 + offset]) + getSerByte((byte)data[5 + offset]) + getSerByte((byte)data[6 + offset]) + getSerByte((byte)data[7 + offset]);
         }
 
         /// <summary>
@@ -132,15 +132,15 @@ namespace ElneRix.Packets
         {
             get
             {
-                int tmp;
-                if (operation == 4) tmp = 0;
-                else tmp = 2;
-                int YEAR = ((byte)data[8 + tmp]) + 2000;
-                int MONTH = (byte)data[9 + tmp];
-                int DAY = (byte)data[10 + tmp];
-                int HOUR = (byte)data[11 + tmp];
-                int MINUTE = (byte)data[12 + tmp];
-                int SEC = (byte)data[13 + tmp];
+                int offset;
+                if (operation == 4) offset = 0;
+                else offset = 2;
+                int YEAR = ((byte)data[8 + offset]) + 2000;
+                int MONTH = (byte)data[9 + offset];
+                int DAY = (byte)data[10 + offset];
+                int HOUR = (byte)data[11 + offset];
+                int MINUTE = (byte)data[12 + offset];
+                int SEC = (byte)data[13 + offset];
 
                 try
                 {
@@ -164,15 +164,15 @@ namespace ElneRix.Packets
         {
             get
             {
-                int tmp;
-                if (operation == 4) tmp = 0;
-                else tmp = 2;
-                int YEAR = ((byte)data[14 + tmp]) + 2000;
-                int MONTH = (byte)data[15 + tmp];
-                int DAY = (byte)data[16 + tmp];
-                int HOUR = (byte)data[17 + tmp];
-                int MINUTE = (byte)data[18 + tmp];
-                int SEC = (byte)data[19 + tmp];
+                int offset;
+                if (operation == 4) offset = 0;
+                else offset = 2;
+                int YEAR = ((byte)data[14 + offset]) + 2000;
+                int MONTH = (byte)data[15 + offset];
+                int DAY = (byte)data[16 + offset];
+                int HOUR = (byte)data[17 + offset];
+                int MINUTE = (byte)data[18 + offset];
+                int SEC = (byte)data[19 + offset];
                 try
                 {
                     DateTime dateToReturn = new DateTime(YEAR, MONTH, DAY, HOUR, MINUTE, SEC);
@@ -194,20 +194,20 @@ namespace ElneRix.Packets
         /// </summary>
         private RecorderType.RecorderType GetRecorderType()
         {
-            int tmp;
+            int offset;
             bool res;
             if (operation == 4)
             {
-                tmp = 0;
+                offset = 0;
                 res = true;
             }
             else
             {
-                tmp = 2;
+                offset = 2;
                 if (((byte)data[33] & 1) == 0) res = true;
                 else res = false;
             }
-            switch ((byte)data[tmp])
+            switch ((byte)data[offset])
             {
                 case 1:
                     return RecorderType.RecorderType.ELNERIX2;
