@@ -61,33 +61,33 @@ namespace ElneRix.Operations
                 // Dots become the current culture's separator so that float.Parse accepts "1.5" in
                 // cultures that use a comma.
                 string separator = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
-                string rad = sr.ReadLine();
-                rad = rad.Replace(".", separator);
+                string line = sr.ReadLine();
+                line = line.Replace(".", separator);
                 // Splitting on single spaces means doubled or trailing spaces create extra empty
                 // entries and trip the count check.
-                string[] rb = rad.Split(new char[] { ' ' });
-                if (rb.Length != 16)
+                string[] values = line.Split(new char[] { ' ' });
+                if (values.Length != 16)
                 {
                     // Thrown when the count is wrong. A malformed number throws from float.Parse
                     // instead.
                     throw new Exception("Calibrate file must contians exact 16 values.");
                 }
-                float cft00 = float.Parse(rb[0]);
-                float cft01 = float.Parse(rb[1]);
-                float cft02 = float.Parse(rb[2]);
-                float cft03 = float.Parse(rb[3]);
-                float cft04 = float.Parse(rb[4]);
-                float cft05 = float.Parse(rb[5]);
-                float cft06 = float.Parse(rb[6]);
-                float cft07 = float.Parse(rb[7]);
-                float cft08 = float.Parse(rb[8]);
-                float cft09 = float.Parse(rb[9]);
-                float cft10 = float.Parse(rb[10]);
-                float cft11 = float.Parse(rb[11]);
-                float cft12 = float.Parse(rb[12]);
-                float cft13 = float.Parse(rb[13]);
-                float cft14 = float.Parse(rb[14]);
-                float cft15 = float.Parse(rb[15]);
+                float cft00 = float.Parse(values[0]);
+                float cft01 = float.Parse(values[1]);
+                float cft02 = float.Parse(values[2]);
+                float cft03 = float.Parse(values[3]);
+                float cft04 = float.Parse(values[4]);
+                float cft05 = float.Parse(values[5]);
+                float cft06 = float.Parse(values[6]);
+                float cft07 = float.Parse(values[7]);
+                float cft08 = float.Parse(values[8]);
+                float cft09 = float.Parse(values[9]);
+                float cft10 = float.Parse(values[10]);
+                float cft11 = float.Parse(values[11]);
+                float cft12 = float.Parse(values[12]);
+                float cft13 = float.Parse(values[13]);
+                float cft14 = float.Parse(values[14]);
+                float cft15 = float.Parse(values[15]);
                 _packet =
                     new CalibratePacket(
                         cft00,
