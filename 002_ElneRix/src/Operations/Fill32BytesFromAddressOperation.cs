@@ -19,7 +19,7 @@ namespace ElneRix.Operations
 
         public override bool DoAction(QCSerial sPort, Executor executor)
         {
-            bool status = false;
+            bool success = false;
             Fill32BytesFromAddress packet = GetPacket();
 
             try
@@ -37,14 +37,14 @@ namespace ElneRix.Operations
                 if (sPort.ReadPacket(ref resp))
                 {
                     if (resp.operation == 0x02)
-                        status = true;
+                        success = true;
                 }
             }
             catch (System.Exception exc)
             {
                 _logger.Error(exc);
             }
-            return status;
+            return success;
         }
 
         public Fill32BytesFromAddress GetPacket()

@@ -7,7 +7,7 @@ namespace ElneRix.Operations
         /// <summary>
         /// Sends command 18 and succeeds only if a reply packet is read.
         /// </summary>
-        public override bool DoAction(QCSerial sPort, Executor executort)
+        public override bool DoAction(QCSerial sPort, Executor executor)
         {
 
             sPort.WriteCommand(18);
