@@ -31,17 +31,17 @@ namespace ElneRix.Operations
             {
         
                 // BCD decode: 0x12 gives 1*10 + 2 = 12.
-                byte xPom3 = (byte)((((byte)rp.data[4] & (byte)0xF0) >> 4) * 10);
-                byte xPom4 = (byte)((byte)rp.data[4] & (byte)0x0F);
-                month = (byte)(xPom3 + xPom4);
+                byte monthTens = (byte)((((byte)rp.data[4] & (byte)0xF0) >> 4) * 10);
+                byte monthUnits = (byte)((byte)rp.data[4] & (byte)0x0F);
+                month = (byte)(monthTens + monthUnits);
 
-                byte yPom3 = (byte)((((byte)rp.data[5] & (byte)0xF0) >> 4) * 10);
-                byte yPom4 = (byte)((byte)rp.data[5] & (byte)0x0F);
-                day = (byte)(yPom3 + yPom4);
+                byte dayTens = (byte)((((byte)rp.data[5] & (byte)0xF0) >> 4) * 10);
+                byte dayUnits = (byte)((byte)rp.data[5] & (byte)0x0F);
+                day = (byte)(dayTens + dayUnits);
 
-                byte zPom3 = (byte)((((byte)rp.data[6] & (byte)0xF0) >> 4) * 10);
-                byte zPom4 = (byte)((byte)rp.data[6] & (byte)0x0F);
-                year = (byte)(zPom3 + zPom4);
+                byte yearTens = (byte)((((byte)rp.data[6] & (byte)0xF0) >> 4) * 10);
+                byte yearUnits = (byte)((byte)rp.data[6] & (byte)0x0F);
+                year = (byte)(yearTens + yearUnits);
 
                 // An out-of-range month or day (31 April included) means no date is stored; that
                 // still counts as success, with dateexists false.
