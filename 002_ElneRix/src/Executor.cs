@@ -588,9 +588,9 @@ namespace ElneRix
 								string infoAboutAppsUsedSerialPosts = QCSerial.GetInfoAboutAppsUsedSerialPosts(sPort.PortName);
 								if (infoAboutAppsUsedSerialPosts != "")
 								{
-									string text2 = $"{sPort.PortName} is being used by: " + infoAboutAppsUsedSerialPosts;
-									QCSerial.PortUsingInfo.Add(text2);
-									_logger.Info(text2);
+									string portUsingInfo = $"{sPort.PortName} is being used by: " + infoAboutAppsUsedSerialPosts;
+									QCSerial.PortUsingInfo.Add(portUsingInfo);
+									_logger.Info(portUsingInfo);
 								}
 							})();
 						}
