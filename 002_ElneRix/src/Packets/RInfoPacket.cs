@@ -189,7 +189,7 @@ namespace ElneRix.Packets
         }
 
         /// <summary>
-        /// For packets other than operation 4, bit 0 of data[33] separates QC10 (clear) from QC10V2
+        /// For packets other than operation 4, bit 0 of data[33] separates SelectDigital (clear) from QC10V2
         /// (set).
         /// </summary>
         private RecorderType.RecorderType GetRecorderType()
@@ -228,7 +228,7 @@ namespace ElneRix.Packets
                     return RecorderType.RecorderType.LRT;
                 case 0x65:
                     return RecorderType.RecorderType.BLE;
-                // Unknown type codes fall back to QC20.
+                // Unknown type codes fall back to ELNERIX2.
                 default:
                     return RecorderType.RecorderType.ELNERIX2;
             }
