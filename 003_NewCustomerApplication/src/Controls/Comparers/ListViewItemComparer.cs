@@ -37,8 +37,7 @@ namespace  NewCustomerApplication.Controls.Comparers
         /// </summary>
         public int Compare(object x, object y)
         {
-            int returnVal = -1;
-            returnVal = DoCompare(
+            int returnVal = DoCompare(
                ((ListViewItem)x).SubItems[col].Text,
                                ((ListViewItem)y).SubItems[col].Text);
                 // Determine whether the sort order is descending.
