@@ -314,8 +314,8 @@ namespace NewCustomerApplication.Controls
                 bool isFirst = true;
                 foreach( SmallCommodityItem id in this._recorderData.Commodities )
                 {
-                    CommodityItem company1Id = document.FindCommodityById( id );
-                    if( company1Id != null )
+                    CommodityItem commodity = document.FindCommodityById( id );
+                    if( commodity != null )
                     {
                         if( isFirst )
                         {
@@ -325,7 +325,7 @@ namespace NewCustomerApplication.Controls
                         {
                             str.Append( ", " );
                         }
-                        str.Append( company1Id.CommodityName );
+                        str.Append( commodity.CommodityName );
                     }
                 }
             }
