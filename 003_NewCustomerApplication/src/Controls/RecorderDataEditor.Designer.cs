@@ -1074,11 +1074,11 @@ namespace NewCustomerApplication.Controls
 
                 lblUplinkDescription.Visible = true;
 
-                BindCompany(this.customerCompanyValueComboBox, 1, "");
-                BindCompany(this.shipperCompanyValueComboBox, 2, "");
-                BindCompany(this.carrierCompanyValueComboBox, 3, "");
-                BindLocations(this.destinationDCValueComboBox, this.customerCompanyValueComboBox.Text, 1, "");
-                BindLocations(this.shippingLocationValueComboBox, this.shipperCompanyValueComboBox.Text, 2, "");
+                BindCompany(this.customerCompanyValueComboBox, (int)EnumCompanyTypes.Customer, "");
+                BindCompany(this.shipperCompanyValueComboBox, (int)EnumCompanyTypes.Shipper, "");
+                BindCompany(this.carrierCompanyValueComboBox, (int)EnumCompanyTypes.Carrier, "");
+                BindLocations(this.destinationDCValueComboBox, this.customerCompanyValueComboBox.Text, (int)EnumCompanyTypes.Customer, "");
+                BindLocations(this.shippingLocationValueComboBox, this.shipperCompanyValueComboBox.Text, (int)EnumCompanyTypes.Shipper, "");
                 BindCommodities(this.commodityValueComboBox);
 
                 BindDefaultShippingData();
