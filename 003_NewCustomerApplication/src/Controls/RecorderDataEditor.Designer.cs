@@ -1215,8 +1215,7 @@ namespace NewCustomerApplication.Controls
         private void RefilterCompany(Object sender, EventArgs e)
         {
             int type = Convert.ToInt32((sender as ComboBox).Tag);
-            String defaultValue = "";
-            BindCompany(sender as ComboBox, type, defaultValue);
+            BindCompany(sender as ComboBox, type, "");
             if (type == (int)EnumCompanyTypes.Customer)
             {
                 this.BindLocations(this.destinationDCValueComboBox, (sender as ComboBox).Text, type, "Some Destination DC");
