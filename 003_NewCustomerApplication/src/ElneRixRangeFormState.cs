@@ -31,7 +31,7 @@ namespace NewCustomerApplication
             }
 
             setData.SetData(
-                (byte)1,
+                (byte)ElneRix.RecorderType.RecorderType.ELNERIX2,
                 infoOp.tripIntermidiateInfo.TripD,
                 infoOp.tripIntermidiateInfo.TripM,
                 infoOp.tripIntermidiateInfo.SerialNumber,

@@ -24,7 +24,7 @@ namespace NewCustomerApplication
             }
 
             setData.SetData(
-                (byte)2,
+                (byte)ElneRix.RecorderType.RecorderType.SmartCheck,
                 infoOp.tripIntermidiateInfo.TripD,
                 infoOp.tripIntermidiateInfo.TripM,
                 infoOp.tripIntermidiateInfo.SerialNumber,
