@@ -52,9 +52,9 @@ namespace NewCustomerApplication.PDFs
 				// With showRI the table always uses the zoomed range; otherwise the stop flag picks
 				// spatial zoom or the whole trip.
 				if (showRI)
-					tabularReport = new TabularReport(this._tripInfo, _chartUC.CurrentZoom(), showRI, Tools.ZoomedInTripInfo.TabularMode.ZoomedIN);
+					tabularReport = new TabularReport(this._tripInfo, _chartUC.CurrentZoom(), showRI, Tools.ZoomedTripInfo.TabularMode.ZoomedIN);
 				else
-					tabularReport = new TabularReport(this._tripInfo, _chartUC.CurrentZoom(), showRI, this._showSamplesAfterStop ? Tools.ZoomedInTripInfo.TabularMode.SpatialZoom : Tools.ZoomedInTripInfo.TabularMode.AllTrip);
+					tabularReport = new TabularReport(this._tripInfo, _chartUC.CurrentZoom(), showRI, this._showSamplesAfterStop ? Tools.ZoomedTripInfo.TabularMode.SpatialZoom : Tools.ZoomedTripInfo.TabularMode.AllTrip);
 				document.NewPage();
 				tabularReport.AddData(document);
 

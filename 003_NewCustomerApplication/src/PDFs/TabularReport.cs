@@ -4,7 +4,6 @@ using CustomerClasses.Domain;
 using NewCustomerApplication.Tools;
 using NewCustomerApplication.Tools.Language;
 using NewCustomerApplication.Tools.ZoomedTripInfo;
-using NewCustomerApplication.Tools.ZoomedInTripInfo;
 using NewCustomerApplication.RIC;
 
 namespace NewCustomerApplication.PDFs

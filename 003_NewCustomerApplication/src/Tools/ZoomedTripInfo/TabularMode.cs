@@ -1,4 +1,4 @@
-namespace NewCustomerApplication.Tools.ZoomedInTripInfo
+namespace NewCustomerApplication.Tools.ZoomedTripInfo
 {
     /// <summary>
     /// Which samples a table shows: the zoomed range, the samples after or before stop, or the

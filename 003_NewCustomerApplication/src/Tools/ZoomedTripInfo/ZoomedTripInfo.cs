@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using NewCustomerApplication.Tools.ZoomedInTripInfo;
 using NewCustomerApplication;
 using NewCustomerApplication.Common;
 
