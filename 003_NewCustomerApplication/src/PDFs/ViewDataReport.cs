@@ -602,8 +602,7 @@ namespace NewCustomerApplication.PDFs
 
         private CompanyItem GetCompany(SmallItem company)
         {
-            CompanyItem item = _dictionary.FindCompanyById(company);
-            return item;
+            return _dictionary.FindCompanyById(company);
         }
 
         private LocationItem GetLocation(SmallItem location, CompanyItem company)

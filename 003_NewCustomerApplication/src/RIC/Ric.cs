@@ -333,8 +333,7 @@ namespace NewCustomerApplication.RIC
         this.samples = samples;
         try
         {
-          string result = GetRicValue(i);
-          return result;
+          return GetRicValue(i);
         }
         finally
         {

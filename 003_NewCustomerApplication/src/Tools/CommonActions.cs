@@ -524,14 +524,11 @@ namespace NewCustomerApplication.Tools
                 AppMessages.HideMessage();
             }
 
-            string str1;
-            str1 = firstString;
-            SetDLNameOperation setDLNameOperation = new SetDLNameOperation(str1, 0);
+            SetDLNameOperation setDLNameOperation = new SetDLNameOperation(firstString, 0);
             device.Execute(setDLNameOperation);
             AppMessages.HideMessage();
 
-            string str2 = secondString;
-            SetDLNameOperation setDLNameOperation2 = new SetDLNameOperation(str2, 1);
+            SetDLNameOperation setDLNameOperation2 = new SetDLNameOperation(secondString, 1);
             device.Execute(setDLNameOperation2);
             ElneRix.Executor.EndAllDownloadSessions();
             AppMessages.HideMessage();
@@ -632,11 +629,8 @@ namespace NewCustomerApplication.Tools
                 operations.Add(setNewAlarmParameters);
             }
 
-            string str1;
-            str1 = firstString;
-            operations.Add(new SetDLNameOperation(str1, 0));
-            string str2 = secondString;
-            operations.Add(new SetDLNameOperation(str2, 1));
+            operations.Add(new SetDLNameOperation(firstString, 0));
+            operations.Add(new SetDLNameOperation(secondString, 1));
 
             // The RF mode is read with no status delegate before the batch runs, so this query
             // shows no progress messages.
@@ -800,8 +794,7 @@ namespace NewCustomerApplication.Tools
         }
         public static string GetShortVersionWithDate()
         {
-            string version = GetShortVersion() + " (" + String.Format("{0:MM'/'dd'/'yyyy}", new FileInfo(System.Windows.Forms.Application.ExecutablePath).LastWriteTime) + ")";
-            return version;
+            return GetShortVersion() + " (" + String.Format("{0:MM'/'dd'/'yyyy}", new FileInfo(System.Windows.Forms.Application.ExecutablePath).LastWriteTime) + ")";
         }
         public static string GetShortVersion()
         {
@@ -809,8 +802,7 @@ namespace NewCustomerApplication.Tools
              // the result matches the three-part form that the website version is compared
              // against.
              string[] Strl = System.Windows.Forms.Application.ProductVersion.Split(".".ToCharArray());
-                string prodVer = String.Join(".", Strl, 0, 3);
-             return prodVer;
+             return String.Join(".", Strl, 0, 3);
         }
         public static string GetWebSiteVersion()
         {

@@ -54,8 +54,7 @@ namespace NewCustomerApplication.Tools
                 {
                     CommonActions commonActions = new CommonActions();
                     // The path from the save is stored so the trip knows where its data now lives.
-                    string path = commonActions.SaveAndUpdateList(tripInfoWithFileName.tripInfo);
-                    tripInfoWithFileName.path = path;
+                    tripInfoWithFileName.path = commonActions.SaveAndUpdateList(tripInfoWithFileName.tripInfo);
                 }
             }
         

@@ -47,8 +47,7 @@ namespace NewCustomerApplication.Tools
 
         public static string GetListFileName()
         {
-            string fileName = Path.Combine(GetDataFolder(), listFileName);
-            return fileName;
+            return Path.Combine(GetDataFolder(), listFileName);
         }
 
         public static string GetCommodityFileName()
@@ -77,8 +76,7 @@ namespace NewCustomerApplication.Tools
         }
         public static string GetArchiveFileName()
         {
-            string fileName = Path.Combine(GetArchiveFolder(), archiveFileName);
-            return fileName;
+            return Path.Combine(GetArchiveFolder(), archiveFileName);
         }
         public static string GetTemporyArchiveFolder()
         {

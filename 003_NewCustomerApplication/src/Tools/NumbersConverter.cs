@@ -15,9 +15,7 @@ namespace NewCustomerApplication.Tools
 
 			byte[] asciiBytes = ascii.GetBytes(unicodeString);
 
-			ArrayList result = new ArrayList(asciiBytes);
-
-			return result;
+			return new ArrayList(asciiBytes);
 		}
 
 		/// <summary>
