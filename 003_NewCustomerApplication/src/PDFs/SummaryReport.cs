@@ -296,9 +296,9 @@ namespace NewCustomerApplication.PDFs
             string s = Temperature.state == TemperatureState.Fahrenheit ? "F" : "°C";
             // The statistic is narrowed to float before it becomes a decimal, so only float
             // precision reaches the formatter.
-            string lowTemperature = String.Format("{0}{1} {2}", Language.LOW_TEMPERATURE, DecimalFormatter.Format((decimal)(float)StdDeviation.LowTemperature(_tripInfo)), s);
-            string highTemperature = String.Format("{0}{1} {2}", Language.HIGH_TEMPERATURE, DecimalFormatter.Format((decimal)(float)StdDeviation.HighTemperature(_tripInfo)), s);
-            string averageTemperature = String.Format("{0}{1} {2}", Language.AVERAGE_TEMPERATURE, DecimalFormatter.Format((decimal)(float)StdDeviation.AverageTemperature(_tripInfo)), s);
+            string lowTemperature = String.Format("{0}{1} {2}", Language.LOW_TEMPERATURE, DecimalFormatter.Format((decimal)StdDeviation.LowTemperature(_tripInfo)), s);
+            string highTemperature = String.Format("{0}{1} {2}", Language.HIGH_TEMPERATURE, DecimalFormatter.Format((decimal)StdDeviation.HighTemperature(_tripInfo)), s);
+            string averageTemperature = String.Format("{0}{1} {2}", Language.AVERAGE_TEMPERATURE, DecimalFormatter.Format((decimal)StdDeviation.AverageTemperature(_tripInfo)), s);
             this.AddHeaderParagraph(lowTemperature, "Left", ref document);
             this.AddHeaderParagraph(highTemperature, "Left", ref document);
             this.AddHeaderParagraph(averageTemperature, "Left", ref document);
