@@ -293,12 +293,12 @@ namespace NewCustomerApplication.PDFs
 
             // The unit text follows the global Temperature.state: "F" for Fahrenheit and "°C"
             // otherwise.
-            string s = Temperature.state == TemperatureState.Fahrenheit ? "F" : "°C";
+            string unit = Temperature.state == TemperatureState.Fahrenheit ? "F" : "°C";
             // The statistic is narrowed to float before it becomes a decimal, so only float
             // precision reaches the formatter.
-            string lowTemperature = String.Format("{0}{1} {2}", Language.LOW_TEMPERATURE, DecimalFormatter.Format((decimal)StdDeviation.LowTemperature(_tripInfo)), s);
-            string highTemperature = String.Format("{0}{1} {2}", Language.HIGH_TEMPERATURE, DecimalFormatter.Format((decimal)StdDeviation.HighTemperature(_tripInfo)), s);
-            string averageTemperature = String.Format("{0}{1} {2}", Language.AVERAGE_TEMPERATURE, DecimalFormatter.Format((decimal)StdDeviation.AverageTemperature(_tripInfo)), s);
+            string lowTemperature = String.Format("{0}{1} {2}", Language.LOW_TEMPERATURE, DecimalFormatter.Format((decimal)StdDeviation.LowTemperature(_tripInfo)), unit);
+            string highTemperature = String.Format("{0}{1} {2}", Language.HIGH_TEMPERATURE, DecimalFormatter.Format((decimal)StdDeviation.HighTemperature(_tripInfo)), unit);
+            string averageTemperature = String.Format("{0}{1} {2}", Language.AVERAGE_TEMPERATURE, DecimalFormatter.Format((decimal)StdDeviation.AverageTemperature(_tripInfo)), unit);
             this.AddHeaderParagraph(lowTemperature, "Left", ref document);
             this.AddHeaderParagraph(highTemperature, "Left", ref document);
             this.AddHeaderParagraph(averageTemperature, "Left", ref document);
