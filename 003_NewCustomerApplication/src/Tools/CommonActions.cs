@@ -801,8 +801,8 @@ namespace NewCustomerApplication.Tools
              // Keeps the first three version parts. For example 3.2.1024.5 becomes 3.2.1024, so
              // the result matches the three-part form that the website version is compared
              // against.
-             string[] Strl = System.Windows.Forms.Application.ProductVersion.Split(".".ToCharArray());
-             return String.Join(".", Strl, 0, 3);
+             string[] versionParts = System.Windows.Forms.Application.ProductVersion.Split(".".ToCharArray());
+             return String.Join(".", versionParts, 0, 3);
         }
         public static string GetWebSiteVersion()
         {
