@@ -259,12 +259,12 @@ namespace NewCustomerApplication.RIC
 			RicStep step = temp.CalcStep as RicStep;
 			if (step == null) 
 			{
-				RicStep intHead = null;
+				RicStep previousStep = null;
 				if (i > ri.FirstSample) 
 				{
-					intHead = GetRicStep(i - 1);
+					previousStep = GetRicStep(i - 1);
 				}
-				step = new RicStep(intHead);
+				step = new RicStep(previousStep);
 				step.Temperature = (double)temp.Celsius;
 				step.Time = swd == null ? ti.GetSampleDate(i) : swd.date;
 				temp.CalcStep = step;
