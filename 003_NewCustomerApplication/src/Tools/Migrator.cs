@@ -168,10 +168,10 @@ namespace NewCustomerApplication.Tools
 		}
 		public static bool CheckDataFolder () 
 		{
-			string CompanyFiles = System.Environment.GetEnvironmentVariable("PROGRAMFILES");
+			string programFiles = System.Environment.GetEnvironmentVariable("PROGRAMFILES");
 
 			// False means the data folder sits under Program Files and should be moved.
-			if (Settings.Settings.DataFolder.StartsWith(CompanyFiles)) 
+			if (Settings.Settings.DataFolder.StartsWith(programFiles)) 
 			{
 				return false;
 			}
