@@ -402,14 +402,14 @@ namespace NewCustomerApplication.Tools
 
             setupDataLoggerDlg.SetDataLoggerMinutes(getInfo.tripIntermidiateInfo.TripM);
 
-            setupDataLoggerDlg.rbDLBeeperEnabled.Checked = ((getHardStateOperation.hardByte & 1) != 0);
+            setupDataLoggerDlg.rbDLBeeperEnabled.Checked = ((getHardStateOperation.hardByte & ElneRix.HARD_STATES.BEEPER) != 0);
             setupDataLoggerDlg.rbDLBeeperDisable.Checked = !setupDataLoggerDlg.rbDLBeeperEnabled.Checked;
             //RF Settings
             setupDataLoggerDlg.rbTvsTDisable.Checked = ((getHardStateOperation.hardByte & 64) == 0);
             setupDataLoggerDlg.rbTvsTEnable.Checked = !setupDataLoggerDlg.rbTvsTDisable.Checked;
 
             //DataLogger settings
-            setupDataLoggerDlg.rbAlarmEnabled.Checked = ((getHardStateOperation.hardByte & 8) != 0);
+            setupDataLoggerDlg.rbAlarmEnabled.Checked = ((getHardStateOperation.hardByte & ElneRix.HARD_STATES.ENABLE_ALARM) != 0);
             setupDataLoggerDlg.rbAlarmDisabled.Checked = !setupDataLoggerDlg.rbAlarmEnabled.Checked;
 
             GetDataLoggerStringOperation getDataLoggerStringOperation = new GetDataLoggerStringOperation(0);
@@ -473,9 +473,9 @@ namespace NewCustomerApplication.Tools
             if (rbTvsTEnable)
                 hardState |= 64;
             if (rbDLBeeperEnabled)
-                hardState |= 1;
+                hardState |= ElneRix.HARD_STATES.BEEPER;
             if (rbAlarmEnabled)
-                hardState |= 8;
+                hardState |= ElneRix.HARD_STATES.ENABLE_ALARM;
 
             // Calibration data is read from calibratedl.txt next to the executable and written
             // before the setup data.
@@ -594,7 +594,7 @@ namespace NewCustomerApplication.Tools
             // written with the alarm disabled.
             byte hardState = (byte)0x06;
             hardState = DLTvsTEnable ? (byte)(hardState | 0x40) : hardState;
-            hardState = DLBeeperEnabled ? (byte)(hardState | 0x01) : hardState;
+            hardState = DLBeeperEnabled ? (byte)(hardState | ElneRix.HARD_STATES.BEEPER) : hardState;
 
             operations.Add(new SetCalibrateDataOperation(Application.StartupPath + "\\calibratedl.txt"));
 

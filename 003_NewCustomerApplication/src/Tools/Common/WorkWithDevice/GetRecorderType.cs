@@ -68,7 +68,7 @@ namespace NewCustomerApplication.Tools.Common.WorkWithDevice
                 recorderType = typeOperation.RecorderTypeExt;
                 reusable = typeOperation.IsReusable;
                 // Bit 0 of the hard byte is the beeper; the range bytes are signed (0xFE is -2).
-                isBeeperEnabled = (hardStateOperation.hardByte & 1) != 0;
+                isBeeperEnabled = (hardStateOperation.hardByte & HARD_STATES.BEEPER) != 0;
                 lowTemp1 = (sbyte)hardStateOperation.lowTemp1;
                 highTemp1 = (sbyte)hardStateOperation.highTemp1;
                 lowTemp2 = (sbyte)hardStateOperation.lowTemp2;
