@@ -294,7 +294,7 @@ namespace NewCustomerApplication.PDFs
             // The unit text follows the global Temperature.state: "F" for Fahrenheit and "°C"
             // otherwise.
             string unit = Temperature.state == TemperatureState.Fahrenheit ? "F" : "°C";
-            // The statistic is narrowed to float before it becomes a decimal, so only float
+            // The statistic is a float when it becomes a decimal, so only float
             // precision reaches the formatter.
             string lowTemperature = String.Format("{0}{1} {2}", Language.LOW_TEMPERATURE, DecimalFormatter.Format((decimal)StdDeviation.LowTemperature(_tripInfo)), unit);
             string highTemperature = String.Format("{0}{1} {2}", Language.HIGH_TEMPERATURE, DecimalFormatter.Format((decimal)StdDeviation.HighTemperature(_tripInfo)), unit);
