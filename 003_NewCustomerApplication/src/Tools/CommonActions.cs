@@ -402,14 +402,14 @@ namespace NewCustomerApplication.Tools
 
             setupDataLoggerDlg.SetDataLoggerMinutes(getInfo.tripIntermidiateInfo.TripM);
 
-            setupDataLoggerDlg.rbDLBeeperEnabled.Checked = ((getHardStateOperation.hardByte & 1) != 0);
+            setupDataLoggerDlg.rbDLBeeperEnabled.Checked = ((getHardStateOperation.hardByte & ElneRix.HARD_STATES.BEEPER) != 0);
             setupDataLoggerDlg.rbDLBeeperDisable.Checked = !setupDataLoggerDlg.rbDLBeeperEnabled.Checked;
             //RF Settings
             setupDataLoggerDlg.rbTvsTDisable.Checked = ((getHardStateOperation.hardByte & 64) == 0);
             setupDataLoggerDlg.rbTvsTEnable.Checked = !setupDataLoggerDlg.rbTvsTDisable.Checked;
 
             //DataLogger settings
-            setupDataLoggerDlg.rbAlarmEnabled.Checked = ((getHardStateOperation.hardByte & 8) != 0);
+            setupDataLoggerDlg.rbAlarmEnabled.Checked = ((getHardStateOperation.hardByte & ElneRix.HARD_STATES.ENABLE_ALARM) != 0);
             setupDataLoggerDlg.rbAlarmDisabled.Checked = !setupDataLoggerDlg.rbAlarmEnabled.Checked;
 
             GetDataLoggerStringOperation getDataLoggerStringOperation = new GetDataLoggerStringOperation(0);
@@ -473,9 +473,9 @@ namespace NewCustomerApplication.Tools
             if (rbTvsTEnable)
                 hardState |= 64;
             if (rbDLBeeperEnabled)
-                hardState |= 1;
+                hardState |= ElneRix.HARD_STATES.BEEPER;
             if (rbAlarmEnabled)
-                hardState |= 8;
+                hardState |= ElneRix.HARD_STATES.ENABLE_ALARM;
 
             // Calibration data is read from calibratedl.txt next to the executable and written
             // before the setup data.
@@ -524,14 +524,11 @@ namespace NewCustomerApplication.Tools
                 AppMessages.HideMessage();
             }
 
-            string str1;
-            str1 = firstString;
-            SetDLNameOperation setDLNameOperation = new SetDLNameOperation(str1, 0);
+            SetDLNameOperation setDLNameOperation = new SetDLNameOperation(firstString, 0);
             device.Execute(setDLNameOperation);
             AppMessages.HideMessage();
 
-            string str2 = secondString;
-            SetDLNameOperation setDLNameOperation2 = new SetDLNameOperation(str2, 1);
+            SetDLNameOperation setDLNameOperation2 = new SetDLNameOperation(secondString, 1);
             device.Execute(setDLNameOperation2);
             ElneRix.Executor.EndAllDownloadSessions();
             AppMessages.HideMessage();
@@ -597,7 +594,7 @@ namespace NewCustomerApplication.Tools
             // written with the alarm disabled.
             byte hardState = (byte)0x06;
             hardState = DLTvsTEnable ? (byte)(hardState | 0x40) : hardState;
-            hardState = DLBeeperEnabled ? (byte)(hardState | 0x01) : hardState;
+            hardState = DLBeeperEnabled ? (byte)(hardState | ElneRix.HARD_STATES.BEEPER) : hardState;
 
             operations.Add(new SetCalibrateDataOperation(Application.StartupPath + "\\calibratedl.txt"));
 
@@ -632,11 +629,8 @@ namespace NewCustomerApplication.Tools
                 operations.Add(setNewAlarmParameters);
             }
 
-            string str1;
-            str1 = firstString;
-            operations.Add(new SetDLNameOperation(str1, 0));
-            string str2 = secondString;
-            operations.Add(new SetDLNameOperation(str2, 1));
+            operations.Add(new SetDLNameOperation(firstString, 0));
+            operations.Add(new SetDLNameOperation(secondString, 1));
 
             // The RF mode is read with no status delegate before the batch runs, so this query
             // shows no progress messages.
@@ -800,17 +794,15 @@ namespace NewCustomerApplication.Tools
         }
         public static string GetShortVersionWithDate()
         {
-            string version = GetShortVersion() + " (" + String.Format("{0:MM'/'dd'/'yyyy}", new FileInfo(System.Windows.Forms.Application.ExecutablePath).LastWriteTime) + ")";
-            return version;
+            return GetShortVersion() + " (" + String.Format("{0:MM'/'dd'/'yyyy}", new FileInfo(System.Windows.Forms.Application.ExecutablePath).LastWriteTime) + ")";
         }
         public static string GetShortVersion()
         {
              // Keeps the first three version parts. For example 3.2.1024.5 becomes 3.2.1024, so
              // the result matches the three-part form that the website version is compared
              // against.
-             string[] Strl = System.Windows.Forms.Application.ProductVersion.Split(".".ToCharArray());
-                string prodVer = String.Join(".", Strl, 0, 3);
-             return prodVer;
+             string[] versionParts = System.Windows.Forms.Application.ProductVersion.Split(".".ToCharArray());
+             return String.Join(".", versionParts, 0, 3);
         }
         public static string GetWebSiteVersion()
         {
