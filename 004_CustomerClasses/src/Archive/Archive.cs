@@ -3,6 +3,7 @@ using System.Collections;
 using System.IO;
 using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Zip;
+using CustomerClasses.ZipCompress;
 using log4net;
 
 namespace CustomerClasses.Archive
@@ -146,7 +147,7 @@ namespace CustomerClasses.Archive
             var crc = new Crc32();
             ZipOutputStream outputStream = new ZipOutputStream(File.Create(dstFileName));
 
-            outputStream.SetLevel(6); // 0 - store only to 9 - means best compression
+            outputStream.SetLevel(CurrentZipCompressLevel.CompressLevel); // 0 - store only to 9 - means best compression
 
             foreach (string file in fileNames)
             {
