@@ -37,13 +37,11 @@ namespace CustomerClasses.Domain
                 float avg = 0;
                 int mintemp = (int)AvgTemperatures[0];
                 int maxtemp = (int)AvgTemperatures[0];
-                float d;
                 foreach(float f in AvgTemperatures)
                 {
-                    d = (float)f;
-                    avg += d;
-                    if (mintemp > d) mintemp = (int)d;
-                    if (maxtemp < d) maxtemp = (int)d;
+                    avg += f;
+                    if (mintemp > f) mintemp = (int)f;
+                    if (maxtemp < f) maxtemp = (int)f;
                 }
 
                

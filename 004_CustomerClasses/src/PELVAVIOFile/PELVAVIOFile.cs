@@ -26,9 +26,7 @@ namespace CustomerClasses.PELVAVIOFile
             // Builds "<shortType>_<serial>_<reference>.<ext>" and swaps every character Windows
             // forbids in file names for '-'. For example a reference "A/B:1" gives
             // "X_42_A-B-1.dat".
-            string tempName = tripInfo.recorderShortTypeName;
-            string format = "{0}_{1}_{2}.{3}";
-            string fileName = string.Format(format, tempName, tripInfo.serialNumber, tripInfo.referenceNumber, extension);
+            string fileName = string.Format("{0}_{1}_{2}.{3}", tripInfo.recorderShortTypeName, tripInfo.serialNumber, tripInfo.referenceNumber, extension);
             fileName = fileName.Replace("\\", "-");
             fileName = fileName.Replace("/", "-");
             fileName = fileName.Replace("?", "-");

@@ -103,8 +103,7 @@ namespace CustomerClasses.Domain.Dictionaries
         {
             // The search is case-insensitive and trims only the included name. For example " ab"
             // matches "Cabin".
-            bool result = containerName.ToLower().IndexOf(includedName.Trim().ToLower()) >= 0;
-            return result;
+            return containerName.ToLower().IndexOf(includedName.Trim().ToLower()) >= 0;
         }
 
         /// <summary>

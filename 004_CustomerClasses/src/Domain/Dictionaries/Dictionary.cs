@@ -84,11 +84,7 @@ namespace CustomerClasses.Domain.Dictionaries
 		/// </summary>
 		private bool CompareNames(string includedName, string containerName)
 		{
-			bool res;
-
-			res = containerName.ToLower().IndexOf(includedName.Trim().ToLower()) >= 0;
-
-			return res;
+			return containerName.ToLower().IndexOf(includedName.Trim().ToLower()) >= 0;
 		}
 
 		public CompanyItem FindCompany(CompanyItem company)

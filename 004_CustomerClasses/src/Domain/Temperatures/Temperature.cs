@@ -86,8 +86,7 @@ namespace CustomerClasses.Domain.Temperatures
 
 		public float GetAsFloat()
 		{
-			float result = (float)GetAsDecimal();
-			return result;
+			return (float)GetAsDecimal();
 		}
 
 		public decimal GetAsDecimal()

@@ -39,8 +39,7 @@ namespace CustomerClasses.Domain.TimeVSTemp
 		private int GetRoundedHoursFromMinutes(int minutes)
 		{
 			// Truncates, so 119 minutes gives 1 hour and 59 minutes gives 0.
-			int result = (int)(minutes / 60f);
-			return result;
+			return (int)(minutes / 60f);
 		}
 
 		public SortedList GetTimeVSTemp()

@@ -10,8 +10,7 @@ namespace CustomerClasses.Domain.Tools.Formatters
         /// </summary>
         public static decimal Parse(string stringValue)
         {
-            decimal result = decimal.Parse(stringValue);
-            return result;
+            return decimal.Parse(stringValue);
         }
 
         public static string Format(decimal decimalValue)
