@@ -81,7 +81,7 @@ namespace CustomerClasses.Domain
                          }
                          // A row with no valid temperature, as in a block read before any sensor
                          // list, has no mean and is left out.
-                         float v = (float)((float)t / count);
+                         float v = (float)t / count;
                          if (count > 0)
                              lst.Add(v);
 

@@ -52,7 +52,7 @@ namespace CustomerClasses.Domain.Deviation
             }
             // Divides by n, not n-1; for example samples 1 and 3 give a mean of 2 and a deviation
             // of 1.
-            return (float)Math.Sqrt((float)std_dev / (float)(count-icalcfrom));
+            return (float)Math.Sqrt(std_dev / (count-icalcfrom));
         }
 
         /// <summary>

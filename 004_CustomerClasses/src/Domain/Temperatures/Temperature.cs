@@ -205,7 +205,7 @@ namespace CustomerClasses.Domain.Temperatures
                 else
                     data &= 0x0000ffff;
 
-                float temp = (float)(data);
+                float temp = data;
                 temp /= 16.0f;
                 return new Temperature((decimal)temp);
             }
