@@ -328,10 +328,10 @@ namespace CustomerClasses.Domain.Dictionaries
 				_companyItem = new CompanyItem();
 				_companyItem.CompanyName = name;
 				_companyItem.CompanyType = (int)type;
-				SmallItem _location = new SmallItem();
+				SmallItem smallCompany = new SmallItem();
 				// A new SmallItem has an id that matches no company, so the loop runs only on a
 				// clash; replacement ids are always negative.
-				while (FindCompanyById(_location) != null)
+				while (FindCompanyById(smallCompany) != null)
 				{
 					// Negating keeps ids at zero or below; int.MinValue stays negative when
 					// negated.
@@ -340,11 +340,11 @@ namespace CustomerClasses.Domain.Dictionaries
 					{
 						rndNumber = -rndNumber;
 					}
-					_location.Id = rndNumber.ToString();
-					_location.Name = _companyItem.CompanyName;
-					_location.Type = _companyItem.CompanyType;
+					smallCompany.Id = rndNumber.ToString();
+					smallCompany.Name = _companyItem.CompanyName;
+					smallCompany.Type = _companyItem.CompanyType;
 				}
-				_companyItem.CompanyId = int.Parse(_location.Id);
+				_companyItem.CompanyId = int.Parse(smallCompany.Id);
 				MergeCompanies(new CompanyItem[] { _companyItem });
 			}
 			else
@@ -373,17 +373,17 @@ namespace CustomerClasses.Domain.Dictionaries
 			{
 				_commodityItem = new CommodityItem();
 				_commodityItem.CommodityName = name;
-				SmallCommodityItem _location = new SmallCommodityItem();
-				while (FindCommodityById(_location) != null)
+				SmallCommodityItem smallCommodity = new SmallCommodityItem();
+				while (FindCommodityById(smallCommodity) != null)
 				{
-					_location.Id = Guid.NewGuid().GetHashCode();
-					_location.Name = name;
-					if (_location.Id >= 0)
+					smallCommodity.Id = Guid.NewGuid().GetHashCode();
+					smallCommodity.Name = name;
+					if (smallCommodity.Id >= 0)
 					{
-						_location.Id = -_location.Id;
+						smallCommodity.Id = -smallCommodity.Id;
 					}
 				}
-				_commodityItem.CommodityId = _location.Id;
+				_commodityItem.CommodityId = smallCommodity.Id;
 				MergeCommodities(new CommodityItem[] { _commodityItem });
 			}
 			else
