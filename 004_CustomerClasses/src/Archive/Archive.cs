@@ -31,7 +31,7 @@ namespace CustomerClasses.Archive
 		{
 			string filePath;
 			string extension;
-			string tmpFileNameAsKey;
+			string fileNameWithoutExtension;
 			// If the name is already taken, the current tick count is added before the extension,
 			// for example "log.txt" becomes "log_638...txt", so a move never overwrites an earlier
 			// archived file.
@@ -39,8 +39,8 @@ namespace CustomerClasses.Archive
 			{
 				filePath = Path.GetDirectoryName(newFileName);
 				extension = Path.GetExtension(newFileName);
-				tmpFileNameAsKey = Path.GetFileNameWithoutExtension(newFileName);
-				return filePath+@"\"+tmpFileNameAsKey+"_"+DateTime.Now.Ticks + extension;
+				fileNameWithoutExtension = Path.GetFileNameWithoutExtension(newFileName);
+				return filePath+@"\"+fileNameWithoutExtension+"_"+DateTime.Now.Ticks + extension;
 			}
 			return newFileName;
 		}
