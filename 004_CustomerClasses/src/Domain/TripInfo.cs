@@ -315,26 +315,26 @@ namespace CustomerClasses.Domain
 		/// </summary>
 		public string GetRecorderTypeFullName()
 		{
-			string tmp;
+			string fullName;
 			if (IsReusable == false && IsWedge == false)
 				switch(recorderShortTypeName)
 				{
-					case "QB": tmp = "Quality Blue"; break;
-					case "DL": tmp = "Data Logger"; break;
-					case "SD": tmp = "Select"; break;
-					case "SC": tmp = "Select"; break;
-					case "ChL": tmp = "Chart Logger"; break;
-					case "RFS": tmp = "RF Select"; break;
-					case "RF": tmp = "RF Select"; break;
-					case "QC": tmp = "ElneRix 2"; break;
-					case "TmTr": tmp = "Terminal/Trip"; break;
-					case "Sens": tmp = "Sensor"; break;
-					case BOOMERANG2_SHORT_NAME: tmp = "Boomerang2"; break;
-					case "ECh": tmp = "E Chart"; break;
-					case "LN": tmp = "Lightning"; break;
-					case "LRT": tmp = "LRT"; break;
-					case "BLE": tmp = "BLE"; break;
-					default: tmp = "Quality Blue"; break;
+					case "QB": fullName = "Quality Blue"; break;
+					case "DL": fullName = "Data Logger"; break;
+					case "SD": fullName = "Select"; break;
+					case "SC": fullName = "Select"; break;
+					case "ChL": fullName = "Chart Logger"; break;
+					case "RFS": fullName = "RF Select"; break;
+					case "RF": fullName = "RF Select"; break;
+					case "QC": fullName = "ElneRix 2"; break;
+					case "TmTr": fullName = "Terminal/Trip"; break;
+					case "Sens": fullName = "Sensor"; break;
+					case BOOMERANG2_SHORT_NAME: fullName = "Boomerang2"; break;
+					case "ECh": fullName = "E Chart"; break;
+					case "LN": fullName = "Lightning"; break;
+					case "LRT": fullName = "LRT"; break;
+					case "BLE": fullName = "BLE"; break;
+					default: fullName = "Quality Blue"; break;
 				}
 			else
 			{
@@ -343,22 +343,22 @@ namespace CustomerClasses.Domain
 			        switch (recorderShortTypeName)
 			        {
 			            case BOOMERANG2_SHORT_NAME:
-			                tmp = "Boomerang2";
+			                fullName = "Boomerang2";
 			                break;
 			            case "ECh":
-			                tmp = "E Chart";
+			                fullName = "E Chart";
 			                break;
 			            default:
-			                tmp = "Boomerang";
+			                fullName = "Boomerang";
 			                break;
 			        }
 			    }
 			    else if (IsWedge)
-			        tmp = "Wedge";
+			        fullName = "Wedge";
 			    else
-			        tmp = "";
+			        fullName = "";
 			}
-			return tmp;
+			return fullName;
 		}
 
 		public string GetRecorderTypeName()
