@@ -216,7 +216,7 @@ namespace CustomerClasses.Domain.Deviation
         {
             TimeSpan longestDuration = new TimeSpan();
             DateTime checkDate = recorderData.dateRange.startDate + recorderData.cooldown;
-            DateTime minTempDate = new DateTime();
+            DateTime spellStart = new DateTime();
             SampleWithDate lastSample = null;
             foreach (SampleWithDate sample in recorderData.GetSamplesWithDateBeforeStop())
             {
@@ -225,32 +225,32 @@ namespace CustomerClasses.Domain.Deviation
 
                     if (sample.temperature.Fahrenheit > range.highTemperature.Fahrenheit)
                     {
-                        if (minTempDate == new DateTime())
+                        if (spellStart == new DateTime())
                         {
-                            minTempDate = sample.date;
+                            spellStart = sample.date;
                         }
                     }
                     if (sample.temperature.Fahrenheit <= range.highTemperature.Fahrenheit)
                     {
-                        if (minTempDate != new DateTime())
+                        if (spellStart != new DateTime())
                         {
-                            if(longestDuration<(sample.date-minTempDate))
+                            if(longestDuration<(sample.date-spellStart))
                             {
-                                longestDuration=sample.date-minTempDate;
+                                longestDuration=sample.date-spellStart;
                             }
-                            minTempDate = new DateTime();
+                            spellStart = new DateTime();
                         }
                     }
                     lastSample = sample;
                 }
             }
 
-            if (minTempDate != new DateTime())
+            if (spellStart != new DateTime())
             {
                 DateTime endDate= recorderData.isEndDateAvailable ? recorderData.dateRange.endDate : lastSample.date;
-                if (longestDuration < (endDate- minTempDate))
+                if (longestDuration < (endDate- spellStart))
                 {
-                    longestDuration = endDate - minTempDate;
+                    longestDuration = endDate - spellStart;
                 }
                 
             }
@@ -287,7 +287,7 @@ namespace CustomerClasses.Domain.Deviation
         {
             TimeSpan totalTime = new TimeSpan();
             DateTime checkDate = recorderData.dateRange.startDate + recorderData.cooldown;
-            DateTime minTempDate = new DateTime();
+            DateTime spellStart = new DateTime();
             SampleWithDate lastSample = null;
             foreach (SampleWithDate sample in recorderData.GetSamplesWithDateBeforeStop())
             {
@@ -295,26 +295,26 @@ namespace CustomerClasses.Domain.Deviation
                 {
                     if (sample.temperature.Fahrenheit < range.lowTemperature.Fahrenheit)
                     {
-                        if (minTempDate == new DateTime())
+                        if (spellStart == new DateTime())
                         {
-                            minTempDate = sample.date;
+                            spellStart = sample.date;
                         }
                     }
                     if (sample.temperature.Fahrenheit >= range.lowTemperature.Fahrenheit)
                     {
-                        if (minTempDate != new DateTime())
+                        if (spellStart != new DateTime())
                         {
-                            totalTime += (sample.date - minTempDate);
-                            minTempDate = new DateTime();
+                            totalTime += (sample.date - spellStart);
+                            spellStart = new DateTime();
                         }
                     }
                     lastSample = sample;
                 }
             }
 
-            if (minTempDate != new DateTime())
+            if (spellStart != new DateTime())
             {
-                totalTime += (recorderData.isEndDateAvailable ? recorderData.dateRange.endDate : lastSample.date) - minTempDate;
+                totalTime += (recorderData.isEndDateAvailable ? recorderData.dateRange.endDate : lastSample.date) - spellStart;
             }
 
             return totalTime;
@@ -328,7 +328,7 @@ namespace CustomerClasses.Domain.Deviation
         {
             TimeSpan longestDuration = new TimeSpan();
             DateTime checkDate = recorderData.dateRange.startDate + recorderData.cooldown;
-            DateTime minTempDate = new DateTime();
+            DateTime spellStart = new DateTime();
             SampleWithDate lastSample = null;
             foreach (SampleWithDate sample in recorderData.GetSamplesWithDateBeforeStop())
             {
@@ -336,32 +336,32 @@ namespace CustomerClasses.Domain.Deviation
                 {
                     if (sample.temperature.Fahrenheit < range.lowTemperature.Fahrenheit)
                     {
-                        if (minTempDate == new DateTime())
+                        if (spellStart == new DateTime())
                         {
-                            minTempDate = sample.date;
+                            spellStart = sample.date;
                         }
                     }
                     if (sample.temperature.Fahrenheit >= range.lowTemperature.Fahrenheit)
                     {
-                        if (minTempDate != new DateTime())
+                        if (spellStart != new DateTime())
                         {
-                            if (longestDuration < (sample.date - minTempDate))
+                            if (longestDuration < (sample.date - spellStart))
                             {
-                                longestDuration = sample.date - minTempDate;
+                                longestDuration = sample.date - spellStart;
                             }
-                            minTempDate = new DateTime();
+                            spellStart = new DateTime();
                         }
                     }
                     lastSample = sample;
                 }
             }
 
-            if (minTempDate != new DateTime())
+            if (spellStart != new DateTime())
             {
                 DateTime endDate = recorderData.isEndDateAvailable ? recorderData.dateRange.endDate : lastSample.date;
-                if (longestDuration < (endDate - minTempDate))
+                if (longestDuration < (endDate - spellStart))
                 {
-                    longestDuration = endDate - minTempDate;
+                    longestDuration = endDate - spellStart;
                 }
 
             }
