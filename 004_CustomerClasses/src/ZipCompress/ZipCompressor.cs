@@ -315,7 +315,7 @@ namespace CustomerClasses.ZipCompress
                 {
                     zipOutputStream.Password = _password;
                 }
-                zipOutputStream.SetLevel(CurrentZipCompressLevel.CompressLevel); // 6 is compression level
+                zipOutputStream.SetLevel(CurrentZipCompressLevel.CompressLevel);
 
                 var newEntry = new ZipEntry(name);
                 newEntry.DateTime = DateTime.Now;
