@@ -3,6 +3,7 @@ using System.Collections;
 using System.IO;
 using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Zip;
+using CustomerClasses.ZipCompress;
 using log4net;
 
 namespace CustomerClasses.Archive
@@ -30,7 +31,7 @@ namespace CustomerClasses.Archive
 		{
 			string filePath;
 			string extension;
-			string tmpFileNameAsKey;
+			string fileNameWithoutExtension;
 			// If the name is already taken, the current tick count is added before the extension,
 			// for example "log.txt" becomes "log_638...txt", so a move never overwrites an earlier
 			// archived file.
@@ -38,8 +39,8 @@ namespace CustomerClasses.Archive
 			{
 				filePath = Path.GetDirectoryName(newFileName);
 				extension = Path.GetExtension(newFileName);
-				tmpFileNameAsKey = Path.GetFileNameWithoutExtension(newFileName);
-				return filePath+@"\"+tmpFileNameAsKey+"_"+DateTime.Now.Ticks + extension;
+				fileNameWithoutExtension = Path.GetFileNameWithoutExtension(newFileName);
+				return filePath+@"\"+fileNameWithoutExtension+"_"+DateTime.Now.Ticks + extension;
 			}
 			return newFileName;
 		}
@@ -146,7 +147,7 @@ namespace CustomerClasses.Archive
             var crc = new Crc32();
             ZipOutputStream outputStream = new ZipOutputStream(File.Create(dstFileName));
 
-            outputStream.SetLevel(6); // 0 - store only to 9 - means best compression
+            outputStream.SetLevel(CurrentZipCompressLevel.CompressLevel); // 0 - store only to 9 - means best compression
 
             foreach (string file in fileNames)
             {

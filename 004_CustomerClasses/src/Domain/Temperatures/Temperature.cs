@@ -86,8 +86,7 @@ namespace CustomerClasses.Domain.Temperatures
 
 		public float GetAsFloat()
 		{
-			float result = (float)GetAsDecimal();
-			return result;
+			return (float)GetAsDecimal();
 		}
 
 		public decimal GetAsDecimal()
@@ -206,7 +205,7 @@ namespace CustomerClasses.Domain.Temperatures
                 else
                     data &= 0x0000ffff;
 
-                float temp = (float)(data);
+                float temp = data;
                 temp /= 16.0f;
                 return new Temperature((decimal)temp);
             }

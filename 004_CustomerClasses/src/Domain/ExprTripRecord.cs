@@ -37,13 +37,11 @@ namespace CustomerClasses.Domain
                 float avg = 0;
                 int mintemp = (int)AvgTemperatures[0];
                 int maxtemp = (int)AvgTemperatures[0];
-                float d;
                 foreach(float f in AvgTemperatures)
                 {
-                    d = (float)f;
-                    avg += d;
-                    if (mintemp > d) mintemp = (int)d;
-                    if (maxtemp < d) maxtemp = (int)d;
+                    avg += f;
+                    if (mintemp > f) mintemp = (int)f;
+                    if (maxtemp < f) maxtemp = (int)f;
                 }
 
                
@@ -83,7 +81,7 @@ namespace CustomerClasses.Domain
                          }
                          // A row with no valid temperature, as in a block read before any sensor
                          // list, has no mean and is left out.
-                         float v = (float)((float)t / count);
+                         float v = (float)t / count;
                          if (count > 0)
                              lst.Add(v);
 
