@@ -235,7 +235,7 @@ namespace UploadServer
 				string login = Login(p);
 				byte[] recorder = Convert.FromBase64String(p["recorder"]);
 				TripInfo info = Zip.DecompressRecorder(recorder);
-				Trip trip = _trips.FirstOrDefault(t => t.Login == login && t.TrackingCode == p["trackingCode"]) ?? NewTrip(info, login);
+				Trip trip = _trips.FirstOrDefault(t => t.Login == login && t.TrackingCode == (p.ContainsKey("trackingCode") ? p["trackingCode"] : null)) ?? NewTrip(info, login);
 				Store(trip, info, recorder);
 				States[stateId] = "Recorder data stored";
 				return new object[] { "Success", true, "TrackingCode", trip.TrackingCode, "Permalink", "http://" + host + "/trips/" + trip.TrackingCode + ".zip" };

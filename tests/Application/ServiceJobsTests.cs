@@ -272,6 +272,25 @@ namespace Tests
 			Assert.That(none.TrackingCode, Is.Null);
 		}
 
+		/// <summary>With login, a recorder the service neither pre-registers nor holds a trip of: the upload makes a new trip.</summary>
+		[Test]
+		public void DocumentationWithLoginUploadsAnUnknownRecorderIntoANewTrip()
+		{
+			StartService();
+			Account("shipper1", "cold-chain-7", true);
+			Open("D5").serialNumber = "5512345";
+			using (var d = new Dialogs())
+			{
+				Documentation();
+				Wait(() => Editor<Panel>("leftValuesPanel").Enabled);
+				Click(_main, "buttonUploadDocumentation");
+				Wait(() => d.Messages.Count > 0);
+				Assert.That(d.Messages, Is.EqualTo(new[] { "Uploaded recorder with tracking code: T00003" }));
+			}
+			Wait(() => Saved().TrackingCode == "T00003");
+			lock (_calls) Assert.That(_calls, Has.Member("stored trip T00003 of recorder 5512345"));
+		}
+
 		[Test]
 		public void DocumentationRefusesAWrongLogin()
 		{
