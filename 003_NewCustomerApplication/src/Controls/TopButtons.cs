@@ -500,12 +500,13 @@ namespace NewCustomerApplication.Controls
 		}
 		
 		/// <summary>
-		/// Layout fires many times, but CheckForNewVersion starts its check only on the first call.
+		/// Layout fires many times, but CheckForNewVersion starts its check only on the first call
+		/// that comes once the window handle exists, so its result can be invoked onto the control.
 		/// It is skipped inside the Visual Studio designer and when wedge download is allowed.
 		/// </summary>
 		private void TopButtons_Layout(object sender, LayoutEventArgs e)
 		{
-			if ((System.Diagnostics.Process.GetCurrentProcess().ProcessName != "devenv") && (!Settings.Settings.AllowWedgeDownload))
+			if (IsHandleCreated && (System.Diagnostics.Process.GetCurrentProcess().ProcessName != "devenv") && (!Settings.Settings.AllowWedgeDownload))
 			{
 				 CheckForNewVersion();
 			}
